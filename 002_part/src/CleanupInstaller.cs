@@ -144,6 +144,7 @@ public class CleanupInstaller : Installer
                         while (reader.Read())
                         {
                             string tableName = reader.GetString(0);
+                            if (tableName == "sqlite_sequence") continue; // Skip internal table
                             Log($"Checking table: {tableName}");
 
                             bool tableExists = false;

@@ -139,6 +139,8 @@ namespace OMR_CrystalReportsInstaller
             }
 
             runningProcesses.Remove(process);
+            // Cancel's handler may have ended msiexec itself before the loop saw the request.
+            token.ThrowIfCancellationRequested();
 
             // Any nonzero code throws, including 3010, so a run that only needs a reboot is
             // reported as a failure.
