@@ -1,5 +1,3 @@
-using Emgu.CV.Features2D;
-using log4net.Core;
 using MetroFramework.Forms;
 using Newtonsoft.Json;
 using System;

@@ -1,5 +1,3 @@
-using Emgu.CV.Features2D;
-using log4net.Core;
 using Newtonsoft.Json;
 using System;
 using System.Data;

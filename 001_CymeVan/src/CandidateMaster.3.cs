@@ -327,8 +327,8 @@ public partial class CandidateMaster : Form
                 DbCommand checkDuplicateCmd = _dbManager.CreateCommand(checkDuplicateQuery, connection);
                 AddParameter(checkDuplicateCmd, "@RollNo", txtRollNo.Text);
                 AddParameter(checkDuplicateCmd, "@InstId", cmbInstitute.SelectedValue);
-                // This filter uses OrgId, while the insert below stores instituteOrgId.
-                AddParameter(checkDuplicateCmd, "@OrgId", OrgId);
+                // The organisation is the chosen institute's, the one the insert below stores.
+                AddParameter(checkDuplicateCmd, "@OrgId", instituteOrgId);
                 int duplicateCount = 0;
                 object countResult = checkDuplicateCmd.ExecuteScalar();
                 // A null scalar is treated as zero matches.

@@ -14,19 +14,6 @@ namespace CymeVan
 {
     public partial class CandidateMaster : Form
     {
-        private ActivityLogger _activityLogger;
-        private DatabaseConnectionManager _dbManager;
-        DbConnection connection;
-        private Image Photo;
-        private Image Sign;
-        private const string FormName = "CandidateMaster";
-        private DataGridViewCheckBoxColumn checkboxColumn;
-        RoleRightManager roleRightManager;
-        int OrgId;
-        string LogUserId;
-        string RightsFormName;
-        string RightsSubMenu;
-        int notVerifiedCanCount = 0;
 
         CheckBox headerCheckBox = new CheckBox();
 
@@ -168,11 +155,11 @@ namespace CymeVan
                 // The connection is closed once the rows are in the table. The CRC check and the
                 // grid setup below work only on the in-memory data.
                 connection.Close();
-                dgvCandidate.DataSource = NewTable;
-
-                // IsVerified is added after binding. The grid still shows it because it is bound
-                // to this same table, and the highlighting loop below reads it by name.
+                // IsVerified is added before binding, so the grid makes a column for it (a column
+                // added after binding gets no grid column under Mono); the highlighting loop below
+                // reads it by name.
                 NewTable.Columns.Add("IsVerified", typeof(string));
+                dgvCandidate.DataSource = NewTable;
 
                 foreach (DataRow drnCandidate in NewTable.Rows)
                 {
@@ -495,11 +482,11 @@ namespace CymeVan
                     canId = Convert.ToInt32(row.Cells["ID"].Value.ToString());
                     rollNo = row.Cells["Roll No."].Value.ToString();
                     instituteName = row.Cells["Institute Name"].Value.ToString();
-                    // A candidate whose institute id resolves to 0 is skipped in both passes and
-                    // is never deleted.
+                    // A candidate whose institute id is not found (GetInstId gives -1) is skipped
+                    // in both passes and is never deleted.
                     instituteId = GetInstId(canId);
 
-                    if (instituteId == 0)
+                    if (instituteId <= 0)
                     {
                         MessageBox.Show($"Institute ID not found for {instituteName}. Skipping deletion.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         continue;
@@ -555,7 +542,7 @@ namespace CymeVan
                         instituteName = row.Cells["Institute Name"].Value.ToString();
                         instituteId = GetInstId(canId);
 
-                        if (instituteId == 0)
+                        if (instituteId <= 0)
                         {
                             MessageBox.Show($"Institute ID not found for {instituteName}. Skipping deletion.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             continue;

@@ -383,10 +383,10 @@ namespace CymeVan
                 cmbInstitute_S.Text = "--Select--";
                 cmbBatchid_S.Text = "--Select--";
                 txtPhoneMobile_S.Text = "";
-                // Setting DataSource to an empty string unbinds the grid. Clearing the columns as
+                // Setting DataSource to null unbinds the grid. Clearing the columns as
                 // well removes the added checkbox and action columns, so a later load must
                 // recreate them.
-                dgvCandidate.DataSource = "";
+                dgvCandidate.DataSource = null;
                 dgvCandidate.Columns.Clear();
                 btnNotVerifiedCan.Visible = false;
                 lblNotVerifiedCanCount.Visible = false;

@@ -11,7 +11,6 @@ using System.Text;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using CymeVan.Context;
 using MetroFramework.Forms;
 namespace CymeVan
 {
@@ -733,12 +732,10 @@ namespace CymeVan
                 {
                     insideQuotes = !insideQuotes;
                 }
-                else
+                else if (insideQuotes || (c != '\n' && c != '\r'))
                 {
-                    // The line break is appended before the check below. The last field keeps its
-                    // trailing '\n', and on a CRLF file also its '\r'. Since the required columns
-                    // are not validated when the last column is one of them, a header ending
-                    // "Qualification4\r\n" is trimmed above, but data values are not.
+                    // The line break that ends the record ('\n', or "\r\n" on a CRLF file) is
+                    // not part of the last field.
                     currentValue.Append(c);
                 }
 

@@ -1,4 +1,3 @@
-using log4net;
 using MetroFramework.Forms;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
@@ -43,7 +42,6 @@ namespace CymeVan
         private DataGridViewCheckBoxColumn checkboxColumn;
         private LicenseAPI licenseApi = new LicenseAPI();
         private bool isProcessCompleted = true;
-        private CheckBox headerCheckBox = null;
 
         private IContainer components = null;
         private DataGridView dgvCandidate;

@@ -255,9 +255,9 @@ namespace CymeVan
                 MyRow[1] = "--Select--";
                 dataTable.Rows.InsertAt(MyRow, 0);
 
-                cmbCandidateName.DataSource = dataTable;
                 cmbCandidateName.DisplayMember = "FullName";
                 cmbCandidateName.ValueMember = "id";
+                cmbCandidateName.DataSource = dataTable;
 
             }
             catch (Exception ex)
@@ -314,9 +314,9 @@ namespace CymeVan
                 }
                 dataTable.Rows.InsertAt(MyRow, 0);
 
-                cmbRollNo.DataSource = dataTable;
                 cmbRollNo.DisplayMember = "RollNo";
                 cmbRollNo.ValueMember = "RollNo";
+                cmbRollNo.DataSource = dataTable;
 
             }
             catch (Exception ex)
@@ -368,9 +368,9 @@ namespace CymeVan
                 }
                 dataTable.Rows.InsertAt(MyRow, 0);
 
-                cmbRegNo.DataSource = dataTable;
                 cmbRegNo.DisplayMember = "RegistrationNo";
                 cmbRegNo.ValueMember = "RegistrationNo";
+                cmbRegNo.DataSource = dataTable;
 
             }
             catch (Exception ex)
@@ -420,9 +420,9 @@ namespace CymeVan
                 }
                 dataTable.Rows.InsertAt(MyRow, 0);
 
-                cmbAppNo.DataSource = dataTable;
                 cmbAppNo.DisplayMember = "ApplicationNo";
                 cmbAppNo.ValueMember = "ApplicationNo";
+                cmbAppNo.DataSource = dataTable;
             }
             catch (Exception ex)
             {
@@ -470,9 +470,13 @@ namespace CymeVan
                 }
                 dataTable.Rows.InsertAt(MyRow, 0);
 
-                cmbBatchid.DataSource = dataTable;
+                // Assigning DataSource raises SelectedIndexChanged under Mono; isUpdating keeps the
+                // batch handler from refilling this combo again from inside that event.
+                isUpdating = true;
                 cmbBatchid.DisplayMember = "BatchId";
                 cmbBatchid.ValueMember = "BatchId";
+                cmbBatchid.DataSource = dataTable;
+                isUpdating = false;
             }
             catch (Exception ex)
             {
@@ -536,9 +540,9 @@ namespace CymeVan
                     // other combo's handler at once. It is cleared on both the normal path and the
                     // error path, so the handlers are never left blocked.
                     isUpdating = true;
-                    studentNameComboBox.DataSource = dataTable;
                     studentNameComboBox.DisplayMember = "FullName";
                     studentNameComboBox.ValueMember = "id";
+                    studentNameComboBox.DataSource = dataTable;
 
                     // Select the first actual student if available
                     if (dataTable.Rows.Count > 1)
@@ -611,8 +615,8 @@ namespace CymeVan
                     InsertDefaultRow1(dataTable, "id", "RollNo");
 
                     isUpdating = true;
-                    rollNoComboBox.DataSource = dataTable;
                     rollNoComboBox.DisplayMember = "RollNo";
+                    rollNoComboBox.DataSource = dataTable;
                     // From here on, cmbRollNo carries the candidate id as its value, not the roll
                     // number that FillRollNocmb binds. Code that reads cmbRollNo.SelectedValue
                     // gets a different kind of value depending on which of the two filled it last.
@@ -1100,6 +1104,7 @@ namespace CymeVan
 
             private void cmbBatchid_SelectedIndexChanged(object sender, EventArgs e)
             {
+                if (isUpdating) return;
                 try
                 {
                     // SelectedIndex 0 is the placeholder row, so choosing it, or any value that
@@ -1192,16 +1197,16 @@ namespace CymeVan
                     }
 
                     // Set the ComboBox for Student Names
-                    cmbStudentName.DataSource = studentNames;
                     cmbStudentName.DisplayMember = "FullName"; // Display FullName
                     cmbStudentName.ValueMember = "id";         // Store id
+                    cmbStudentName.DataSource = studentNames;
 
                     // Set the ComboBox for Roll Numbers, if provided
                     if (cmbRollNo != null)
                     {
-                        cmbRollNo.DataSource = rollNumbers;
                         cmbRollNo.DisplayMember = "RollNo"; // Display RollNo
                         cmbRollNo.ValueMember = "id";       // Store id
+                        cmbRollNo.DataSource = rollNumbers;
                     }
                 }
                 catch (Exception ex)

@@ -412,7 +412,9 @@ namespace CymeVan
                         {
                             connection.Close();
                         }
-                        cmbOraganization.SelectedValue = orgId;
+                        // The id is given the type of the combo's id column, so it also matches
+                        // where the database returns ids as 64-bit numbers.
+                        cmbOraganization.SelectedValue = Convert.ChangeType(orgId, ((DataTable)cmbOraganization.DataSource).Columns[0].DataType);
                     }
                     if (cmbOraganization.SelectedValue != null)
                     {
@@ -598,12 +600,11 @@ namespace CymeVan
                 //now compare the CRC values and indetify the manual changes..
                 if (dataTable.Rows.Count > 0)
                 {
-                    // The grid is bound before IsVerified is added. The bound table then shows the
-                    // new column, which is hidden further down.
-                    dgvState.DataSource = dataTable;
-
+                    // IsVerified is added before the grid is bound, so the grid shows the new
+                    // column, which is hidden further down.
                     // Add a new column to indicate verification status
                     dataTable.Columns.Add("IsVerified", typeof(string));
+                    dgvState.DataSource = dataTable;
 
                     foreach (DataRow row in dataTable.Rows)
                     {

@@ -4,11 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using MetroFramework.Components;
 using System.Data.SQLite;
-using static CymeVan.Form_Crtl;
 using CrystalDecisions.CrystalReports.Engine;
-using CymeVan.Demography_Management.Report_Demography;
 using System.Data.Common;
 
 namespace CymeVan

@@ -367,10 +367,10 @@ namespace CymeVan
                 // found. With no rows the grid is bound to the empty table as it is.
                 if (dtbl.Rows.Count > 0)
                 {
-                    dgvCity.DataSource = dtbl;
-                    // The column is added after the table is bound, and the grid picks it up
+                    // The column is added before the table is bound, so the grid picks it up
                     // through the binding. The grid loop below then reads it by name.
                     dtbl.Columns.Add("IsVerified", typeof(string));
+                    dgvCity.DataSource = dtbl;
                     foreach (DataRow row in dtbl.Rows)
                     {
                         string fieldna19 = row["City Name"].ToString();

@@ -56,11 +56,11 @@ namespace CymeVan
                             {
                                 string CsvRemove = dtExp.Columns[i].ColumnName;
                                 // The names excluded here must match those in the row loop below.
-                                // Otherwise headers and values would shift out of line. The match
-                                // is exact and case-sensitive, so for example "Createdby" and
-                                // "CreatedBy" are different names.
+                                // Otherwise headers and values would shift out of line. Createdby
+                                // is matched without regard to case, since databases differ in how
+                                // they spell it back.
                                 if (CsvRemove != "ID" && CsvRemove != "Country_id" && CsvRemove != "InstId" && CsvRemove != "OrganizationId"
-                                     && CsvRemove != "Createdby" && CsvRemove != "CreatedDate" && CsvRemove != "UpdatedBy" && CsvRemove != "UpdatedDate"
+                                     && !CsvRemove.Equals("Createdby", StringComparison.OrdinalIgnoreCase) && CsvRemove != "CreatedDate" && CsvRemove != "UpdatedBy" && CsvRemove != "UpdatedDate"
                                       && CsvRemove != "Created_IP_Last" && CsvRemove != "Updated_IP_Last" && CsvRemove != "CRC" && CsvRemove != "IsVerified")
                                 {
                                     if (!first)
@@ -83,7 +83,7 @@ namespace CymeVan
                                     string CsvRemove = dtExp.Columns[i].ColumnName;
 
                                     if (CsvRemove != "ID" && CsvRemove != "Country_id" && CsvRemove != "InstId" && CsvRemove != "OrganizationId"
-                                       && CsvRemove != "Createdby" && CsvRemove != "CreatedDate" && CsvRemove != "UpdatedBy" && CsvRemove != "UpdatedDate"
+                                       && !CsvRemove.Equals("Createdby", StringComparison.OrdinalIgnoreCase) && CsvRemove != "CreatedDate" && CsvRemove != "UpdatedBy" && CsvRemove != "UpdatedDate"
                                         && CsvRemove != "Created_IP_Last" && CsvRemove != "Updated_IP_Last" && CsvRemove != "CRC" && CsvRemove != "IsVerified")
                                     {
                                         if (!first)

@@ -1,6 +1,4 @@
 using CsvHelper.Configuration;
-using Emgu.Util;
-using OpenCvSharp;
 using System;
 using System.Collections.Generic;
 using System.Data;

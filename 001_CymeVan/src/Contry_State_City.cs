@@ -10,8 +10,6 @@ using System.Net.NetworkInformation;
 using System.Reflection;
 using System.Windows.Forms;
 using CymeVan;
-using CymeVan.Login_and_Create_New_User;
-using CymeVan.Report;
 
 namespace CymeVan
 {
@@ -513,10 +511,9 @@ namespace CymeVan
                     // Check if datatable contains rows and bind to DataGridView
                     if (dt.Rows.Count > 0)
                     {
-                        dgvCountry.DataSource = dt;
-
-                        // Define the new column "IsVerified"
+                        // Define the new column "IsVerified" before binding
                         dt.Columns.Add("IsVerified", typeof(string));
+                        dgvCountry.DataSource = dt;
 
                         // Loop through each row to calculate CRC and compare it with the existing CRC
                         foreach (DataRow row in dt.Rows)

@@ -1,4 +1,3 @@
-using Emgu.CV;
 using System;
 using System.Data;
 using System.Data.Common;

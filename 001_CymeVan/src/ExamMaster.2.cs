@@ -242,6 +242,26 @@ namespace CymeVan
                 LogError(ex.Message, functionName, FormName, lineNumber);
             }
         }
+        /// <summary>
+        /// Builds the answer-in-words row that btnSave_Click reads: one column OptAIW1..OptAIWn per
+        /// option, keeping the labels already typed in the columns that remain.
+        /// </summary>
+        private void nudOptionPerQue_TextChanged(object sender, EventArgs e)
+        {
+            int.TryParse(nudOptionPerQue.Text, out int optionCount);
+            while (dgvAnswerInWords.Columns.Count > Math.Max(optionCount, 0))
+            {
+                dgvAnswerInWords.Columns.RemoveAt(dgvAnswerInWords.Columns.Count - 1);
+            }
+            for (int i = dgvAnswerInWords.Columns.Count + 1; i <= optionCount; i++)
+            {
+                dgvAnswerInWords.Columns.Add("OptAIW" + i, "Option " + i);
+            }
+            if (optionCount > 0 && dgvAnswerInWords.Rows.Count == 0)
+            {
+                dgvAnswerInWords.Rows.Add();
+            }
+        }
         #endregion
         #region User defined Function
         private void ShowWarning(string message, string title)

@@ -357,7 +357,7 @@ namespace CymeVan
 
                             if (otherDetailsName != "Barcode")
                             {
-                                if (checkBoxes[i].Checked && IsDataGridViewEmpty(dataGridViews[i]))
+                                if (checkBoxes[i].Checked && HasEmptyCell(dataGridViews[i]))
                                 {
                                     string markTypeError = $"Please fill in data for {otherDetailsName} in the DataGridView.";
                                     MessageBox.Show(markTypeError, "Data Incomplete", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -665,7 +665,7 @@ namespace CymeVan
                                         }
                                         //New SetId
 
-                                        GenerateExam(FromQuestion, ToQuestion, NoOfBlock, sid, Weightage, NegMark,
+                                        InsertExamQuestionDetails(FromQuestion, ToQuestion, NoOfBlock, sid, Weightage, NegMark,
                                             MarkTypeData, ref _exam);
                                         connection.Close();
                                     }
@@ -677,7 +677,7 @@ namespace CymeVan
                                     }
                                     // The answer layout is built once per section, independently
                                     // of the number of paper series.
-                                    TypeSchemaAnswer(FromQuestion, ToQuestion, NoOfBlock, ref _exam);
+                                    InsertTemplateDetails(FromQuestion, ToQuestion, NoOfBlock, ref _exam);
                                     connection.Close();
 
                                 }
@@ -878,7 +878,7 @@ namespace CymeVan
 
                             if (otherDetailsName != "Barcode")
                             {
-                                if (checkBoxes[i].Checked && IsDataGridViewEmpty(dataGridViews[i]))
+                                if (checkBoxes[i].Checked && HasEmptyCell(dataGridViews[i]))
                                 {
                                     string markTypeError = $"Please fill in data for {otherDetailsName} in the DataGridView.";
                                     MessageBox.Show(markTypeError, "Data Incomplete", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -1395,7 +1395,7 @@ namespace CymeVan
                                                 }
                                                 //New SetId
 
-                                                GenerateExam(FromQuestion, ToQuestion, NoOfBlock, sid, Weightage, NegMark,
+                                                UpdateContinueExamQuestionDetails(FromQuestion, ToQuestion, NoOfBlock, sid, Weightage, NegMark,
                                                     mtData, ref _exam);
                                                 connection.Close();
                                             }
@@ -1405,10 +1405,10 @@ namespace CymeVan
                                             {
                                                 connection.Open();
                                             }
-                                            // TypeSchemaAnswer runs only when the section's
+                                            // The answer layout is written only when the section's
                                             // questions were newly generated. On the re-point
                                             // path, the existing answer layout is left untouched.
-                                            TypeSchemaAnswer(FromQuestion, ToQuestion, NoOfBlock, ref _exam);
+                                            InsertContinueTemplateDetails(FromQuestion, ToQuestion, NoOfBlock, ref _exam);
                                         }
 
                                     }
@@ -1440,7 +1440,7 @@ namespace CymeVan
                                     {
                                         connection.Open();
                                     }
-                                    updateOtherDetails();
+                                    inUp();
                                     connection.Close();
                                 }
                                 else
@@ -1451,7 +1451,7 @@ namespace CymeVan
                                     {
                                         connection.Open();
                                     }
-                                    insertUpdateOtherDetails(ref _exam);
+                                    UpdateTemplateDetails(ref _exam);
                                     connection.Close();
                                 }
 

@@ -116,6 +116,7 @@ namespace CymeVan
                 }
 
                 // Add items to the CheckedComboBox
+                cmbPaperSeries1.Items.Clear();
                 for (int i = 0; i < coloursArr.Length; i++)
                 {
                     // Each item stores its position in coloursArr as its value, so a checked item

@@ -153,12 +153,15 @@ namespace CymeVan {
                 da.Fill(dataTable);
                 connection.Close();
 
-                // The grid is bound before IsVerified is added. The column still reaches the grid
-                // because the DataTable raises change notifications.
-                dgvExamMaster.DataSource = dataTable;
-
-                // Add IsVerified column to DataTable for checking
+                // Add IsVerified column to DataTable for checking. It is added before the grid is
+                // bound, so the grid generates a column for it (Mono's grid does not pick up a
+                // column added to an already bound table).
                 dataTable.Columns.Add("IsVerified", typeof(string));
+                // Every load starts from an empty grid, so the bound, checkbox and button columns
+                // below are laid out as on the first load (Mono's grid drops the raw columns a
+                // checkbox column binds when a new table is bound).
+                dgvExamMaster.Columns.Clear();
+                dgvExamMaster.DataSource = dataTable;
 
                 foreach (DataRow row in dataTable.Rows) {
                     // Extract values from query result
@@ -627,6 +630,174 @@ namespace CymeVan {
                         UpdateExam(rowIndex);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Opens the exam panel in update mode for the clicked row's exam: its Exam_Master fields,
+        /// paper series, live sections and other-details rows are loaded into the panel. ExamId
+        /// marks the exam that btnSave_Click then rewrites.
+        /// </summary>
+        private void UpdateExam(int rowIndex) {
+            try {
+                bool hasPermission = roleRightManager.CheckRight(RightsFormName, "Update");
+                if (!hasPermission) {
+                    MessageBox.Show("You do not have permission to update existing entries in the " + RightsSubMenu + " module.",
+                        "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                clearExamPanel();
+                CreateOverlayPanel();
+                Controls.Add(overlayPanel);
+                overlayPanel.BringToFront();
+                ShowOverlay();
+                panelExam.Visible = true;
+                panelExam.Location = new Point(7, 4);
+                this.Controls.Add(panelExam);
+                this.Controls.SetChildIndex(panelExam, 0);
+                lblTaskExam.Text = "Update Existing Exam";
+                ExamId = Convert.ToInt32(dgvExamMaster.Rows[rowIndex].Cells["ID"].Value);
+
+                DbConnecton();
+                if (connection.State != ConnectionState.Open) { connection.Open(); }
+                // As in Create New, only the organisation-0 account may pick another institute.
+                var superCmd = _dbManager.CreateCommand("SELECT COUNT(*) FROM UserMaster WHERE OrganizationId = 0 AND Email = @LogUserId", connection);
+                AddParameter(superCmd, "@LogUserId", LogUserId);
+                bool superUser = OrgId == 0 && Convert.ToInt32(superCmd.ExecuteScalar()) > 0;
+                // The exam is read from the table: the grid's checkbox columns rewrite its flag values.
+                var examCmd = _dbManager.CreateCommand("SELECT * FROM Exam_Master WHERE Eid = @Eid", connection);
+                AddParameter(examCmd, "@Eid", ExamId);
+                DataTable exam = new DataTable();
+                _dbManager.CreateDataAdapter(examCmd).Fill(exam);
+                DataRow row = exam.Rows[0];
+                Func<string, bool> isSet = column => row[column] != DBNull.Value && Convert.ToInt32(row[column]) == 1;
+                cmbInstitute.SelectedValue = row["InstituteId"];
+                cmbInstitute.Visible = superUser;
+                lblinstitute.Visible = !superUser;
+                lblinstitute.Text = cmbInstitute.Text;
+
+                txtExamName.Text = row["ExamName"].ToString();
+                if (DateTime.TryParseExact(row["Exam_Date"].ToString(), "dd-MM-yyyy", System.Globalization.CultureInfo.InvariantCulture,
+                    System.Globalization.DateTimeStyles.None, out DateTime examDate)) {
+                    dtpExam.Value = examDate;
+                }
+                nudNoOfQue.Value = Convert.ToDecimal(row["NoQuestion"]);
+                nudOptionPerQue.Text = row["OptionPerQue"].ToString();
+                string[] words = row["Answer_In_Word"].ToString().Split(',');
+                for (int i = 0; i < words.Length && i < dgvAnswerInWords.Columns.Count; i++) {
+                    dgvAnswerInWords.Rows[0].Cells[i].Value = words[i];
+                }
+                cmbQueMarkType.SelectedItem = row["Mark_Type"].ToString();
+                txtTotalMarks.Text = row["TotalMarks"].ToString();
+                chkNegMark.Checked = isSet("Negative");
+                chkMulti.Checked = isSet("MultiAttempt");
+                txtinstruction.Text = row["Instructions"].ToString();
+
+                FillTemplate();
+                chkUseExistTemp.Checked = isSet("TempAsBoolean");
+                string tempId = row["TempId"].ToString();
+                for (int i = 0; i < ddlTemp.Items.Count; i++) {
+                    if (((DataRowView)ddlTemp.Items[i])["Temp_ID"].ToString() == tempId) { ddlTemp.SelectedIndex = i; }
+                }
+                // After the template: selecting a template entry resets the block size.
+                cmbAnsBlockSize.SelectedItem = row["Block"].ToString();
+
+                // Update mode lists the series as CCBoxItem1, which UpdateComboBoxText expects.
+                string[] series = row["Paper_Series"].ToString().Split(',').Select(x => x.Trim()).ToArray();
+                cmbPaperSeries1.Items.Clear();
+                for (int i = 0; i < coloursArr.Length; i++) {
+                    cmbPaperSeries1.Items.Add(new CCBoxItem1(coloursArr[i]));
+                    if (series.Contains(coloursArr[i])) { cmbPaperSeries1.SetItemChecked(i, true); }
+                }
+
+                // The flags, in the order checkBox1..checkBox9 are stored.
+                string[] flags = { "Capture_Roll_No", "Subject_Code", "Paper_Type", "OMR_Barcode", "Mobile_Number", "Other1", "Other2", "Other3", "Other4" };
+                for (int i = 0; i < flags.Length; i++) {
+                    if (this.Controls.Find("checkBox" + (i + 1), true).FirstOrDefault() is CheckBox checkBox) {
+                        checkBox.Checked = isSet(flags[i]);
+                    }
+                }
+
+                var secCmd = _dbManager.CreateCommand(@"SELECT SectionNo, Name, FromQuestion, ToQuestion, NegativeMarks, TotalQue, TotalMarksPerSection
+                                FROM Section_Master WHERE ExamId = @ExamId AND DeleteStatus = 0 ORDER BY SectionNo", connection);
+                AddParameter(secCmd, "@ExamId", ExamId);
+                DataTable sections = new DataTable();
+                _dbManager.CreateDataAdapter(secCmd).Fill(sections);
+                foreach (DataRow s in sections.Rows) {
+                    dgvSection.Rows.Add(s["SectionNo"], s["Name"], s["FromQuestion"], s["ToQuestion"], s["NegativeMarks"], s["TotalQue"], s["TotalMarksPerSection"], "Update");
+                }
+                TotalOfQuetion();
+
+                // Sizes, mark types and cell values of the other details; the arrays pair up as in btnSave_Click.
+                Label[] labels = { label19, label20, label21, label23, label24, label25, label26, label27, label22 };
+                TextBox[] textBoxes = { CaptureRollNumberRows, SubjectCodeRows, PaperTypeRows, MoNoRows, Other1Rows, Other2Rows, Other3Rows, Other4Rows };
+                TextBox[] textBoxes1 = { CaptureRollNumberCoulmns, SubjectCodeColumns, PaperTypeColumn, MoNoColumns, Other1Columns, Other2Columns, Other3Columns, Other4Columns };
+                DataGridView[] dataGridViews = { dgvOtherDetailsCapRollNoValue, dgvOtherDetailsSubCodeValue, dgvOtherDetailsPaperTypeValue,
+                    dgvOtherDetailsOther1Value, dgvOtherDetailsOther2Value, dgvOtherDetailsOther3Value, dgvOtherDetailsOther4Value, dgvOtherDetailsOther5Value };
+                ComboBox[] comboBoxes = { MarkTypeCRN, MarkTypeSC, MarkTypePT, MarkTypeMN, MarkTypeO1, MarkTypeO2, MarkTypeO3, MarkTypeO4, MarkTypeOMRSB };
+                var odCmd = _dbManager.CreateCommand(@"SELECT OtherDetails_Name, OtherDetails_Checked_Unchecked, OtherDetails_Mark_Type,
+                                OtherDetails_Rows, OtherDetails_Columns, OtherDetails_Array FROM OtherDetails_TemplateDetails WHERE ExamId = @ExamId", connection);
+                AddParameter(odCmd, "@ExamId", ExamId);
+                DataTable details = new DataTable();
+                _dbManager.CreateDataAdapter(odCmd).Fill(details);
+                connection.Close();
+                foreach (DataRow d in details.Rows) {
+                    int i = Array.FindIndex(labels, l => l.Text == d["OtherDetails_Name"].ToString());
+                    if (i < 0 || d["OtherDetails_Checked_Unchecked"].ToString() != "1") { continue; }
+                    if (i < textBoxes.Length) {
+                        textBoxes[i].Text = d["OtherDetails_Rows"].ToString();
+                        textBoxes1[i].Text = d["OtherDetails_Columns"].ToString();
+                        // "[(a,b),\r\n(c,d)]": one bracketed group per grid row.
+                        string[] gridRows = d["OtherDetails_Array"].ToString().Trim('[', ']').Split(new[] { ")," }, StringSplitOptions.None);
+                        for (int r = 0; r < gridRows.Length && r < dataGridViews[i].Rows.Count; r++) {
+                            string[] cells = gridRows[r].Trim().Trim('(', ')').Split(',');
+                            for (int c = 0; c < cells.Length && c < dataGridViews[i].Columns.Count; c++) {
+                                dataGridViews[i].Rows[r].Cells[c].Value = cells[c];
+                            }
+                        }
+                    }
+                    comboBoxes[i].SelectedItem = d["OtherDetails_Mark_Type"].ToString();
+                }
+            } catch (Exception ex) {
+                string methodName = MethodBase.GetCurrentMethod().Name;
+                int ErrorLineNo = GetCurrentLineNumber();
+                LogError(ex.Message, methodName, FormName, ErrorLineNo);
+            }
+        }
+
+        /// <summary>
+        /// Soft-deletes the exam of the clicked row after the Delete right and a confirmation, logs
+        /// the deletion and reloads the grid.
+        /// </summary>
+        private void DeleteExam(int rowIndex) {
+            try {
+                bool hasDeleteRight = roleRightManager.CheckRight(RightsFormName, "Delete");
+                if (!hasDeleteRight) {
+                    MessageBox.Show($"You do not have permission to delete entries in the {RightsSubMenu} module.", "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
+                }
+                int id = Convert.ToInt32(dgvExamMaster.Rows[rowIndex].Cells["ID"].Value);
+                DialogResult result = MessageBox.Show("Are you sure you want to delete this exam?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (result == DialogResult.Yes) {
+                    DbConnecton();
+                    if (connection.State != ConnectionState.Open) { connection.Open(); }
+                    var cmd = _dbManager.CreateCommand(@"update Exam_Master set DeleteStatus=1,
+                                DeletedDate=@Ddate,DeletedBy=@Dby,Deleted_IP_Last=@Deleted_IP_Last where Eid = @Eid", connection);
+                    AddParameter(cmd, "@Ddate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+                    AddParameter(cmd, "@Dby", LogUserId);
+                    AddParameter(cmd, "@Deleted_IP_Last", ipAddress);
+                    AddParameter(cmd, "@Eid", id);
+                    cmd.ExecuteNonQuery();
+                    connection.Close();
+                    if (MessageBox.Show("Exam deleted successfully.", "Deleted", MessageBoxButtons.OK, MessageBoxIcon.Information) == DialogResult.OK) {
+                        _activityLogger.LogActivity("Delete", "Exam Master", LogUserId);
+                    }
+                    GetExamData();
+                }
+            } catch (Exception ex) {
+                string methodName = MethodBase.GetCurrentMethod().Name;
+                int ErrorLineNo = GetCurrentLineNumber();
+                LogError(ex.Message, methodName, FormName, ErrorLineNo);
             }
         }
     }

@@ -1,6 +1,3 @@
-using log4net;
-using log4net.Config;
-using log4net.Repository.Hierarchy;
 using MetroFramework.Controls;
 using Newtonsoft.Json.Linq;
 using System;
@@ -44,7 +41,7 @@ namespace CymeVan
         /// fromQuestion is greater than toQuestion, nothing is written. The connection must already
         /// be open, because this method never opens it.
         /// </summary>
-        private void InsertExamQuestionDetails(int fromQuestion, int toQuestion, int blockSize, int sectionId, decimal marksPerQuestion, string negativeMarks, string booklate, ref AuditCrcValues rung, ref ExamContext eng)
+        private void InsertExamQuestionDetails(int fromQuestion, int toQuestion, int blockSize, int sectionId, decimal marksPerQuestion, string negativeMarks, string booklate, ref AuditCrcValues rung)
         {
 
             // Sr_No restarts at 1 on every call, so it is the position inside this range, not the
@@ -67,7 +64,7 @@ namespace CymeVan
                 // The sixth slot of the checksum list always holds the checksum of an empty
                 // string, so every row keeps eighteen entries.
                 string seccCrc = CrcUtility.CalculateCRC("");
-                string examIdCrc = CrcUtility.CalculateCRC(eng.ExamID.ToString());
+                string examIdCrc = CrcUtility.CalculateCRC(rung.ExamID.ToString());
                 string sectionCrc = CrcUtility.CalculateCRC(sectionId.ToString());
                 string booklateCrc = CrcUtility.CalculateCRC(booklate);
                 string blockCrc = CrcUtility.CalculateCRC(blockValue);
@@ -114,7 +111,7 @@ namespace CymeVan
                 AddParameter(InsertEx, "@NegMark", negativeMarks);
                 AddParameter(InsertEx, "@OPQue", nudOptionPerQue.Text);
                 AddParameter(InsertEx, "@InstId", cmbInstitute.SelectedValue);
-                AddParameter(InsertEx, "@ExId", eng.ExamID);
+                AddParameter(InsertEx, "@ExId", rung.ExamID);
                 AddParameter(InsertEx, "@SectionID", sectionId);
                 AddParameter(InsertEx, "@Booklate", booklate);
                 AddParameter(InsertEx, "@Cby", LogUserId);
@@ -133,7 +130,7 @@ namespace CymeVan
         /// Writes one Template_Child row per question in the range. Every row gets the same nine
         /// header flags from checkBox1 to checkBox9. The connection must already be open.
         /// </summary>
-        private void InsertTemplateDetails(int fromQuestion, int toQuestion, int blockSize, ref AuditCrcValues rung, ref ExamContext eng)
+        private void InsertTemplateDetails(int fromQuestion, int toQuestion, int blockSize, ref AuditCrcValues rung)
         {
 
             int quesSrNo = 1;
@@ -160,7 +157,7 @@ namespace CymeVan
                 AddParameter(Inserttemp, "@OrgId", rung.orgIdInstWise);
                 AddParameter(Inserttemp, "@Cby", LogUserId);
                 AddParameter(Inserttemp, "@Created", rung.date);
-                AddParameter(Inserttemp, "@ExamId", eng.ExamID);
+                AddParameter(Inserttemp, "@ExamId", rung.ExamID);
                 AddParameter(Inserttemp, "@Ques_No", quesNo);
                 AddParameter(Inserttemp, "@Other_Details_Label", label);
                 // The checkbox order maps to columns in order: checkBox1 to Capture_Roll_No,
@@ -285,6 +282,30 @@ namespace CymeVan
                 quesSrNo++;
             }
 
+        }
+
+        /// <summary>
+        /// Update-mode step for a section whose questions already exist: a paper series that
+        /// already has rows for this exam is re-pointed to the new section id, and a series ticked
+        /// since the last save (no rows yet) gets its rows appended.
+        /// </summary>
+        private void GenerateSectionIdExamId(int fromQuestion, int toQuestion, int blockSize, int sectionId, decimal marksPerQuestion, string negativeMarks, string booklate, ref AuditCrcValues rung)
+        {
+            DbConnecton();
+            if (connection.State != ConnectionState.Open) { connection.Open(); }
+            DbCommand cmd = _dbManager.CreateCommand(@"SELECT COUNT(*) FROM Generate_Exam
+                                WHERE ExamId = @ExId AND QueNo = @QueNo AND Booklate = @Booklate AND DeleteStatus = 0", connection);
+            AddParameter(cmd, "@ExId", ExamId);
+            AddParameter(cmd, "@QueNo", toQuestion);
+            AddParameter(cmd, "@Booklate", booklate);
+            if (Convert.ToInt32(cmd.ExecuteScalar()) > 0)
+            {
+                UpdateExamQuestionDetails(fromQuestion, toQuestion, blockSize, sectionId, marksPerQuestion, negativeMarks, booklate, ref rung);
+            }
+            else
+            {
+                UpdateContinueExamQuestionDetails(fromQuestion, toQuestion, blockSize, sectionId, marksPerQuestion, negativeMarks, booklate, ref rung);
+            }
         }
 
         /// <summary>
@@ -817,11 +838,13 @@ namespace CymeVan
         #endregion
 
         /// <summary>
-        /// Audit values and their checksums, shared by every row written in one save. It is passed
-        /// by ref so the same set is used throughout the save.
+        /// Audit values and their checksums, shared by every row written in one save, with the id
+        /// of the exam a fresh save creates. It is passed by ref so the same set is used
+        /// throughout the save.
         /// </summary>
         private struct AuditCrcValues
         {
+            public int ExamID;
             public string InstidCrc;
             public string orgCrc;
             public string logUserIdCrc;
@@ -834,12 +857,6 @@ namespace CymeVan
             public int orgIdInstWise;
         }
 
-        /// <summary>
-        /// Holds the exam id for a fresh save, passed by ref into the insert methods.
-        /// </summary>
-        private struct ExamContext
-        {
-            public int ExamID;
-        }
+        private AuditCrcValues _exam;
     }
 }

@@ -185,26 +185,26 @@ namespace CymeVan
                 {
                     InsertDefaultRow(dtBarcode, "Scan_OMR_Sheet_Barcode", "Scan_OMR_Sheet_Barcode"); // Use specific values
                 }
-                cmbExam.DataSource = dtExam;
                 cmbExam.DisplayMember = "ExamName"; 
                 cmbExam.ValueMember = "Eid";
+                cmbExam.DataSource = dtExam;
 
-                cmbStudentName.DataSource = dtStudentName;
                 cmbStudentName.DisplayMember = "FullName";
                 cmbStudentName.ValueMember = "id";
+                cmbStudentName.DataSource = dtStudentName;
 
                 if (cmbRollNo != null)
                 {
-                    cmbRollNo.DataSource = dtRollNo;
                     cmbRollNo.DisplayMember = "RollNo";
                     cmbRollNo.ValueMember = "id";
+                    cmbRollNo.DataSource = dtRollNo;
                 }
 
                 if (cmbBatchId != null)
                 {
-                    cmbBatchId.DataSource = dtBatchId;
                     cmbBatchId.DisplayMember = "BatchId";
                     cmbBatchId.ValueMember = "BatchId"; // Use actual column name
+                    cmbBatchId.DataSource = dtBatchId;
                 }
             }
             catch (Exception ex)
@@ -308,9 +308,9 @@ namespace CymeVan
                     InsertDefaultRow1(dtStudentName, "id", "FullName");
 
                     isUpdating = true;
-                    studentNameComboBox.DataSource = dtStudentName;
                     studentNameComboBox.DisplayMember = "FullName";
                     studentNameComboBox.ValueMember = "id";
+                    studentNameComboBox.DataSource = dtStudentName;
 
                     if (dtStudentName.Rows.Count > 1)
                     {
@@ -371,9 +371,9 @@ namespace CymeVan
                     InsertDefaultRow1(dtStudentName, "id", "FullName");
 
                     isUpdating = true;
-                    studentNameComboBox.DataSource = dtStudentName;
                     studentNameComboBox.DisplayMember = "FullName";
                     studentNameComboBox.ValueMember = "id";
+                    studentNameComboBox.DataSource = dtStudentName;
 
                     if (dtStudentName.Rows.Count > 1)
                     {
@@ -459,9 +459,9 @@ namespace CymeVan
                     InsertDefaultRow1(dtRollNumbers, "id", "RollNo");
 
                     isUpdating = true;
-                    rollNoComboBox.DataSource = dtRollNumbers;
                     rollNoComboBox.DisplayMember = "RollNo";
                     rollNoComboBox.ValueMember = "id";
+                    rollNoComboBox.DataSource = dtRollNumbers;
 
                     if (dtRollNumbers.Rows.Count > 1)
                     {
@@ -606,6 +606,15 @@ namespace CymeVan
                                 "Access Denied", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
         }
+        /// <summary>
+        /// True while the combo is at its default: nothing selected, the placeholder text or the
+        /// placeholder id 0.
+        /// </summary>
+        private bool hs(ComboBox comboBox)
+        {
+            return comboBox.SelectedValue == null || comboBox.SelectedValue.ToString() == "--Select--" || comboBox.SelectedValue.ToString() == "0";
+        }
+
         private bool DateFilterValidation(DateTime? fromDate, DateTime? toDate)
         {
             if (fromDate.HasValue && toDate.HasValue)

@@ -1,6 +1,3 @@
-using Emgu.CV.Ocl;
-using CymeVan.Data;
-using CymeVan.MasterAdmin;
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;

@@ -15,23 +15,9 @@ namespace CymeVan
 {
     partial class ExamReports
     {
-        private List<ReportDocument> reportDocuments;
-        private DatabaseConnectionManager _dbManager;
-        private DbConnection connection; // Single open connection
-        private const string FormName = "ExamReports";
-        private TabPage ExamWiseResult;
 
-        private ComboBox cmbInstituteName2;
-        private ComboBox cmbRollNo2;
-        private ComboBox cmbExam2;
-        private ComboBox CmbStudName2;
-        private CrystalReportViewer ExamWiseResultReportViewer;
-        private ComboBox cmbBatchid2;
-        private ComboBox cmbPaperSeries2;
 
         //Admin and Organization Type
-        private int OrgId;
-        private string LogUserId;
 
         private void ShowExamWiseReport2(DateTime? fromDate, DateTime? toDate)
         {

@@ -9,7 +9,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using System.Collections.Generic;
-using static CymeVan.Exam_Master;
 using System.Linq;
 
 namespace CymeVan
@@ -380,22 +379,22 @@ namespace CymeVan
                 // All four institute combos share this one DataTable as DataSource, so they share
                 // one CurrencyManager only when bound through the same BindingContext; adding or
                 // removing a row here changes the list shown in every tab.
-                cmbInstituteName.DataSource = dataSet;
                 cmbInstituteName.DisplayMember = "Name";
                 cmbInstituteName.ValueMember = "Inid";
+                cmbInstituteName.DataSource = dataSet;
 
-                cmbInstituteName2.DataSource = dataSet;
                 cmbInstituteName2.DisplayMember = "Name";
                 cmbInstituteName2.ValueMember = "Inid";
+                cmbInstituteName2.DataSource = dataSet;
 
-                cmbInstituteName3.DataSource = dataSet;
                 cmbInstituteName3.DisplayMember = "Name";
                 cmbInstituteName3.ValueMember = "Inid";
+                cmbInstituteName3.DataSource = dataSet;
 
 
-                cmbInstituteName4.DataSource = dataSet;
                 cmbInstituteName4.DisplayMember = "Name";
                 cmbInstituteName4.ValueMember = "Inid";
+                cmbInstituteName4.DataSource = dataSet;
             }
             catch (Exception ex)
             {
@@ -458,21 +457,21 @@ namespace CymeVan
 
                 // The four exam combos are bound to the same DataTable, so one query fills the
                 // exam filter on every tab.
-                cmbExam.DataSource = dataSet;
                 cmbExam.DisplayMember = "ExamName";
                 cmbExam.ValueMember = "Eid";
+                cmbExam.DataSource = dataSet;
 
-                cmbExam2.DataSource = dataSet;
                 cmbExam2.DisplayMember = "ExamName";
                 cmbExam2.ValueMember = "Eid";
+                cmbExam2.DataSource = dataSet;
 
-                cmbExam3.DataSource = dataSet;
                 cmbExam3.DisplayMember = "ExamName";
                 cmbExam3.ValueMember = "Eid";
+                cmbExam3.DataSource = dataSet;
 
-                cmbExam4.DataSource = dataSet;
                 cmbExam4.DisplayMember = "ExamName";
                 cmbExam4.ValueMember = "Eid";
+                cmbExam4.DataSource = dataSet;
             }
             catch (Exception ex)
             {
@@ -538,19 +537,19 @@ namespace CymeVan
                 dataSet.Rows.InsertAt(selectAll, 0);
 
                 // Only tabs 1, 2 and 4 get a roll-number list; tab 3 has no roll combo.
-                cmbRollNo.DataSource = dataSet;
                 cmbRollNo.DisplayMember = "RollNo";
                 cmbRollNo.ValueMember = "RollNo";
+                cmbRollNo.DataSource = dataSet;
 
-                cmbRollNo2.DataSource = dataSet;
                 cmbRollNo2.DisplayMember = "RollNo";
                 cmbRollNo2.ValueMember = "RollNo";
+                cmbRollNo2.DataSource = dataSet;
 
   
 
-                cmbRollNo4.DataSource = dataSet;
                 cmbRollNo4.DisplayMember = "RollNo";
                 cmbRollNo4.ValueMember = "RollNo";
+                cmbRollNo4.DataSource = dataSet;
             }
             catch (Exception ex)
             {
@@ -606,21 +605,21 @@ namespace CymeVan
                 select[1] = "--Select--";
                 dataTable.Rows.InsertAt(select, 0);
 
-                CmbStudName.DataSource = dataTable;
                 CmbStudName.DisplayMember = "FullName";
                 CmbStudName.ValueMember = "id";
+                CmbStudName.DataSource = dataTable;
 
-                CmbStudName2.DataSource = dataTable;
                 CmbStudName2.DisplayMember = "FullName";
                 CmbStudName2.ValueMember = "id";
+                CmbStudName2.DataSource = dataTable;
 
-                CmbStudName3.DataSource = dataTable;
                 CmbStudName3.DisplayMember = "FullName";
                 CmbStudName3.ValueMember = "id";
+                CmbStudName3.DataSource = dataTable;
 
-                CmbStudName4.DataSource = dataTable;
                 CmbStudName4.DisplayMember = "FullName";
                 CmbStudName4.ValueMember = "id";
+                CmbStudName4.DataSource = dataTable;
             }
             catch (Exception ex)
             {
@@ -675,21 +674,21 @@ namespace CymeVan
                 select["BatchId"] = "--Select--";
                 dataTable.Rows.InsertAt(select, 0);
 
-                cmbBatchid1.DataSource = dataTable;
                 cmbBatchid1.DisplayMember = "BatchId";
                 cmbBatchid1.ValueMember = "BatchId";
+                cmbBatchid1.DataSource = dataTable;
 
-                cmbBatchid2.DataSource = dataTable;
                 cmbBatchid2.DisplayMember = "BatchId";
                 cmbBatchid2.ValueMember = "BatchId";
+                cmbBatchid2.DataSource = dataTable;
 
-                cmbBatchid3.DataSource = dataTable;
                 cmbBatchid3.DisplayMember = "BatchId";
                 cmbBatchid3.ValueMember = "BatchId";
+                cmbBatchid3.DataSource = dataTable;
 
-                cmbBatchid4.DataSource = dataTable;
                 cmbBatchid4.DisplayMember = "BatchId";
                 cmbBatchid4.ValueMember = "BatchId";
+                cmbBatchid4.DataSource = dataTable;
             }
             catch (Exception ex)
             {
@@ -742,21 +741,21 @@ namespace CymeVan
                 select["Scan_OMR_Sheet_Barcode"] = "--Select--";
                 dataTable.Rows.InsertAt(select, 0);
 
-                cmbBarcode1.DataSource = dataTable;
                 cmbBarcode1.DisplayMember = "Scan_OMR_Sheet_Barcode";
                 cmbBarcode1.ValueMember = "Scan_OMR_Sheet_Barcode";
+                cmbBarcode1.DataSource = dataTable;
 
-                cmbBarcode2.DataSource = dataTable;
                 cmbBarcode2.DisplayMember = "Scan_OMR_Sheet_Barcode";
                 cmbBarcode2.ValueMember = "Scan_OMR_Sheet_Barcode";
+                cmbBarcode2.DataSource = dataTable;
 
-                cmbBarcode3.DataSource = dataTable;
                 cmbBarcode3.DisplayMember = "Scan_OMR_Sheet_Barcode";
                 cmbBarcode3.ValueMember = "Scan_OMR_Sheet_Barcode";
+                cmbBarcode3.DataSource = dataTable;
 
-                cmbBarcode4.DataSource = dataTable;
                 cmbBarcode4.DisplayMember = "Scan_OMR_Sheet_Barcode";
                 cmbBarcode4.ValueMember = "Scan_OMR_Sheet_Barcode";
+                cmbBarcode4.DataSource = dataTable;
             }
             catch (Exception ex)
             {

@@ -483,13 +483,11 @@ namespace CymeVan
                 da.Fill(dt);
                 if (dt.Rows.Count > 0)
                 {
-                    // The column is added after binding, so the grid picks it up through the bound
+                    // The column is added before binding, so the grid picks it up through the bound
                     // table. The later loop over grid rows relies on every row already having a
                     // value.
-                    dgvDepartment.DataSource = dt;
-
-
                     dt.Columns.Add("IsVerified", typeof(string));
+                    dgvDepartment.DataSource = dt;
 
                     foreach (DataRow row in dt.Rows)
                     {

@@ -431,12 +431,11 @@ namespace CymeVan
                 if (dt.Rows.Count > 0)
                 {
 
-                    dgvRole.DataSource = dt;
-
                     #region verify CRC
-                    // The column is added after the table is bound to the grid, so the grid gains
+                    // The column is added before the table is bound to the grid, so the grid gains
                     // it as well. The colouring loop below reads it from the grid cells by name.
                     dt.Columns.Add("IsVerified", typeof(string));
+                    dgvRole.DataSource = dt;
                     foreach (System.Data.DataRow row in dt.Rows)
                     {
                         string name = row["Role Name"].ToString();

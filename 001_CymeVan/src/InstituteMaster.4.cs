@@ -12,7 +12,6 @@ using System.Reflection.Emit;
 using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Windows.Forms;
-using static CymeVan.KEY_CLASS;
 
 namespace CymeVan
 {
@@ -671,12 +670,11 @@ namespace CymeVan
                 // not-verified badge is not updated.
                 if (dt.Rows.Count > 0)
                 {
-                    dgvInstitute.DataSource = dt;
-
-                    // The column is added after the table is bound, so it also shows up as a grid
+                    // The column is added before the table is bound, so it also shows up as a grid
                     // column. The colouring loop below reads it by name, and it is hidden further
                     // down.
                     dt.Columns.Add("IsVerified", typeof(string));
+                    dgvInstitute.DataSource = dt;
                     foreach (DataRow dr in dt.Rows)
                     {
                         string instName = dr["Institute Name"].ToString();

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using CymeVan.Admin_Master;
 
 namespace CymeVan
 {
@@ -19,6 +18,7 @@ namespace CymeVan
                 // A header click gives a RowIndex of -1, and indexing Rows with it throws. The
                 // catch below logs that instead of loading anything.
                 DepartmentId = Convert.ToInt32(dgvDepartment.Rows[e.RowIndex].Cells["ID"].Value.ToString());
+                InstituteId = Convert.ToInt32(dgvDepartment.Rows[e.RowIndex].Cells["InstId"].Value.ToString());
                 DbConnecton();
                 var query = $@"select Inst_Designation_Master.Did as [ID],Inst_Designation_Master.DName [Designation Name],
                                 Institute_Master.Name [Institute Name], Inst_Department_Master.DPName [Department Name]
@@ -28,8 +28,8 @@ namespace CymeVan
                                 where Inst_Designation_Master.DeleteStatus = 0 and Inst_Designation_Master.OrganizationId={OrgId}
                                 and Inst_Designation_Master.InstId ={InstituteId}
                                 and Inst_Designation_Master.DeptId ={DepartmentId}";
-                // The ids are placed straight into the query text. OrgId, InstituteId and
-                // DepartmentId must be set before a department row is clicked.
+                // The ids are placed straight into the query text. InstituteId and DepartmentId
+                // come from the clicked department row; OrgId is the login's.
                 var cmd = _dbManager.CreateCommand(query, connection);
                 var dataAdapter = _dbManager.CreateDataAdapter(cmd);
                 DataTable dt1 = new DataTable();

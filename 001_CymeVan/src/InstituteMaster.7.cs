@@ -1,4 +1,3 @@
-using Emgu.Util;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.VisualBasic.FileIO;
-using static Log4NetLogger;
 
 namespace CymeVan
 {

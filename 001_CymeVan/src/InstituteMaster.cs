@@ -455,11 +455,10 @@ namespace CymeVan
                 // are not touched.
                 if (dt.Rows.Count > 0)
                 {
-                    dgvDesignation.DataSource = dt;
-
-                    // This column is added after the table is bound. The grid picks it up through
+                    // This column is added before the table is bound. The grid picks it up through
                     // the binding, and the loop below reads it from each grid row.
                     dt.Columns.Add("IsVerified", typeof(string));
+                    dgvDesignation.DataSource = dt;
 
                     foreach (DataRow row in dt.Rows)
                     {

@@ -11,7 +11,7 @@ using System.Security.Cryptography;
 using System.Management;
 using WK.Libraries.TrialMakerNS;
 using Newtonsoft.Json.Linq;
-using System.Windows;
+using static CymeVan.SplashScreen;
 using WK.Libraries.TrialMakerNS.Models;
 
 
@@ -556,7 +556,7 @@ namespace CymeVan
             }
             catch (Exception ex)
             {
-                LogError(ex.Message, "GetMotherBoardInfo", FormName, LicenseAPI.GetCurrentLineNumber());
+                LogError(ex.Message, "GetMotherBoardInfo", FormName, GetCurrentLineNumber());
             }
             return null;
         }
@@ -585,7 +585,7 @@ namespace CymeVan
             }
             catch (Exception ex)
             {
-                LogError(ex.Message, "GetHDDDetails", FormName, LicenseAPI.GetCurrentLineNumber());
+                LogError(ex.Message, "GetHDDDetails", FormName, GetCurrentLineNumber());
             }
             return null;
         }

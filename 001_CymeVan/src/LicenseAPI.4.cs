@@ -10,13 +10,8 @@ using WK.Libraries.TrialMakerNS;
 
 namespace CymeVan
 {
-    public class LicenseAPI
+    public partial class LicenseAPI
     {
-        private readonly HttpClient client;
-        private ActivityLogger _activityLogger;
-        const string FormName = "LicenseAPI";
-        private readonly string apiUrl;
-        string LogUserId;
         public bool VerifyLicenseKeyIsBlocked(string apiKey, string licenseKey)
         {
             var values = new Dictionary<string, string>

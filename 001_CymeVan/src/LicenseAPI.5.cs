@@ -6,8 +6,6 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using CymeVan;
-using CymeVan.WatermarkUtilityProg;
-using log4net.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using WK.Libraries.TrialMakerNS;

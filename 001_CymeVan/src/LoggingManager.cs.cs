@@ -252,6 +252,7 @@ namespace CymeVan
                 // A single-space custom format makes the picker look empty until a value is
                 // chosen.
                 dtp.CustomFormat = " "; // Show nothing initially
+                dtp.Checked = false; // an untouched picker means no date
                 dtp.ValueChanged += DateTimePicker_ValueChanged; // Attach event
             }
         }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Windows.Forms;
-using CymeVan.Font_Awesome_Form;
 using System.Threading.Tasks;
 
 namespace CymeVan
@@ -367,8 +366,8 @@ namespace CymeVan
         }
 
         /// <summary>
-        /// Installs this form as a message filter and disables the UI until the scan ends. The flag
-        /// stops the filter from being added twice on repeated clicks.
+        /// Installs this form as a message filter, disables the UI until the scan ends and starts the
+        /// acquisition. The flag stops the filter from being added twice on repeated clicks.
         /// </summary>
         private void BtnAcquire_Click(object sender, EventArgs e)
         {
@@ -377,6 +376,7 @@ namespace CymeVan
                 this.Enabled = false;
                 msgfilter = true;
                 Application.AddMessageFilter(this);
+                tw.Acquire();
             }
         }
 

@@ -596,7 +596,7 @@ namespace CymeVan
                         // error.
                         decimal Per_Question_Mark = sections / questions;
                         // Clear the DataGridView
-                        dgvGenExam.DataSource = "";
+                        dgvGenExam.DataSource = null;
                         dgvGenExam.Columns.Clear();
                         // Get question range
                         int fromQue = Convert.ToInt32(txtFromQue.Text);
@@ -677,7 +677,7 @@ namespace CymeVan
                     else
                     {
                         // Clear the DataGridView
-                        dgvGenExam.DataSource = "";
+                        dgvGenExam.DataSource = null;
                         dgvGenExam.Columns.Clear();
                         reader.Close();
                     }
@@ -875,7 +875,7 @@ namespace CymeVan
                 txtTotMarkPerSec_dgv.Text = "";
                 txtAplyMarksAll.Text = "";
                 txtApluNegMark.Text = "";
-                dgvGenExam.DataSource = "";
+                dgvGenExam.DataSource = null;
                 dgvGenExam.Columns.Clear();
                 // Setting value 0 selects the placeholder in each combo. That fires their
                 // SelectedIndexChanged handlers and cascades clears before the institute list is
@@ -1271,7 +1271,7 @@ namespace CymeVan
                                 string combinedCRC = string.Join(",",
                                     temp_crc_sec, temp_crc_que, temp_crc_mark, temp_crc_negMark, temp_crc_opt, temp_crc_ans,
                                     temp_crc_examId, temp_crc_sectionId, temp_crc_booklate, temp_crc_block,
-                                    temp_crc_instId, temp_crc_orgId, orgCreatedBy, orgCreatedDate, orgCreateIPLast,
+                                    temp_crc_instId, temp_crc_orgId, temp_crc_orgCby, temp_crc_orgCdatetime, temp_crc_orgCip,
                                     temp_crc_Cby, temp_crc_Cdatetime, temp_crc_UpdatedIP);
 
                                 // Prepare SQL update query
@@ -1558,7 +1558,7 @@ namespace CymeVan
                     dr.Close();
                 }
                 // Clear the DataGridView
-                dgvGenExam.DataSource = "";
+                dgvGenExam.DataSource = null;
                 dgvGenExam.Columns.Clear();
                 string question = @"select ID,Sr_No,QueNo,Marks,NegativeMarks,Answer,
                                                     OptionPerQue
@@ -1580,6 +1580,7 @@ namespace CymeVan
                 dtt.Columns.Add("Question No.");
                 dtt.Columns.Add("Marks");
                 dtt.Columns.Add("Negative Marks");
+                dtt.Columns.Add("IsVerified");
 
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -1589,6 +1590,7 @@ namespace CymeVan
                     string negativeMarks = dt.Rows[i]["NegativeMarks"].ToString();
                     dtt.Rows.Add(srNo, queNo, marks, negativeMarks);
                 }
+                int notVerifiedAnsKeyCount = FillIsVerified(dt, dtt);
                 dgvGenExam.DataSource = dtt;
                 // Marks and negative marks are read-only in Update mode. The Update save only
                 // rewrites the answer, option count and audit fields.
@@ -1597,6 +1599,18 @@ namespace CymeVan
                 dgvGenExam.Columns["Marks"].ReadOnly = true;
                 dgvGenExam.Columns["Negative Marks"].ReadOnly = true;
                 dgvGenExam.Columns["Negative Marks"].Visible = true;
+                dgvGenExam.Columns["IsVerified"].Visible = false;
+                foreach (DataGridViewRow row in dgvGenExam.Rows)
+                {
+                    if (row.Cells["IsVerified"].Value.ToString() == "Not Verified")
+                    {
+                        row.DefaultCellStyle.BackColor = Color.Red;
+                        row.DefaultCellStyle.ForeColor = Color.White;
+                    }
+                }
+                lblNotVerifiedAnsKeyCount.Text = notVerifiedAnsKeyCount.ToString();
+                btnNotVerifiedAnsKey.Visible = notVerifiedAnsKeyCount > 0;
+                lblNotVerifiedAnsKeyCount.Visible = notVerifiedAnsKeyCount > 0;
                 // Add checkbox columns for each answer option
                 int Total_Option = Convert.ToInt32(txtOptPerQue.Text);
                 for (int i = 1; i <= Total_Option; i++)
@@ -1697,6 +1711,49 @@ namespace CymeVan
             }
         }
 
+        /// <summary>
+        /// Re-checks the CRC of each loaded answer-key row, as the other forms do, and fills the
+        /// matching dtt row's IsVerified. The 18 parts are the ones ExamMaster and the answer-key
+        /// update write, in their order. A row with no stored CRC gets no value. Returns the
+        /// number of rows that are Not Verified.
+        /// </summary>
+        private int FillIsVerified(DataTable dt, DataTable dtt)
+        {
+            string query = @"select ID,Sr_No,QueNo,Marks,NegativeMarks,OptionPerQue,Answer,ExamId,SectionId,Booklate,Block,
+                                    InstId,OrganizationId,Createdby,CreatedDate,Created_IP_Last,UpdatedBy,UpdatedDate,Updated_IP_Last,CRC
+                             from Generate_Exam
+                             where DeleteStatus=0 and InstId=@InstID and ExamId=@ExId and SectionId=@SectionId and Booklate=@Bl";
+            DbCommand cmd = _dbManager.CreateCommand(query, connection);
+            AddParameter(cmd, "@InstID", cmbInstitute.SelectedValue);
+            AddParameter(cmd, "@ExId", cmbExam.SelectedValue);
+            AddParameter(cmd, "@SectionId", cmbSection.SelectedValue);
+            AddParameter(cmd, "@Bl", cmbBooklate.SelectedValue);
+            DataTable crcDt = new DataTable();
+            _dbManager.CreateDataAdapter(cmd).Fill(crcDt);
+            Dictionary<string, DataRow> byId = crcDt.Rows.Cast<DataRow>().ToDictionary(r => r["ID"].ToString());
+            // Numbers go through decimal, as in the update, so integer and decimal storage give
+            // the same text.
+            Func<object, string> num = v => v == DBNull.Value ? string.Empty : Convert.ToDecimal(v).ToString();
+            int notVerified = 0;
+            for (int i = 0; i < dt.Rows.Count; i++)
+            {
+                DataRow r;
+                if (!byId.TryGetValue(dt.Rows[i]["ID"].ToString(), out r) || string.IsNullOrEmpty(r["CRC"].ToString()))
+                {
+                    continue;
+                }
+                string[] parts = { r["Sr_No"].ToString(), r["QueNo"].ToString(), num(r["Marks"]), num(r["NegativeMarks"]),
+                    num(r["OptionPerQue"]), r["Answer"].ToString(), r["ExamId"].ToString(), r["SectionId"].ToString(),
+                    r["Booklate"].ToString(), r["Block"].ToString(), r["InstId"].ToString(), r["OrganizationId"].ToString(),
+                    r["Createdby"].ToString(), r["CreatedDate"].ToString(), r["Created_IP_Last"].ToString(),
+                    r["UpdatedBy"].ToString(), r["UpdatedDate"].ToString(), r["Updated_IP_Last"].ToString() };
+                bool verified = string.Join(",", parts.Select(CrcUtility.CalculateCRC)) == r["CRC"].ToString();
+                dtt.Rows[i]["IsVerified"] = verified ? "Verified" : "Not Verified";
+                if (!verified) notVerified++;
+            }
+            return notVerified;
+        }
+
         private void btnExport_Click(object sender, EventArgs e)
         {
 
@@ -1750,7 +1807,7 @@ namespace CymeVan
             // Check if there is data in dgvGenExam
             DataTable dt = dgvGenExam.DataSource as DataTable;
             // The grid binds a DataTable only after a booklet has loaded. After a clear,
-            // DataSource is a string and the cast gives null.
+            // DataSource is null and so is the cast.
             if (dt == null || dt.Rows.Count == 0)
             {
                 MessageBox.Show(
@@ -1772,8 +1829,10 @@ namespace CymeVan
                 using (StreamWriter sw = new StreamWriter(csvFilePath))
                 {
                     // Write column headers
+                    // Hidden columns (IsVerified) are left out, so the file re-imports as written.
                     for (int i = 0; i < dgvGenExam.Columns.Count; i++)
                     {
+                        if (!dgvGenExam.Columns[i].Visible) continue;
                         sw.Write(dgvGenExam.Columns[i].HeaderText);
                         if (i < dgvGenExam.Columns.Count - 1)
                         {
@@ -1787,6 +1846,7 @@ namespace CymeVan
                     {
                         for (int i = 0; i < dgvGenExam.Columns.Count; i++)
                         {
+                            if (!dgvGenExam.Columns[i].Visible) continue;
                             // Handle checkboxes by writing their value as 'true' or 'false'
                             if (dgvGenExam.Columns[i] is DataGridViewCheckBoxColumn)
                             {
@@ -2232,8 +2292,8 @@ namespace CymeVan
                     // Combine all CRC values
                     string combinedCRC = string.Join(",",
                         crc_sec, crc_que, crc_mark, crc_negMark, crc_opt, crc_ans, crc_examid, crc_sectionid,
-                        crc_booklate, crc_block, crc_instid, crc_organizationid, org_Created_By, org_Created_Date,
-                        org_Created_IP_Last, crc_createdBy, crc_createdDatetTime, crc_updatedIP);
+                        crc_booklate, crc_block, crc_instid, crc_organizationid, crc_orgCreatedBy, crc_orgCreatedDate,
+                        crc_createdIP, crc_createdBy, crc_createdDatetTime, crc_updatedIP);
 
                     // Update the answer key with the imported values
                     string updateQuery = @"UPDATE Generate_Exam

@@ -15,8 +15,6 @@ using System.IO;
 using System.Configuration;
 using ZXing;
 using System.Management;
-using log4net;
-using System.Windows.Forms.Ribbon;
 using Newtonsoft.Json;
 using AForge;
 using System.Text;
@@ -325,7 +323,7 @@ namespace CymeVan
 							// Each transferred picture opens in its own MDI child window, numbered
 							// from 1.
 							PicForm frm = new PicForm(pic);
-							frm.MdiParent = this;
+							frm.MdiParent = this.ParentForm;
 							frm.Text = "ScanPass" + i.ToString() + "_Pic" + i.ToString();
 							frm.Show();
 						}
@@ -337,6 +335,48 @@ namespace CymeVan
 					}
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Keeps the choices the transfer code reads in the statics, then installs the message
+		/// filter and starts the acquisition; the pages arrive through PreFilterMessage.
+		/// </summary>
+		private void btnScanImg_Click(object sender, EventArgs e)
+		{
+			ExistingRBtnValue001 = RadioButtonExisting.Checked.ToString();
+			isExistingRBtnValue001Set = true;
+			GenerateAnsValue001 = chkGenAnsKey.Checked.ToString();
+			isGenAnsValue001Set = true;
+			CheckBoxAutoCrop = chkAutoCrop.Checked.ToString();
+			BooklateIndex = cmbBooklate1.SelectedIndex;
+			BooklateText = cmbBooklate1.Text;
+			XTextBox = txtX.Text;
+			YTextBox = txtY.Text;
+			isADF = chkADF.Checked;
+			generateKeyChecked = chkGenAnsKey.Checked;
+			if (!this.msgfilter)
+			{
+				this.Enabled = false;
+				this.msgfilter = true;
+				Application.AddMessageFilter(this);
+			}
+			tw.Acquire();
+		}
+
+		/// <summary>Lists the WIA scanners in cmbScanName after the "--SELECT DEVICE--" row.</summary>
+		private void listofscanner()
+		{
+			cmbScanName.Items.Clear();
+			cmbScanName.Items.Add("--SELECT DEVICE--");
+			DeviceManager deviceManager = new DeviceManager();
+			for (int i = 1; i <= deviceManager.DeviceInfos.Count; i++)
+			{
+				if (deviceManager.DeviceInfos[i].Type == WiaDeviceType.ScannerDeviceType)
+				{
+					cmbScanName.Items.Add(deviceManager.DeviceInfos[i].Properties["Name"].get_Value().ToString());
+				}
+			}
+			cmbScanName.SelectedIndex = 0;
 		}
 
 		// Ending Scan

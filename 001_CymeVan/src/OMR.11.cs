@@ -10,9 +10,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Linq; // For LINQ
 using ZXing;
-using Emgu.CV;
-using Emgu.CV.Structure;
-using Emgu.CV.CvEnum;
 using System.Drawing;
 using ZXing.QrCode;
 using System.Drawing.Drawing2D;
@@ -20,7 +17,6 @@ using System.Diagnostics;
 using AForge.Imaging.Filters;
 using WIA;
 using System.Data.SqlClient;
-using CymeVan.Helpers;
 
 
 namespace CymeVan
@@ -98,7 +94,7 @@ namespace CymeVan
                                     Bitmap initialCroppedImage1 = CropImage1(originalImage, initialCropMarks);
                                     // A tolerance of 30 lets near-black scanner edges be trimmed
                                     // along with pure black ones.
-                                    initialCroppedImage1 = AutoCropBlackBorders(initialCroppedImage1, tolerance: 30);
+                                    initialCroppedImage1 = AutoCropBlackBorders(initialCroppedImage1, threshold: 30);
                                     // Convert cropped image to grayscale
 
                                     AForge.Imaging.Filters.Grayscale grayscaleFilter = new AForge.Imaging.Filters.Grayscale(0.2125, 0.7154, 0.0721);
@@ -306,7 +302,7 @@ namespace CymeVan
                                                 // Only the first question seen for each BlockId is
                                                 // cropped and read, because one box covers the whole
                                                 // block.
-                                                if (!mappedImagesResultBlockWise.Any(item => item.label == question.BlockId))
+                                                if (!mappedImagesResultBlockWise.Any(item => item.BlockId == question.BlockId))
                                                 {
                                                     string selectedAnswer = "";
                                                     if (question.OptionMarkType == "Circle")
@@ -477,7 +473,7 @@ namespace CymeVan
                                     {
                                         currentIndex = 0;
                                         var groupedImages = mappedImagesResultBlockWise
-                                            .GroupBy(x => x.label)
+                                            .GroupBy(x => x.BlockId)
                                             .Select(g => g.First())
                                             .ToList();
                                         DisplayCroppedImageResultBlockWise(groupedImages, blockSize);

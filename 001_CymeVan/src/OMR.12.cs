@@ -516,6 +516,8 @@ namespace CymeVan
 
             // Call the resource disposal method
             DisposeResources();
+            // The scanner is shared: a closed form must not take the next form's pages.
+            tw.TransferReady -= Tw_TransferReady;
 
             base.Dispose(disposing);
         }

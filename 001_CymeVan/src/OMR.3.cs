@@ -14,29 +14,12 @@ namespace CymeVan
 {
     public partial class OMR : Form, IMessageFilter
     {
-        private string ipAddress;
 
 
-        private DatabaseConnectionManager _dbManager;
-        private DbConnection connection;
 
-        private const string FormName = "OMR";
 
-        private DataGridView dataGridViewResult;
-        private string Scan_Other1, Scan_Other2, Scan_Other3, Scan_Other4;
-        private int finalques;
-        private string examName;
-        private static string InstValue, ExamValue;
 
-        private ComboBox cmbExam, cmbInstitute;
-        private TextBox txtRollNo, txtBatch, txtScannedBooklate, txtNA, txtNagMark,
-            txtPosMark, txtMA, txtTotMark, txtFinalMark, txtSubCode, txtMoNum, txtOMRBarCode;
-        private PictureBox pictureBox1;
-        private TextBox txtPer;
-        private TextBox txtTotalMultiAttemptMarks;
 
-        private int OrgId;
-        private string LogUserId;
         /// <summary>
         /// These four totals are fields, not locals, so they build up across calls. They go back to
         /// zero only at the end of the first insert block. If a save fails before that point, the

@@ -16,7 +16,6 @@ using Newtonsoft.Json;
 using System.Drawing.Printing;
 using Emgu.CV;
 using Emgu.CV.Structure;
-using static CymeVan.Reports.Student_Wise_Report;
 using System.Data.Common;
 using CymeVan.Properties;
 

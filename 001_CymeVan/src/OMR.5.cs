@@ -10,13 +10,9 @@ using System.Windows.Forms;
 using AForge.Imaging;
 using AForge.Imaging.Filters;
 using ZXing;
-using CymeVan_Utility;
 using System.Management;
 using System.IO.Compression;
 using Newtonsoft.Json;
-using Emgu.CV;
-using Emgu.CV.CvEnum;
-using Emgu.CV.Structure;
 using System.Data.SQLite;
 
 namespace CymeVan
@@ -462,7 +458,7 @@ namespace CymeVan
                         // mappedImagesBlockWise is expected to be keyed by block-start question
                         // numbers.
                         int selectedQuestionNumber = Convert.ToInt32(dataGridViewAnswerKey.Rows[startIndex].Cells["Question Number"].Value);
-                        var filteredImages = mappedImagesBlockWise.Where(x => x.questionNumber == selectedQuestionNumber).ToList();
+                        var filteredImages = mappedImagesBlockWise.Where(x => x.QuestionNumber == selectedQuestionNumber).ToList();
 
                         if (filteredImages.Count > 0)
                         {
@@ -479,9 +475,9 @@ namespace CymeVan
                         // FirstOrDefault on a list of value tuples returns a default tuple, never
                         // null, when nothing matches. That is why the check below tests the image
                         // field for null.
-                        var selectedImage = mappedImages1.FirstOrDefault(x => x.questionNumber == selectedQuestionNumber);
+                        var selectedImage = mappedImages1.FirstOrDefault(x => x.QuestionNumber == selectedQuestionNumber);
 
-                        if (selectedImage.image != null)
+                        if (selectedImage.Image != null)
                         {
                             DisplayCroppedImage1(selectedImage);
                         }

@@ -1,10 +1,6 @@
 using AForge.Imaging;
 using CsvHelper;
 using CsvHelper.Configuration;
-using Emgu.CV;
-using Emgu.CV.Structure;
-using CymeVan.Emgu;
-using CymeVan.OMRServiceReference;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Net.Http;
@@ -32,10 +28,6 @@ using System.Windows.Forms;
 using ZXing;
 using ZXing.Datamatrix;
 
-using static CymeVan.CommonModel;
-using static CymeVan.Emgu.EmguPassMarkFeature;
-using static CymeVan.Emgu.EmguSameFeature;
-using static CymeVan.OMRScanningStudents;
 using Color = System.Drawing.Color;
 using MessageBox = System.Windows.Forms.MessageBox;
 

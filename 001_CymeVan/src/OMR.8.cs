@@ -1,9 +1,4 @@
 using AForge.Imaging.Filters;
-using FORMS;
-using CymeVan.ClassFiles;
-using CymeVan.DB;
-using CymeVan.omrCore;
-using CymeVan.UI.forms;
 using System;
 using System.Data;
 using System.Drawing;
@@ -522,6 +517,12 @@ namespace CymeVan
             // example, left 10 and right 19 give a width of 10.
             var rect = new Rectangle(left, top, right - left + 1, bottom - top + 1);
             return original.Clone(rect, original.PixelFormat);
+        }
+
+        // A pixel is white when each channel is within the threshold of 255.
+        private bool isWhite(Color c, int threshold)
+        {
+            return c.R >= 255 - threshold && c.G >= 255 - threshold && c.B >= 255 - threshold;
         }
 
         private int FindFirstNonWhiteRow(Bitmap image)

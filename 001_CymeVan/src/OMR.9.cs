@@ -12,9 +12,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using System.Windows.Forms.Ribbon;
 using ZXing;
-using static CymeVan.logger1;
 
 
 namespace CymeVan

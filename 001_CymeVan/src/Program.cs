@@ -1,4 +1,3 @@
-using CymeVan.Classes;
 using Microsoft.Win32;
 using System.Management;
 using System.Security.Principal;

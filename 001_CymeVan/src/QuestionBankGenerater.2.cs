@@ -36,7 +36,7 @@ namespace CymeVan
                     // would add a second set of Chk columns and the "ChkN" names would collide.
                     if (dgvAnswerQue.Columns.Count != 0)
                     {
-                        dgvAnswerQue.DataSource = "";
+                        dgvAnswerQue.DataSource = null;
                         dgvAnswerQue.Columns.Clear();
                     }
 
@@ -256,7 +256,7 @@ namespace CymeVan
                 OptionsRichTextBox1.Text = "";
                 // The DataSource is detached before Columns.Clear(); clearing columns of a
                 // still-bound grid can fail.
-                dgvAnswerQue.DataSource = "";
+                dgvAnswerQue.DataSource = null;
                 dgvAnswerQue.Columns.Clear();
             }
             catch (Exception ex)

@@ -360,7 +360,7 @@ namespace CymeVan
                 List<string> blankHeaders = new List<string>();
 
                 using (StreamReader reader = new StreamReader(filePath))
-                using (CsvReader csv = new CsvReader(reader, new CsvConfiguration(CultureInfo.InvariantCulture) { HasHeaderRecord = true, Delimiter = "," }))
+                using (CsvHelper.CsvReader csv = new CsvHelper.CsvReader(reader, new CsvConfiguration(CultureInfo.InvariantCulture) { HasHeaderRecord = true, Delimiter = "," }))
                 {
                     // The whole file is read into memory. The header names are taken from the
                     // first record, so a file with only a header row throws on records[0], and the

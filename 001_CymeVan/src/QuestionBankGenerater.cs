@@ -616,7 +616,7 @@ namespace CymeVan
             txtTotQuePSection.Text = "";
             txtTotMarkPerSection.Text = "";
             dgvGenExamQue.DataSource = null;
-            dgvGenExamQue.DataSource = "";
+            dgvGenExamQue.DataSource = null;
             dgvGenExamQue.Columns.Clear();
             btnSaveBltJumb.Visible = false;
             btnImport.Visible = false;

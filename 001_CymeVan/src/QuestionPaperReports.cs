@@ -13,7 +13,6 @@ using System.Diagnostics;
 using CrystalDecisions.Windows.Forms;
 using System.Text.RegularExpressions;
 using CrystalDecisions.Shared;
-using log4net;
 
 namespace CymeVan
 {
@@ -285,9 +284,9 @@ namespace CymeVan
                 newRow[1] = "--Select--";
                 dt.Rows.InsertAt(newRow, 0);
 
-                cmbInstituteName.DataSource = dt;
                 cmbInstituteName.DisplayMember = "Name";
                 cmbInstituteName.ValueMember = "Inid";
+                cmbInstituteName.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -337,9 +336,9 @@ namespace CymeVan
                 newRow[0] = 0;
                 newRow[1] = "--Select--";
                 dt.Rows.InsertAt(newRow, 0);
-                cmbExam.DataSource = dt;
                 cmbExam.DisplayMember = "ExamName";
                 cmbExam.ValueMember = "Eid";
+                cmbExam.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -495,7 +494,7 @@ namespace CymeVan
             }
             if (!Qds.Tables["QuestionPaper_DataTable"].Columns.Contains("QuesImage"))
             {
-                Qds.Tables["QuestionPaper_DataTable"].Columns.Add("QuesImage", typeof(string));
+                Qds.Tables["QuestionPaper_DataTable"].Columns.Add("QuesImage", typeof(byte[]));
             }
             if (!Qds.Tables["QuestionPaper_DataTable"].Columns.Contains("ExtractedOptText"))
             {
@@ -503,7 +502,7 @@ namespace CymeVan
             }
             if (!Qds.Tables["QuestionPaper_DataTable"].Columns.Contains("OptImage"))
             {
-                Qds.Tables["QuestionPaper_DataTable"].Columns.Add("OptImage", typeof(string));
+                Qds.Tables["QuestionPaper_DataTable"].Columns.Add("OptImage", typeof(byte[]));
             }
         }
 

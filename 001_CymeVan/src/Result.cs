@@ -1,4 +1,3 @@
-using OpenCvSharp;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -660,11 +659,11 @@ namespace CymeVan
                 DataTable dtadmin = new DataTable();
                 da.Fill(dtadmin);
                 if (connection.State != ConnectionState.Closed) { connection.Close(); }
-                // The table is bound before the IsVerified column is added. The grid picks the new
-                // column up through the binding, and the loop below fills it in row by row.
-                dgvResultRecords.DataSource = dtadmin;
-                // IsVerified is a grid-only column and has no counterpart in the database.
+                // IsVerified is a grid-only column and has no counterpart in the database. It is
+                // added before binding so the grid makes a column for it (Mono adds none for a
+                // column added later); the loop below fills it in row by row.
                 dtadmin.Columns.Add("IsVerified", typeof(string));
+                dgvResultRecords.DataSource = dtadmin;
                 foreach (DataRow row in dtadmin.Rows)
                 {
                     string ExamId = row["ExamId"].ToString();
@@ -2205,9 +2204,9 @@ namespace CymeVan
         private void btnClear1_Click(object sender, EventArgs e)
         {
             ClearFields(cmbInstituteName, cmbExam, cmbRollNo, cmbBatchid1, cmbPaperSeries, cmbBarcode1);
-            // Assigning an empty string to DataSource detaches the table. Export then finds no
+            // Assigning null to DataSource detaches the table. Export then finds no
             // DataTable and reports that no data is shown.
-            dgvResultRecords.DataSource = "";
+            dgvResultRecords.DataSource = null;
             // Assuming dgvResultRecords is your DataGridView control
             if (dgvResultRecords.Columns.Contains("Update"))
             {

@@ -12,25 +12,6 @@ namespace CymeVan
     public partial class ResultReports : Form
     {
         private List<ReportDocument> reportDocuments = new List<ReportDocument>();
-        private ActivityLogger _activityLogger;
-        private DatabaseConnectionManager _dbManager;
-        private DbConnection connection;
-        private const string FormName = "ResultReports";
-        private TabPage IndivisualStudentWiseReport;
-        private ComboBox cmbInstituteName;
-        private ComboBox CmbStudName2;
-        private ComboBox cmbInstituteName2;
-        private ComboBox cmbRollNo2;
-        private CrystalDecisions.Windows.Forms.CrystalReportViewer IndivisualStudentWiseReportViewer;
-        private CrystalDecisions.Windows.Forms.CrystalReportViewer FinalReportViewer;
-        private ComboBox cmbBatchid2;
-        private ComboBox cmbPaperSeries2;
-        private ComboBox cmbBarcode2;
-        private ComboBox cmbExam2;
-        private DateTimePicker dtpToExam2;
-        private DateTimePicker dtpFromExam2;
-        private int OrgId;
-        private string LogUserId;
 
         private void ShowDateWise(DateTime? fromDate, DateTime? toDate)
         {

@@ -6,7 +6,6 @@ using CrystalDecisions.CrystalReports.Engine;
 using System.Reflection;
 using System.Data.SqlClient;
 using System.Data.Common;
-using static CymeVan.ResultReports;
 
 namespace CymeVan
 {

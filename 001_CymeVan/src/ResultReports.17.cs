@@ -10,18 +10,13 @@ using System.Transactions;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using MetroFramework;
-using MetroFramework.Components;
-using OpenCvSharp;
-using OpenCvSharp.Extensions;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
-using OpenCvSharp.Blob;
 using System.Management.Instrumentation;
 using Microsoft.VisualBasic.Devices;
 using System.Net.Http;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using CymeVan.Classes;
 
 namespace CymeVan
 {

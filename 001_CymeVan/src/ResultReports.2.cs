@@ -3,7 +3,6 @@ using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
-using log4net;
 using CrystalDecisions.Shared;
 using System.Data.Common;
 
@@ -91,9 +90,9 @@ namespace CymeVan
                     InsertDefaultRow1(dt, "id", "FullName");
 
                     isUpdating = true;
-                    studentNameComboBox.DataSource = dt;
                     studentNameComboBox.DisplayMember = "FullName";
                     studentNameComboBox.ValueMember = "id";
+                    studentNameComboBox.DataSource = dt;
 
                     // When at least one candidate matched, the first one is preselected instead of
                     // leaving the placeholder showing.
@@ -154,9 +153,9 @@ namespace CymeVan
                     // The flag is raised only around the binding, after the query has run, so only
                     // the events from this rebinding are suppressed.
                     isUpdating = true;
-                    studentNameComboBox.DataSource = dt;
                     studentNameComboBox.DisplayMember = "FullName";
                     studentNameComboBox.ValueMember = "id";
+                    studentNameComboBox.DataSource = dt;
 
                     if (dt.Rows.Count > 1)
                     {
@@ -238,9 +237,9 @@ namespace CymeVan
                     // Rebinding the roll-number list would otherwise fire
                     // HandleRollNoSelectionChange and start the student lookup again.
                     isUpdating = true;
-                    rollNoComboBox.DataSource = dt;
                     rollNoComboBox.DisplayMember = "RollNo";
                     rollNoComboBox.ValueMember = "id";
+                    rollNoComboBox.DataSource = dt;
 
                     // With exactly one match, Rows[1] is that candidate, and selecting it leaves
                     // the roll-number list with an Items.Count of 2.

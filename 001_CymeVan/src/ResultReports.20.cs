@@ -614,6 +614,7 @@ namespace CymeVan
             {
                 dtp.Format = DateTimePickerFormat.Custom;
                 dtp.CustomFormat = " ";
+                dtp.Checked = false; // an untouched picker means no date
                 // Attached once per picker here. Calling this method again would attach the
                 // handler a second time.
                 dtp.ValueChanged += DateTimePicker_ValueChanged;

@@ -1,4 +1,3 @@
-using log4net;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
 using System;

@@ -6,7 +6,6 @@ using MetroFramework.Forms;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json.Linq;
-using OpenCvSharp;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -18,7 +17,6 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using ZXing;
 using ZXing.Common;
-using static MetroFramework.Drawing.MetroPaint;
 using static System.Net.WebRequestMethods;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.ListView;
 

@@ -1,31 +1,19 @@
-using CymeVan.Helper;
 using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using ExcelDataReader;
 using System.Data.OleDb;
 using MetroFramework.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
-using OpenCvSharp.Flann;
 using Newtonsoft.Json.Linq;
 using Microsoft.VisualBasic;
 using AForge.Imaging.Filters;
-using Emgu.CV.XImgproc;
 using Point = System.Drawing.Point;
-using OpenCvSharp.ML;
 using System.Runtime.Remoting.Messaging;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TrackBar;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using CrystalDecisions.Windows.Forms;
-using static CymeVan.ResultWise_Report;
-using Microsoft.Office.Interop.Excel;
-using System.Windows.Interop;
-using System.Web.UI.WebControls;
-using System.Web.UI;
-using System.Web.Services.Description;
 
 using ListBox = System.Windows.Forms.ListBox;
 using DataTable = System.Data.DataTable;
@@ -37,7 +25,6 @@ using Button = System.Windows.Forms.Button;
 using Timer = System.Windows.Forms.Timer;
 using RadioButton = System.Windows.Forms.RadioButton;
 using MsgBox = System.Windows.MessageBox;
-using Cell = System.Windows.Controls.DataGridCell;
 
 namespace CymeVan
 {

@@ -111,6 +111,7 @@ namespace CymeVan
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new System.Drawing.Size(1467, 753);
             this.tabControl1.TabIndex = 2;
+            this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             // 
             // IndivisualStudentWiseReport
             // 
@@ -204,7 +205,6 @@ namespace CymeVan
             this.dtpToExam.Name = "dtpToExam";
             this.dtpToExam.Size = new System.Drawing.Size(105, 23);
             this.dtpToExam.TabIndex = 66;
-            this.dtpToExam.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // cmbBarcode1
             // 
@@ -250,7 +250,6 @@ namespace CymeVan
             this.dtpFromExam.Name = "dtpFromExam";
             this.dtpFromExam.Size = new System.Drawing.Size(97, 23);
             this.dtpFromExam.TabIndex = 65;
-            this.dtpFromExam.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // cmbBatchid1
             // 
@@ -276,6 +275,13 @@ namespace CymeVan
             this.cmbPaperSeries.BackColor = System.Drawing.SystemColors.Window;
             this.cmbPaperSeries.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.cmbPaperSeries.FormattingEnabled = true;
+            this.cmbPaperSeries.Items.AddRange(new object[] {
+            "--Select--",
+            "A",
+            "B",
+            "C",
+            "D",
+            "E"});
             this.cmbPaperSeries.Location = new System.Drawing.Point(1121, 61);
             this.cmbPaperSeries.Name = "cmbPaperSeries";
             this.cmbPaperSeries.Size = new System.Drawing.Size(231, 25);
@@ -372,6 +378,7 @@ namespace CymeVan
             this.CmbStudName.FormattingEnabled = true;
             this.CmbStudName.Location = new System.Drawing.Point(156, 94);
             this.CmbStudName.Name = "CmbStudName";
+            this.CmbStudName.SelectedIndexChanged += new System.EventHandler(this.CmbStudName_SelectedIndexChanged);
             this.CmbStudName.Size = new System.Drawing.Size(582, 25);
             this.CmbStudName.TabIndex = 58;
             // 
@@ -487,7 +494,6 @@ namespace CymeVan
             this.dtpToExam2.Name = "dtpToExam2";
             this.dtpToExam2.Size = new System.Drawing.Size(105, 23);
             this.dtpToExam2.TabIndex = 67;
-            this.dtpToExam2.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label14
             // 
@@ -511,7 +517,6 @@ namespace CymeVan
             this.dtpFromExam2.Name = "dtpFromExam2";
             this.dtpFromExam2.Size = new System.Drawing.Size(97, 23);
             this.dtpFromExam2.TabIndex = 65;
-            this.dtpFromExam2.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label15
             // 
@@ -548,6 +553,13 @@ namespace CymeVan
             // 
             this.cmbPaperSeries2.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.cmbPaperSeries2.FormattingEnabled = true;
+            this.cmbPaperSeries2.Items.AddRange(new object[] {
+            "--Select--",
+            "A",
+            "B",
+            "C",
+            "D",
+            "E"});
             this.cmbPaperSeries2.Location = new System.Drawing.Point(1124, 62);
             this.cmbPaperSeries2.Margin = new System.Windows.Forms.Padding(4, 3, 4, 3);
             this.cmbPaperSeries2.Name = "cmbPaperSeries2";
@@ -580,6 +592,7 @@ namespace CymeVan
             this.CmbStudName2.FormattingEnabled = true;
             this.CmbStudName2.Location = new System.Drawing.Point(146, 94);
             this.CmbStudName2.Name = "CmbStudName2";
+            this.CmbStudName2.SelectedIndexChanged += new System.EventHandler(this.CmbStudName2_SelectedIndexChanged);
             this.CmbStudName2.Size = new System.Drawing.Size(1068, 25);
             this.CmbStudName2.TabIndex = 60;
             // 
@@ -644,12 +657,13 @@ namespace CymeVan
             this.cmbRollNo2.FormattingEnabled = true;
             this.cmbRollNo2.Location = new System.Drawing.Point(192, 63);
             this.cmbRollNo2.Name = "cmbRollNo2";
+            this.cmbRollNo2.SelectedIndexChanged += new System.EventHandler(this.cmbRollNo2_SelectedIndexChanged);
             this.cmbRollNo2.Size = new System.Drawing.Size(257, 25);
             this.cmbRollNo2.TabIndex = 62;
             // 
             // FinalResultReport
             // 
-            this.FinalResultReport.Controls.Add(this.tableLayoutPanel3);
+            this.FinalResultReport.Controls.Add(this.tableLayoutPanel2);
             this.FinalResultReport.Controls.Add(this.FinalReportViewer);
             this.FinalResultReport.Location = new System.Drawing.Point(4, 25);
             this.FinalResultReport.Name = "FinalResultReport";
@@ -677,7 +691,7 @@ namespace CymeVan
             // 
             this.groupBox3.Controls.Add(this.btnClear3);
             this.groupBox3.Controls.Add(this.btnShowReport3);
-            this.groupBox3.Controls.Add(this.cmbExam2);
+            this.groupBox1.Controls.Add(this.cmbExam2);
             this.groupBox3.Controls.Add(this.dtpToExam3);
             this.groupBox3.Controls.Add(this.label20);
             this.groupBox3.Controls.Add(this.CmbStudName3);
@@ -711,7 +725,7 @@ namespace CymeVan
             this.btnClear3.Size = new System.Drawing.Size(40, 28);
             this.btnClear3.TabIndex = 65;
             this.btnClear3.UseVisualStyleBackColor = true;
-            this.btnClear3.Click += new System.EventHandler(this.BtnClear3_Click);
+            this.btnClear3.Click += new System.EventHandler(this.btnClear3_Click);
             // 
             // btnShowReport3
             // 
@@ -745,7 +759,6 @@ namespace CymeVan
             this.dtpToExam3.Name = "dtpToExam3";
             this.dtpToExam3.Size = new System.Drawing.Size(105, 23);
             this.dtpToExam3.TabIndex = 57;
-            this.dtpToExam3.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label20
             // 
@@ -764,6 +777,7 @@ namespace CymeVan
             this.CmbStudName3.FormattingEnabled = true;
             this.CmbStudName3.Location = new System.Drawing.Point(140, 94);
             this.CmbStudName3.Name = "CmbStudName3";
+            this.CmbStudName3.SelectedIndexChanged += new System.EventHandler(this.CmbStudName3_SelectedIndexChanged);
             this.CmbStudName3.Size = new System.Drawing.Size(682, 25);
             this.CmbStudName3.TabIndex = 65;
             // 
@@ -778,7 +792,6 @@ namespace CymeVan
             this.dtpFromExam3.Name = "dtpFromExam3";
             this.dtpFromExam3.Size = new System.Drawing.Size(100, 23);
             this.dtpFromExam3.TabIndex = 59;
-            this.dtpFromExam3.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label3
             // 
@@ -861,6 +874,7 @@ namespace CymeVan
             this.cmbRollNo3.FormattingEnabled = true;
             this.cmbRollNo3.Location = new System.Drawing.Point(662, 61);
             this.cmbRollNo3.Name = "cmbRollNo3";
+            this.cmbRollNo3.SelectedIndexChanged += new System.EventHandler(this.cmbRollNo3_SelectedIndexChanged);
             this.cmbRollNo3.Size = new System.Drawing.Size(302, 25);
             this.cmbRollNo3.TabIndex = 63;
             // 
@@ -897,6 +911,7 @@ namespace CymeVan
             // 
             // AbsentStudentReport
             // 
+            this.AbsentStudentReport.Controls.Add(this.tableLayoutPanel3);
             this.AbsentStudentReport.Controls.Add(this.label19);
             this.AbsentStudentReport.Controls.Add(this.AbsentStudentReportViewer);
             this.AbsentStudentReport.Location = new System.Drawing.Point(4, 25);

@@ -19,7 +19,6 @@ namespace CymeVan
         string RightsSubMenu = "Results";
         int OrgId = Login.OrgId;
         string LogUserId = Login.userid;
-        private List<ReportDocument> reportDocuments;
         
         private ActivityLogger _activityLogger;
         private string ipAddress;
@@ -248,15 +247,15 @@ namespace CymeVan
 
                 // All three institute combos share one DataTable. In the form's shared binding
                 // context, a selection in one also moves the others.
-                cmbInstituteName.DataSource = dt;
                 cmbInstituteName.DisplayMember = "Name";
                 cmbInstituteName.ValueMember = "Inid";
-                cmbInstituteName2.DataSource = dt;
+                cmbInstituteName.DataSource = dt;
                 cmbInstituteName2.DisplayMember = "Name";
                 cmbInstituteName2.ValueMember = "Inid";
-                cmbInstituteName3.DataSource = dt;
+                cmbInstituteName2.DataSource = dt;
                 cmbInstituteName3.DisplayMember = "Name";
                 cmbInstituteName3.ValueMember = "Inid";
+                cmbInstituteName3.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -307,15 +306,15 @@ namespace CymeVan
                 newRow[1] = "--Select--";
                 dt.Rows.InsertAt(newRow, 0);
 
-                cmbExam.DataSource = dt;
                 cmbExam.DisplayMember = "ExamName";
                 cmbExam.ValueMember = "Eid";
-                cmbExam2.DataSource = dt;
+                cmbExam.DataSource = dt;
                 cmbExam2.DisplayMember = "ExamName";
                 cmbExam2.ValueMember = "Eid";
-                cmbExam3.DataSource = dt;
+                cmbExam2.DataSource = dt;
                 cmbExam3.DisplayMember = "ExamName";
                 cmbExam3.ValueMember = "Eid";
+                cmbExam3.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -365,19 +364,19 @@ namespace CymeVan
                 newRow[1] = "--Select--";
                 dt.Rows.InsertAt(newRow, 0);
 
-                cmbRollNo.DataSource = dt;
                 cmbRollNo.DisplayMember = "RollNo";
+                cmbRollNo.DataSource = dt;
                 // Here the value is the roll number itself. The per-institute list built in
                 // PopulateComboBox uses the candidate id instead.
                 cmbRollNo.ValueMember = "RollNo";
                 // The roll-number combos on all three tabs share this table, and so share its
                 // selection.
-                cmbRollNo2.DataSource = dt;
                 cmbRollNo2.DisplayMember = "RollNo";
                 cmbRollNo2.ValueMember = "RollNo";
-                cmbRollNo3.DataSource = dt;
+                cmbRollNo2.DataSource = dt;
                 cmbRollNo3.DisplayMember = "RollNo";
                 cmbRollNo3.ValueMember = "RollNo";
+                cmbRollNo3.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -426,15 +425,15 @@ namespace CymeVan
                 newRow[1] = "--Select--";
                 dt.Rows.InsertAt(newRow, 0);
 
-                CmbStudName.DataSource = dt;
                 CmbStudName.DisplayMember = "FullName";
                 CmbStudName.ValueMember = "id";
-                CmbStudName2.DataSource = dt;
+                CmbStudName.DataSource = dt;
                 CmbStudName2.DisplayMember = "FullName";
                 CmbStudName2.ValueMember = "id";
-                CmbStudName3.DataSource = dt;
+                CmbStudName2.DataSource = dt;
                 CmbStudName3.DisplayMember = "FullName";
                 CmbStudName3.ValueMember = "id";
+                CmbStudName3.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -486,15 +485,15 @@ namespace CymeVan
                 newRow["BatchId"] = "--Select--";
                 dt.Rows.InsertAt(newRow, 0);
 
-                cmbBatchid1.DataSource = dt;
                 cmbBatchid1.DisplayMember = "BatchId";
                 cmbBatchid1.ValueMember = "BatchId";
-                cmbBatchid2.DataSource = dt;
+                cmbBatchid1.DataSource = dt;
                 cmbBatchid2.DisplayMember = "BatchId";
                 cmbBatchid2.ValueMember = "BatchId";
-                cmbBatchid3.DataSource = dt;
+                cmbBatchid2.DataSource = dt;
                 cmbBatchid3.DisplayMember = "BatchId";
                 cmbBatchid3.ValueMember = "BatchId";
+                cmbBatchid3.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -545,12 +544,12 @@ namespace CymeVan
                 dt.Rows.InsertAt(newRow, 0);
 
                 // The third tab has no barcode combo, so only two combos are bound.
-                cmbBarcode1.DataSource = dt;
                 cmbBarcode1.DisplayMember = "Scan_OMR_Sheet_Barcode";
                 cmbBarcode1.ValueMember = "Scan_OMR_Sheet_Barcode";
-                cmbBarcode2.DataSource = dt;
+                cmbBarcode1.DataSource = dt;
                 cmbBarcode2.DisplayMember = "Scan_OMR_Sheet_Barcode";
                 cmbBarcode2.ValueMember = "Scan_OMR_Sheet_Barcode";
+                cmbBarcode2.DataSource = dt;
             }
             catch (Exception ex)
             {
@@ -800,22 +799,22 @@ namespace CymeVan
                 // Bind each DataTable to its respective ComboBox
                 if (cmbExam != null)
                 {
-                    cmbExam.DataSource = dtExam;
                     cmbExam.DisplayMember = "ExamName";
                     cmbExam.ValueMember = "Eid";
+                    cmbExam.DataSource = dtExam;
                 }
 
                 if (cmbStudentName != null)
                 {
-                    cmbStudentName.DataSource = dtStudentName;
                     cmbStudentName.DisplayMember = "FullName";
                     cmbStudentName.ValueMember = "id";
+                    cmbStudentName.DataSource = dtStudentName;
                 }
 
                 if (cmbRollNo != null)
                 {
-                    cmbRollNo.DataSource = dtRollNo;
                     cmbRollNo.DisplayMember = "RollNo";
+                    cmbRollNo.DataSource = dtRollNo;
                     // Value is the candidate id here, unlike the roll-number value used before an
                     // institute is chosen. Code reading SelectedValue must handle both.
                     cmbRollNo.ValueMember = "id";
@@ -823,16 +822,16 @@ namespace CymeVan
 
                 if (cmbBatchId != null)
                 {
-                    cmbBatchId.DataSource = dtBatchId;
                     cmbBatchId.DisplayMember = "BatchId";
                     cmbBatchId.ValueMember = "BatchId";
+                    cmbBatchId.DataSource = dtBatchId;
                 }
 
                 if (cmbBarcode != null)
                 {
-                    cmbBarcode.DataSource = dtBarcode;
                     cmbBarcode.DisplayMember = "Scan_OMR_Sheet_Barcode";
                     cmbBarcode.ValueMember = "Scan_OMR_Sheet_Barcode";
+                    cmbBarcode.DataSource = dtBarcode;
                 }
             }
             catch (Exception ex)

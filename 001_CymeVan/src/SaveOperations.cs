@@ -96,9 +96,9 @@ namespace CymeVan
                     return false;
                 }
 
-                // Password fields are required only when the form is in "Create New" mode; in
-                // other modes they are ignored even if filled.
-                if (lblTaskUser.Text == "Create New")
+                // Password fields are required only when the form is in "Create New User" mode;
+                // in other modes they are ignored even if filled.
+                if (lblTaskUser.Text == "Create New User")
                 {
                     if (string.IsNullOrEmpty(txtUPassword.Text) || string.IsNullOrWhiteSpace(txtUPassword.Text))
                     {

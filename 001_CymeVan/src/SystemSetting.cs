@@ -456,12 +456,13 @@ namespace CymeVan
                         // method here reopens through DbConnecton on its next call.
                         connection.Close();
 
+                        // The verification column is added before binding, so the grid has a
+                        // column for it.
+                        dataTable.Columns.Add("IsVerified", typeof(string));
                         dgvOrgDetails.DataSource = dataTable;
 
                         if (dgvOrgDetails.Rows.Count > 0)
                         {
-                            // Add new column for verification status
-                            dataTable.Columns.Add("IsVerified", typeof(string));
 
                             // Loop through all rows to calculate CRC and compare
                             foreach (DataRow row in dataTable.Rows)

@@ -6,7 +6,6 @@ namespace CymeVan
     using System.Drawing;
     using System.Windows.Forms;
     using System.Drawing.Imaging;
-    using MetroFramework.Components;
     using System.Data.SQLite;
     using System.Net.Sockets;
     using System.Text.RegularExpressions;
@@ -83,6 +82,10 @@ namespace CymeVan
                         DataTable dt = new DataTable();
                         adapter.Fill(dt);
 
+                        // The status column goes into the table before the grid is bound, so the
+                        // grid column below binds to it by name and the status strings written in
+                        // the loop show through the hidden IsVerified column.
+                        dt.Columns.Add("IsVerified", typeof(string));
                         grdimageinfo.DataSource = dt;
 
                         if (grdimageinfo.Columns["IsVerified"] == null)
@@ -93,11 +96,6 @@ namespace CymeVan
                             textBoxColumn.DataPropertyName = "IsVerified";
                             grdimageinfo.Columns.Add(textBoxColumn);
                         }
-                        // The column is added to the table after the grid is bound, and the grid
-                        // column above is bound to it by name, so the status strings written in
-                        // the loop show through the hidden IsVerified column.
-                        dt.Columns.Add("IsVerified", typeof(string));
-
                         foreach (DataRow row in dt.Rows)
                         {
                             var tempId = row["Temp_Id"].ToString();

@@ -6,16 +6,10 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Emgu.CV;
-using Emgu.CV.CvEnum;
-using Emgu.CV.Structure;
 using MetroFramework.Controls;
-using static CymeVan.Extensions;
 using Newtonsoft.Json;
-using OpenCvSharp.Extensions;
 using ZXing;
 using ZXing.Common;
-using log4net;
 namespace CymeVan
 {
     public partial class TemplateSetting : System.Windows.Forms.Form

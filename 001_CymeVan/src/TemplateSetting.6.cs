@@ -13,10 +13,6 @@ using System.Data.SqlClient; // for SQL Server
 using System.Data.SQLite;
 using System.Linq;
 using System.Drawing.Imaging;
-using Emgu.CV.CvEnum;
-using Emgu.CV.OCR;
-using Emgu.CV.Structure;
-using Emgu.CV;
 using WIA;
 using Newtonsoft.Json.Linq;
 

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using CymeVan.Helper;
-using CymeVan.Instruction;
 namespace CymeVan
 {
     partial class TemplateSetting

@@ -1,4 +1,3 @@
-using OpenCvSharp;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -6,7 +5,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
-using static MetroFramework.Forms.MetroForm;
 
 namespace CymeVan
 {

@@ -179,10 +179,10 @@ namespace CymeVan
                 // before. The not-verified count label is not updated either.
                 if (dt.Rows.Count != 0)
                 {
-                    dgvUsers.DataSource = dt;
-                    // The table is already bound to the grid, so this column shows up in the grid
-                    // as well. That is why it can be styled below and hidden further down.
+                    // Added before binding, so the grid gets this column too. That is why it can
+                    // be styled below and hidden further down.
                     dt.Columns.Add("IsVerified", typeof(string));
+                    dgvUsers.DataSource = dt;
 
                     foreach (System.Data.DataRow row in dt.Rows)
                     {

@@ -1,7 +1,3 @@
-using CymeVan.Models;
-using CymeVan.ReportUtils;
-using CymeVan.Services;
-using CymeVan.UtilityClass;
 using Microsoft.Win32;
 using System;
 using System.Data;
@@ -19,7 +15,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using CsvHelper;
 using CsvHelper.Configuration;
-using log4net;
 using Newtonsoft.Json;
 using Application = System.Windows.Forms.Application;
 using System.Collections.Generic;
@@ -255,10 +250,10 @@ namespace CymeVan
                 connection.Close();
                 if (dt1.Rows.Count != 0)
                 {
-                    // The table is bound before IsVerified is added. The new column then appears
-                    // in the grid and is read back through the grid cells further down.
-                    dgvRoleRight.DataSource = dt1;
+                    // IsVerified is added before the table is bound, so the column appears in the
+                    // grid and is read back through the grid cells further down.
                     dt1.Columns.Add("IsVerified", typeof(string));
+                    dgvRoleRight.DataSource = dt1;
                     foreach (DataRow row in dt1.Rows)
                     {
                         string v_Right = row["View"].ToString();

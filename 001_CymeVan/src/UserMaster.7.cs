@@ -6,11 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Management;
 using System.Windows.Forms;
-using CymeVan.Logs;
-using CymeVan.RoleRights;
 using MetroFramework;
 using Newtonsoft.Json;
-using CymeVan.DatabaseConnection;
 
 namespace CymeVan
 {

@@ -1,0 +1,558 @@
+-- SQLite schema of the main program (made into IOS.db by Program.CreateDatabase).
+-- Columns follow the program's SQL. Dates are kept as text in the formats the code writes
+-- ("yyyy-MM-dd HH:mm:ss" for audit columns, "dd-MM-yyyy" for exam and candidate dates,
+-- "dd/MM/yyyy HH:mm:ss" for the activity log). CRC columns hold the comma-joined CRC32 strings.
+
+CREATE TABLE Organization_Details (
+    Oid INTEGER PRIMARY KEY AUTOINCREMENT,
+    OrgName TEXT,
+    Location TEXT,
+    MobileNo TEXT,
+    Email TEXT,
+    SynchronizationLicense TEXT,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Country_Master (
+    Cid INTEGER PRIMARY KEY AUTOINCREMENT,
+    CName TEXT,
+    InstId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE State_Master (
+    Sid INTEGER PRIMARY KEY AUTOINCREMENT,
+    SName TEXT,
+    Country_id INTEGER,
+    InstId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE City_Master (
+    Cid INTEGER PRIMARY KEY AUTOINCREMENT,
+    CName TEXT,
+    StateId INTEGER,
+    CountryId INTEGER,
+    InstId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Institute_Master (
+    Inid INTEGER PRIMARY KEY AUTOINCREMENT,
+    Name TEXT,
+    Phone TEXT,
+    Mobile TEXT,
+    AlternativeNo TEXT,
+    Address TEXT,
+    Email TEXT,
+    CountryId INTEGER,
+    StateId INTEGER,
+    CityId INTEGER,
+    PinCode TEXT,
+    WebSite TEXT,
+    Logo BLOB,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Inst_Department_Master (
+    DPid INTEGER PRIMARY KEY AUTOINCREMENT,
+    DPName TEXT,
+    InstId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Inst_Designation_Master (
+    Did INTEGER PRIMARY KEY AUTOINCREMENT,
+    DName TEXT,
+    InstId INTEGER,
+    DeptId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Inst_Role_Master (
+    Rid INTEGER PRIMARY KEY AUTOINCREMENT,
+    RName TEXT,
+    InstId INTEGER,
+    DeptId INTEGER,
+    DesgId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+-- Email holds the login name; Password is stored as typed (plain text), as the user forms store it.
+CREATE TABLE UserMaster (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    InstituteId INTEGER,
+    Name TEXT,
+    Email TEXT,
+    Password TEXT,
+    MobileNo TEXT,
+    Address TEXT,
+    CountryId INTEGER,
+    StateId INTEGER,
+    CityId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+-- Rights and Administrator are 0/1 integers (read with Convert.ToBoolean / compared with 1).
+CREATE TABLE RoleRight_Master (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    UserId INTEGER,
+    RoleId INTEGER DEFAULT 0,
+    DesignationId INTEGER DEFAULT 0,
+    DepartmentId INTEGER DEFAULT 0,
+    InstituteId INTEGER,
+    OrganizationId INTEGER,
+    Form_Names TEXT,
+    View_Right INTEGER DEFAULT 0,
+    Create_Right INTEGER DEFAULT 0,
+    Update_Right INTEGER DEFAULT 0,
+    Delete_Right INTEGER DEFAULT 0,
+    Administrator INTEGER DEFAULT 0,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Candidate_Master (
+    id INTEGER PRIMARY KEY AUTOINCREMENT,
+    InstituteId INTEGER,
+    FullName TEXT,
+    BatchId TEXT,
+    RollNo TEXT,
+    Barcode TEXT,
+    DateOfBirth TEXT,
+    PhoneNo TEXT,
+    MobileNo TEXT,
+    AlternativeNo TEXT,
+    Address1 TEXT,
+    CountryId INTEGER,
+    StateId INTEGER,
+    CityId INTEGER,
+    Email TEXT,
+    RegistrationNo TEXT,
+    DateOfRegistration TEXT,
+    ApplicationNo TEXT,
+    DateOfApllication TEXT,
+    Cast TEXT,
+    Category TEXT,
+    Disability TEXT,
+    DateOfSSE TEXT,
+    DateofHSE TEXT,
+    DateOfGraduation TEXT,
+    DateofPG TEXT,
+    Qualification1 TEXT,
+    Qualification2 TEXT,
+    Qualification3 TEXT,
+    Qualification4 TEXT,
+    Photo BLOB,
+    Sign BLOB,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Barcode (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Barcode_Name TEXT,
+    Barcode_Type TEXT
+);
+
+-- Flags (Negative, MultiAttempt, Capture_Roll_No ... Other4, TempAsBoolean) are 0/1 integers.
+-- Block, Mark_Type, Answer_In_Word and Paper_Series are text (read with GetString / split).
+CREATE TABLE Exam_Master (
+    Eid INTEGER PRIMARY KEY AUTOINCREMENT,
+    ExamName TEXT,
+    Exam_Date TEXT,
+    NoQuestion INTEGER,
+    OptionPerQue INTEGER,
+    Mark_Type TEXT,
+    Negative INTEGER DEFAULT 0,
+    MultiAttempt INTEGER DEFAULT 0,
+    TotalMarks INTEGER,
+    Answer_In_Word TEXT,
+    Capture_Roll_No INTEGER DEFAULT 0,
+    Subject_Code INTEGER DEFAULT 0,
+    Paper_Type INTEGER DEFAULT 0,
+    OMR_Barcode INTEGER DEFAULT 0,
+    Mobile_Number INTEGER DEFAULT 0,
+    Other1 INTEGER DEFAULT 0,
+    Other2 INTEGER DEFAULT 0,
+    Other3 INTEGER DEFAULT 0,
+    Other4 INTEGER DEFAULT 0,
+    TempId INTEGER,
+    TempAsBoolean INTEGER DEFAULT 0,
+    Block TEXT,
+    Paper_Series TEXT,
+    Instructions TEXT,
+    InstituteId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE Section_Master (
+    Sid INTEGER PRIMARY KEY AUTOINCREMENT,
+    SectionNo INTEGER,
+    Name TEXT,
+    FromQuestion INTEGER,
+    ToQuestion INTEGER,
+    TotalQue INTEGER,
+    NegativeMarks REAL,
+    TotalMarksPerSection REAL,
+    ExamId INTEGER,
+    InstituteId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+-- One row per question and booklet (Booklate = paper series). Answer is the "0,1,0,0" string.
+-- QueNo is INT so a filled DataTable holds it as Int32 (OMR.2.cs unboxes it with (int)).
+CREATE TABLE Generate_Exam (
+    ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Sr_No INTEGER,
+    QueNo INT,
+    Marks REAL,
+    NegativeMarks REAL,
+    Answer TEXT,
+    OptionPerQue INTEGER,
+    InstId INTEGER,
+    ExamId INTEGER,
+    SectionId INTEGER,
+    Booklate TEXT,
+    Block TEXT,
+    QuestionId INTEGER,
+    Question INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0
+);
+
+CREATE TABLE OtherDetails_TemplateDetails (
+    OtherDetails_Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    ExamId INTEGER,
+    OtherDetails_Name TEXT,
+    OtherDetails_Checked_Unchecked INTEGER DEFAULT 0,
+    OtherDetails_Mark_Type TEXT,
+    OtherDetails_Rows INTEGER,
+    OtherDetails_Columns INTEGER,
+    OtherDetails_Array TEXT,
+    InstituteId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT
+);
+
+CREATE TABLE Template_Master (
+    Temp_ID INTEGER PRIMARY KEY AUTOINCREMENT,
+    Temp_Name TEXT,
+    Confidence_Level INTEGER,
+    No_Of_Block INTEGER,
+    No_Of_Question INTEGER,
+    Total_Mark INTEGER,
+    Exam_ID INTEGER,
+    Opt_Per_Block INTEGER,
+    Template_X INTEGER,
+    Template_Y INTEGER,
+    Image_Path TEXT,
+    Image BLOB,
+    OrganizationID INTEGER,
+    Create_By TEXT,
+    Created_Date TEXT,
+    Modified_By TEXT,
+    Modified_Date TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    Deleted_IP_Last TEXT,
+    Delete_Status INTEGER DEFAULT 0
+);
+
+-- Temp_Id NULL marks the exam's draft rows; the nine capture flags are 0/1 integers (GetBoolean).
+CREATE TABLE Template_Child (
+    Temp_Child_Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    Temp_Id INTEGER,
+    ExamId INTEGER,
+    Ques_No INTEGER,
+    Block TEXT,
+    BlockId TEXT,
+    X INTEGER,
+    Y INTEGER,
+    Width INTEGER,
+    Height INTEGER,
+    RectangleId INTEGER,
+    Other_Details_Label TEXT,
+    Capture_Roll_No INTEGER DEFAULT 0,
+    Subject_Code INTEGER DEFAULT 0,
+    Paper_Type INTEGER DEFAULT 0,
+    OMR_Barcode INTEGER DEFAULT 0,
+    Mobile_Number INTEGER DEFAULT 0,
+    Other1 INTEGER DEFAULT 0,
+    Other2 INTEGER DEFAULT 0,
+    Other3 INTEGER DEFAULT 0,
+    Other4 INTEGER DEFAULT 0,
+    OrganizationId INTEGER,
+    Created_By TEXT,
+    Created_Date TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    Deleted_IP_Last TEXT,
+    CRC TEXT,
+    Delete_Status INTEGER DEFAULT 0
+);
+
+CREATE TABLE QuestionBank (
+    Qid INTEGER PRIMARY KEY AUTOINCREMENT,
+    Question BLOB,
+    Options BLOB,
+    ExamId INTEGER,
+    InstId INTEGER,
+    OrganizationId INTEGER,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    DeleteStatus INTEGER DEFAULT 0
+);
+
+-- Counts are integers; marks, answer arrays and scanned texts are text (read with GetString).
+CREATE TABLE OMR_Scanned_Answer (
+    Stud_Id INTEGER PRIMARY KEY AUTOINCREMENT,
+    RollNo TEXT,
+    ExamId INTEGER,
+    Exam TEXT,
+    InstId INTEGER,
+    OrganizationId INTEGER,
+    Batch TEXT,
+    Scan_OMR_Sheet_Barcode TEXT,
+    Scan_Booklate TEXT,
+    Scanned_Subject_Code TEXT,
+    Scanned_Mobile_Number TEXT,
+    Scan_Other1 TEXT,
+    Scan_Other2 TEXT,
+    Scan_Other3 TEXT,
+    Scan_Other4 TEXT,
+    No_Of_Questions INTEGER,
+    Total_Right_Answers INTEGER,
+    Total_Wrong_Answers INTEGER,
+    Total_Not_Attempt_Questions INTEGER,
+    Total_Attempt_Questions INTEGER,
+    Total_Multi_Attempt_Questions INTEGER,
+    Scanned_Total_Positive_Marks TEXT,
+    Scanned_Total_Negative_Marks TEXT,
+    Not_Attempt_Question_Marks TEXT,
+    Multi_Attempt_Question_Marks TEXT,
+    Total_Marks TEXT,
+    Right_Answer_Array TEXT,
+    Wrong_Answer_Array TEXT,
+    Not_Attempt_Questions TEXT,
+    Multi_Attempt_Questions TEXT,
+    Right_MultiAttempt_Answer_Array TEXT,
+    Wrong_MultiAttempt_Answer_Array TEXT,
+    Answer_Key TEXT,
+    Answer_Key_WithoutDigit TEXT,
+    All_Attempt_Answer TEXT,
+    Positive_Marks TEXT,
+    Negative_Marks TEXT,
+    Right_MA_Marks TEXT,
+    Wrong_MA_Marks TEXT,
+    CreatedBy TEXT,
+    CreatedDate TEXT,
+    UpdatedBy TEXT,
+    UpdatedDate TEXT,
+    Created_IP_Last TEXT,
+    Updated_IP_Last TEXT,
+    CRC TEXT,
+    DeleteStatus INTEGER DEFAULT 0,
+    DeletedBy TEXT,
+    DeletedDate TEXT,
+    Deleted_IP_Last TEXT
+);
+
+CREATE TABLE OMR_Scanned_Image (
+    InstId INTEGER,
+    OrgId INTEGER,
+    ExamId INTEGER,
+    StudId INTEGER,
+    OMR_Sheet_Image BLOB,
+    Image_Type TEXT,
+    CreatedBy TEXT,
+    Created_Date TEXT,
+    Created_IP_Last TEXT
+);
+
+CREATE TABLE Activity_Log (
+    Aid INTEGER PRIMARY KEY AUTOINCREMENT,
+    Activity TEXT,
+    Form_Name TEXT,
+    Activity_By TEXT,
+    Activity_Date TEXT,
+    InstId INTEGER,
+    OrgId INTEGER,
+    IpAddress TEXT
+);
+
+CREATE TABLE ErrorDetails (
+    ErrorDateTime TEXT,
+    ErrorMessage TEXT,
+    FormName TEXT,
+    EventName TEXT,
+    ErrorLineNumber INTEGER,
+    ErrorSeverity INTEGER,
+    ErrorState INTEGER,
+    Created_IP_Last TEXT
+);
+
+-- Seed: the super-user the code checks for (login name in Email, OrganizationId 0). The password
+-- is stored as the user forms store it (plain text) and equals the login name; change it after
+-- the first login. CRC = the 16 field CRCs in the order the user grid verifies them:
+-- InstituteId, Name, Email, Password, MobileNo, Address, CountryId, StateId, CityId, CreatedBy,
+-- CreatedDate, OrganizationId, Created_IP_Last, UpdatedBy, UpdatedDate, Updated_IP_Last.
+INSERT INTO UserMaster (InstituteId, Name, Email, Password, MobileNo, Address, CountryId, StateId, CityId,
+                        OrganizationId, CRC, DeleteStatus)
+VALUES (0, 'Super User', 'Obvitra', 'Obvitra', NULL, NULL, 0, 0, 0, 0,
+        'f4dbdf21,f58d04d0,2eeb536f,2eeb536f,00000000,00000000,f4dbdf21,f4dbdf21,f4dbdf21,00000000,00000000,f4dbdf21,00000000,00000000,00000000,00000000',
+        0);
