@@ -1,5 +1,4 @@
 using CsvHelper;
-using MetroFramework.Forms;
 using System;
 using System.Data.SQLite;
 using System.Drawing;

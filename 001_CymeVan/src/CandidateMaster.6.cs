@@ -11,7 +11,6 @@ using System.Text;
 using System.Windows.Forms;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using MetroFramework.Forms;
 namespace CymeVan
 {
     public partial class CandidateMaster : Form

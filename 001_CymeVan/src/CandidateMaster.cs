@@ -1,4 +1,3 @@
-using MetroFramework.Forms;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using CrystalDecisions.Shared;
 using CsvHelper.Configuration;
 using CsvHelper;
-using MetroFramework.Forms;
 using System;
 using System.Data;
 using System.Data.Common;

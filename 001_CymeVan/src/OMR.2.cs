@@ -1,4 +1,3 @@
-using MetroFramework.Forms;
 using Microsoft.VisualBasic.ApplicationServices;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
-using MetroFramework.Forms;
 using Microsoft.VisualBasic;
 using System;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Drawing.Printing;
 using CrystalDecisions.Shared;
-using MetroFramework.Forms;
 using MetroFramework;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;

@@ -12,7 +12,6 @@ using Newtonsoft.Json;
 using CrystalDecisions.CrystalReports.Engine;
 using static System.Net.Mime.MediaTypeNames;
 using MetroFramework;
-using MetroFramework.Forms;
 
 namespace CymeVan
 {

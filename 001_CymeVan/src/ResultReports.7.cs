@@ -2,7 +2,6 @@ using CsvHelper;
 using CrystalDecisions.CrystalReports.Engine;
 using CrystalDecisions.Shared;
 using MetroFramework.Controls;
-using MetroFramework.Forms;
 using Microsoft.CSharp.RuntimeBinder;
 using Microsoft.VisualBasic;
 using Newtonsoft.Json.Linq;

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using MetroFramework.Forms;
 using Newtonsoft.Json.Linq;
 using Microsoft.VisualBasic;
 using AForge.Imaging.Filters;

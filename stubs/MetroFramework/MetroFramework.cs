@@ -86,7 +86,3 @@ namespace MetroFramework.Controls
         }
     }
 }
-namespace MetroFramework.Forms
-{
-    public class MetroForm : System.Windows.Forms.Form { }
-}
