@@ -19,8 +19,13 @@ for dll in tests/*/bin/Debug/net48/*.Tests.dll; do
   src=tests/$(basename "$dll" .dll)
   classes=$(grep -l "\[Fact\]" "$src"/*.cs | xargs awk '/^namespace /{ns=$2} /^ *public (sealed )?class [A-Za-z0-9_]+/{for(i=1;i<=NF;i++) if($i=="class"){print (ns ? ns"." : "") $(i+1); break}}' | tr -d '\r' | sort -u)
   for class in $classes; do
-    out=$(cd "$(dirname "$dll")" && timeout 900 xvfb-run -a mono "$runner" "$(basename "$dll")" -noshadow -class "$class" 2>&1)
-    line=$(echo "$out" | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
+    # A class whose process hangs or crashes (Mono's X11 driver can deadlock when a pool thread
+    # shows a message box) is run once more.
+    for try in 1 2; do
+      out=$(cd "$(dirname "$dll")" && timeout 300 xvfb-run -a mono "$runner" "$(basename "$dll")" -noshadow -class "$class" 2>&1)
+      line=$(echo "$out" | grep -oE "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+, Skipped: [0-9]+" | tail -1)
+      [ -n "$line" ] && break
+    done
     if [ -z "$line" ]; then echo "$out" | tail -20; echo "$class: no summary (crashed or timed out)"; failed=$((failed + 1)); continue; fi
     echo "$out" | grep -E "\[FAIL\]" -A8
     echo "$class  $line"
