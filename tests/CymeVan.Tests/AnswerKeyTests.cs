@@ -1,62 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
 namespace CymeVan.Tests
 {
-    /// <summary>Answers modal boxes and file dialogs from a UI-thread timer, recording box texts.</summary>
-    internal static class KeyDialogs
-    {
-        public static readonly List<string> Texts = new List<string>();
-        public static string FilePath;
-        private static System.Windows.Forms.Timer timer;
-        private const BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        public static void Start(string filePath = null)
-        {
-            lock (Texts) Texts.Clear();
-            FilePath = filePath;
-            timer?.Dispose();
-            timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        lock (Texts) Texts.Add((string)f.GetType().GetField("msgbox_text", NP).GetValue(f));
-                        f.DialogResult = DialogResult.OK;
-                    }
-                    else if (f.GetType().Name == "DialogForm" && f.GetType().GetField("owner", NP).GetValue(f) is FileDialog d)
-                    {
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", NP).GetValue(d)).Text = FilePath;
-                        typeof(FileDialog).GetMethod("OnClickOpenSaveButton", NP).Invoke(d, new object[] { null, EventArgs.Empty });
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        public static void Stop() { timer?.Dispose(); timer = null; }
-
-        public static bool Saw(string part) { lock (Texts) return Texts.Any(t => t.Contains(part)); }
-
-        /// <summary>Runs the message loop until the condition holds (or 30 s pass).</summary>
-        public static void Pump(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 30000) { Application.DoEvents(); Thread.Sleep(20); }
-        }
-    }
-
     /// <summary>
     /// The rows ExamMaster writes for one exam: institute 1, exam 1 (Paper_Series "A,B", 4 options,
     /// 2 marks each), section 1 (questions 1..n), and per booklet one Generate_Exam row per
@@ -90,7 +41,8 @@ namespace CymeVan.Tests
 
     public class AnswerKeyTests : IDisposable
     {
-        public void Dispose() => KeyDialogs.Stop();
+        readonly Dialogs dialogs = new Dialogs();
+        public void Dispose() => dialogs.Dispose();
         private static T F<T>(object o, string n) => TestDb.Field<T>(o, n);
 
         /// <summary>Institute → exam → section → booklet A in Update mode, as a user picks them.</summary>
@@ -116,7 +68,6 @@ namespace CymeVan.Tests
         public void SaveAnswerKey_ReadsBackVerified()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             var grid = F<DataGridView>(form, "dgvGenExam");
             Assert.Equal(4, grid.Rows.Count);
@@ -128,7 +79,7 @@ namespace CymeVan.Tests
 
             TestDb.Call(form, "btnSave_Click", null, EventArgs.Empty);
 
-            Assert.True(KeyDialogs.Saw("Updated Successfully"));
+            Assert.True(dialogs.Saw("Updated Successfully"));
             Assert.Equal("0,1,1,0|1,0,0,0|0,0,0,1|0,0,1,0", KeySeed.Answers(db, "A"));
             form = Open();
             grid = F<DataGridView>(form, "dgvGenExam");
@@ -142,7 +93,7 @@ namespace CymeVan.Tests
         {
             string db = KeySeed.Make();
             string csv = Path.Combine(Path.GetDirectoryName(db), "key.csv");
-            KeyDialogs.Start(csv);
+            dialogs.File = csv;
             var form = Open();
             Tick(form, 1, 2, 3, 4);
             TestDb.Call(form, "btnExport_Click", null, EventArgs.Empty);
@@ -154,7 +105,7 @@ namespace CymeVan.Tests
             File.WriteAllLines(csv, lines);
 
             TestDb.Call(form, "btnImport_Click", null, EventArgs.Empty);
-            KeyDialogs.Pump(() => KeyDialogs.Saw("successfully imported"));
+            Dialogs.Pump(() => dialogs.Saw("successfully imported"));
 
             Assert.Equal("1,0,0,0|0,1,0,0|0,0,1,0|1,1,1,1", KeySeed.Answers(db, "A"));
             var grid = F<DataGridView>(form, "dgvGenExam");
@@ -167,7 +118,6 @@ namespace CymeVan.Tests
         {
             string db = KeySeed.Make();
             TestDb.Exec(db, "UPDATE Generate_Exam SET Answer = '1,0,0,0' WHERE Booklate = 'A' AND QueNo = 3");
-            KeyDialogs.Start();
             var form = Open();
             Assert.Equal("1", F<Label>(form, "lblNotVerifiedAnsKeyCount").Text);
 
@@ -182,11 +132,10 @@ namespace CymeVan.Tests
         public void Save_RefusedWhileAQuestionHasNoAnswer()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             Tick(form, 1, 0, 1, 1);
             TestDb.Call(form, "btnSave_Click", null, EventArgs.Empty);
-            Assert.True(KeyDialogs.Saw("following question(s) 2"));
+            Assert.True(dialogs.Saw("following question(s) 2"));
             Assert.Equal("|||", KeySeed.Answers(db, "A"));
         }
 
@@ -202,12 +151,11 @@ namespace CymeVan.Tests
         public void ImportCsv_HeaderChecks_ListMissingAndExtraColumns()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             Import(form, db, "Sr. No.,Question No.,Negative Marks,Answer Option 1,Answer Option 2,Answer Option 3,Answer Option 4,Select All Option,Remarks",
                 "1,1,0,true,false,false,false,false,x");
-            Assert.True(KeyDialogs.Saw("missing from the CSV file:\nMarks"));
-            Assert.True(KeyDialogs.Saw("extra columns are found in the CSV file and will be removed:\nRemarks"));
+            Assert.True(dialogs.Saw("missing from the CSV file:\nMarks"));
+            Assert.True(dialogs.Saw("extra columns are found in the CSV file and will be removed:\nRemarks"));
             Assert.Equal("|||", KeySeed.Answers(db, "A"));
         }
 
@@ -215,11 +163,10 @@ namespace CymeVan.Tests
         public void ImportCsv_RowWithoutAnswer_AbortsWholeImport()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             const string head = "Sr. No.,Question No.,Marks,Negative Marks,Answer Option 1,Answer Option 2,Answer Option 3,Answer Option 4,Select All Option";
             Import(form, db, head, "1,1,2,0,TRUE,false,false,false,false", "2,2,2,0,false,false,false,false,false");
-            Assert.True(KeyDialogs.Saw("following question(s) 2."));
+            Assert.True(dialogs.Saw("following question(s) 2."));
             Assert.Equal("|||", KeySeed.Answers(db, "A"));
         }
     }

@@ -4,42 +4,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
 namespace CymeVan.Tests
 {
-    /// <summary>
-    /// Runs a handler through TestDb's Dialogs: boxes get the answer, a file dialog gets the path typed in,
-    /// a Login dialog gets the super-user's login name and password. Returns the box texts.
-    /// </summary>
-    static class Ui
-    {
-        const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        public static List<string> Run(Action action, string path = null, string db = null, DialogResult answer = DialogResult.Yes) =>
-            Dialogs.Answer(action, answer, f =>
-            {
-                if (f is Login)
-                {
-                    TestDb.Field<TextBox>(f, "txtLoginName").Text = (string)TestDb.Scalar(db, "SELECT Email FROM UserMaster WHERE OrganizationId = 0");
-                    TestDb.Field<TextBox>(f, "txtPassword").Text = (string)TestDb.Scalar(db, "SELECT Password FROM UserMaster WHERE OrganizationId = 0");
-                    TestDb.Call(f, "btnLogin_Click", null, EventArgs.Empty);
-                    return;
-                }
-                var owner = f.GetType().GetFields(Any).Select(x => x.GetValue(f)).OfType<FileDialog>().First();
-                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(owner)).Text = path;
-                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty });
-            });
-
-        public static string Text(List<string> boxes) => string.Join(" | ", boxes);
-
-        /// <summary>The control's own Visible flag (Visible reads false while the form is not shown).</summary>
-        public static bool Shown(Control c) => (bool)typeof(Control).GetField("is_visible", Any).GetValue(c);
-    }
-
     public class CandidateTests
     {
         static readonly string[] Headers = { "Institute Name", "Candidate Name", "Batch ID", "Roll No.", "Barcode No.", "Date of Birth", "Phone No.", "Mobile No.", "Alternative No.", "Address", "Country", "State", "City", "Email",
@@ -112,7 +82,7 @@ namespace CymeVan.Tests
         static object[] DoWork(Form f, string csv, out List<string> boxes)
         {
             var args = new DoWorkEventArgs(csv);
-            boxes = Ui.Run(() => TestDb.Call(f, "backgroundWorker1_DoWork", null, args));
+            boxes = Dialogs.Answer(() => TestDb.Call(f, "backgroundWorker1_DoWork", null, args), DialogResult.Yes);
             return (object[])args.Result;
         }
 
@@ -122,9 +92,9 @@ namespace CymeVan.Tests
             string db = Seed();
             var f = NewForm();
             FillNew(f);
-            Ui.Run(() => Click(f, "btnBrowsePhoto_Click"), Image(db, "photo.png"));
-            Ui.Run(() => Click(f, "btnBrowseSign_Click"), Image(db, "sign.png"));
-            Assert.Contains("New candidate created.", Ui.Text(Ui.Run(() => Click(f, "btnSaveNew_Click"))));
+            Dialogs.Text(() => Click(f, "btnBrowsePhoto_Click"), Image(db, "photo.png"));
+            Dialogs.Text(() => Click(f, "btnBrowseSign_Click"), Image(db, "sign.png"));
+            Assert.Contains("New candidate created.", Dialogs.Text(() => Click(f, "btnSaveNew_Click")));
             Assert.Equal(new FileInfo(Image(db, "photo.png")).Length, TestDb.Scalar(db, "SELECT length(Photo) FROM Candidate_Master WHERE RollNo = '101'"));
             Assert.NotNull(TestDb.Scalar(db, "SELECT Sign FROM Candidate_Master WHERE RollNo = '101'"));
 
@@ -136,7 +106,7 @@ namespace CymeVan.Tests
             foreach (var r in refusals)
             {
                 FillNew(f, "txtRollNo", "102", r[0], r[1]);
-                Assert.Contains(r[2], Ui.Text(Ui.Run(() => Click(f, "btnSaveNew_Click"))));
+                Assert.Contains(r[2], Dialogs.Text(() => Click(f, "btnSaveNew_Click")));
             }
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT COUNT(*) FROM Candidate_Master"));
 
@@ -146,7 +116,7 @@ namespace CymeVan.Tests
             Assert.Equal("Update Existing Candidate", TestDb.Field<Label>(f, "lblTaskCandidate").Text);
             Assert.Equal("Asha", TestDb.Field<TextBox>(f, "txtCandidatename").Text);
             Set(f, "txtCandidatename", "Asha Rao");
-            Assert.Contains("Candidate update successfully.", Ui.Text(Ui.Run(() => Click(f, "btnSaveNew_Click"))));
+            Assert.Contains("Candidate update successfully.", Dialogs.Text(() => Click(f, "btnSaveNew_Click")));
             Assert.Equal("Asha Rao", TestDb.Scalar(db, "SELECT FullName FROM Candidate_Master WHERE RollNo = '101' AND Photo IS NOT NULL"));
         }
 
@@ -178,13 +148,13 @@ namespace CymeVan.Tests
             TestDb.Exec(db, "INSERT INTO OMR_Scanned_Answer (RollNo, InstId, OrganizationId, DeleteStatus) VALUES ('301', 1, 1, 0), ('302', 1, 1, 0)");
             var f = NewForm();
             Click(f, "btnSearch_Click");
-            Assert.Contains("Candidate 301 has related data", Ui.Text(Ui.Run(() => ClickCell(f, "RmvCndt", 0))));
+            Assert.Contains("Candidate 301 has related data", Dialogs.Text(() => ClickCell(f, "RmvCndt", 0)));
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT DeleteStatus FROM Candidate_Master WHERE RollNo = '301'"));
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT DeleteStatus FROM OMR_Scanned_Answer WHERE RollNo = '301'"));
 
             Assert.Equal(2, Grid(f).Rows.Count);
             foreach (DataGridViewRow row in Grid(f).Rows) row.Cells["checkBoxColumn"].Value = true;
-            Assert.Contains("2 candidates deleted successfully.", Ui.Text(Ui.Run(() => ClickCell(f, "RmvCndt", 0))));
+            Assert.Contains("2 candidates deleted successfully.", Dialogs.Text(() => ClickCell(f, "RmvCndt", 0)));
             Assert.Equal(0L, TestDb.Scalar(db, "SELECT COUNT(*) FROM Candidate_Master WHERE DeleteStatus = 0"));
             Assert.Equal(0L, TestDb.Scalar(db, "SELECT COUNT(*) FROM OMR_Scanned_Answer WHERE DeleteStatus = 0"));
             Assert.Equal(0, Grid(f).Rows.Count);
@@ -197,21 +167,21 @@ namespace CymeVan.Tests
             var f = NewForm();
             var worker = TestDb.Field<BackgroundWorker>(f, "backgroundWorker1");
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            string boxes = Ui.Text(Ui.Run(() =>
+            string boxes = Dialogs.Text(() =>
             {
                 Click(f, "btnImport_Click");
-                Assert.True(Ui.Shown(TestDb.Field<ProgressBar>(f, "progressBar1")));
+                Assert.True(TestDb.Shown(TestDb.Field<ProgressBar>(f, "progressBar1")));
                 while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(10); }
                 Application.DoEvents();
-            }, Csv(db, Headers, Row("Inst A", "Uma", "401"), Row("Inst A", "Bad Mail", "402", email: "bad@"))));
+            }, Csv(db, Headers, Row("Inst A", "Uma", "401"), Row("Inst A", "Bad Mail", "402", email: "bad@")));
             Assert.Contains("1 candidates were imported successfully.", boxes);
             Assert.Contains("Bad Mail not imported because Email is not valid. (Line 2)", boxes);
-            Assert.False(Ui.Shown(TestDb.Field<ProgressBar>(f, "progressBar1")));
+            Assert.False(TestDb.Shown(TestDb.Field<ProgressBar>(f, "progressBar1")));
             Assert.Equal("Q4", TestDb.Scalar(db, "SELECT Qualification4 FROM Candidate_Master WHERE RollNo = '401'"));
             Assert.Equal(1, Grid(f).Rows.Count);
 
             string export = Path.Combine(Path.GetDirectoryName(db), "out.csv");
-            Ui.Run(() => Click(f, "btnExport_Click"), export);
+            Dialogs.Text(() => Click(f, "btnExport_Click"), export);
             string[] lines = File.ReadAllLines(export);
             Assert.Equal(2, lines.Length);
             Assert.StartsWith("Institute Name,Candidate Name,Batch ID,Roll No.", lines[0]);
@@ -226,11 +196,11 @@ namespace CymeVan.Tests
             var f = NewForm();
             DoWork(f, Csv(db, Headers, Row("Inst A", "Uma", "501"), Row("Inst A", "Veer", "502")), out _);
             Click(f, "btnSearch_Click");
-            Assert.False(Ui.Shown(TestDb.Field<Button>(f, "btnNotVerifiedCan")));
+            Assert.False(TestDb.Shown(TestDb.Field<Button>(f, "btnNotVerifiedCan")));
             TestDb.Exec(db, "UPDATE Candidate_Master SET FullName = 'Veera' WHERE RollNo = '502'");
             Click(f, "btnSearch_Click");
             Assert.Equal("1", TestDb.Field<Label>(f, "lblNotVerifiedCanCount").Text);
-            Assert.True(Ui.Shown(TestDb.Field<Button>(f, "btnNotVerifiedCan")));
+            Assert.True(TestDb.Shown(TestDb.Field<Button>(f, "btnNotVerifiedCan")));
             Click(f, "btnNotVerifiedCan_Click");
             Assert.Equal("Veera", Grid(f).Rows.Cast<DataGridViewRow>().Single().Cells["Candidate Name"].Value);
             Assert.Equal(Color.Red, Grid(f).Rows[0].DefaultCellStyle.BackColor);
@@ -276,11 +246,11 @@ namespace CymeVan.Tests
             var f = NewForm();
             DoWork(f, Csv(db, Headers, Row("Inst A", "Uma", "801")), out _);
             FillNew(f, "txtRollNo", "802");
-            Ui.Run(() => Click(f, "btnSaveNew_Click"));
+            Dialogs.Text(() => Click(f, "btnSaveNew_Click"));
             Click(f, "btnSearch_Click");
             ClickCell(f, "UpdateCndt", 0);
             Set(f, "txtAddress", "New street");
-            Ui.Run(() => Click(f, "btnSaveNew_Click"));
+            Dialogs.Text(() => Click(f, "btnSaveNew_Click"));
             Assert.Equal(new[] { "Verified", "Verified" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["IsVerified"].Value));
             Assert.Equal("801", TestDb.Scalar(db, "SELECT RollNo FROM Candidate_Master WHERE Address1 = 'New street' AND UpdatedBy IS NOT NULL"));
         }

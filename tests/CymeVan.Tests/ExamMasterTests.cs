@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -17,16 +16,7 @@ namespace CymeVan.Tests
         bool Said(string text) => seen.Any(s => s.EndsWith(": " + text));
         long N(string sql) => Convert.ToInt64(TestDb.Scalar(db, sql));
         void Run(string handler, object args = null, DialogResult answer = DialogResult.OK) =>
-            seen.AddRange(Dialogs.Answer(() => TestDb.Call(f, handler, null, args ?? EventArgs.Empty), answer, FileDialogAnswer));
-
-        /// <summary>Mono's file dialog form: type the file name and press its Open/Save button.</summary>
-        void FileDialogAnswer(Form form)
-        {
-            const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic;
-            var d = typeof(Form).Assembly.GetType("System.Windows.Forms.CommonDialog+DialogForm").GetField("owner", F).GetValue(form);
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", F).GetValue(d)).Text = file;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", F).Invoke(d, new object[] { d, EventArgs.Empty });
-        }
+            seen.AddRange(Dialogs.Answer(() => TestDb.Call(f, handler, null, args ?? EventArgs.Empty), answer, file: file));
 
         void Open()
         {

@@ -2,49 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 namespace CymeVan.Tests
 {
-    /// <summary>
-    /// Answers the modal boxes the master forms open: message boxes are recorded and closed (Yes
-    /// to questions), file dialogs get the path set in File and press their Open/Save button.
-    /// </summary>
-    sealed class MasterDialogs : IDisposable
-    {
-        public readonly List<string> Texts = new List<string>();
-        public string File;
-        readonly Timer timer = new Timer { Interval = 30 };
-        const BindingFlags F = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        public MasterDialogs()
-        {
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                {
-                    if (f.GetType().Name == "MessageBoxForm")
-                    {
-                        Texts.Add((string)f.GetType().GetField("msgbox_text", F).GetValue(f));
-                        f.DialogResult = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", F).GetValue(f) == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
-                    }
-                    else if (f.GetType().Name == "DialogForm" && f.Visible)
-                    {
-                        var owner = f.GetType().GetField("owner", F).GetValue(f);
-                        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", F).GetValue(owner)).Text = File;
-                        ((Button)typeof(FileDialog).GetField("openSaveButton", F).GetValue(owner)).PerformClick();
-                    }
-                }
-            };
-            timer.Start();
-        }
-
-        public string Last => Texts.LastOrDefault() ?? "";
-        public void Dispose() => timer.Dispose();
-    }
-
     public class MastersTests
     {
         static readonly EventArgs E = EventArgs.Empty;
@@ -102,7 +64,7 @@ namespace CymeVan.Tests
         {
             string db = TestDb.Fresh();
             Seed(db);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = new UserMaster())
             {
                 TestDb.Call(f, "FillInstitute");
@@ -138,7 +100,7 @@ namespace CymeVan.Tests
         {
             string db = TestDb.Fresh();
             Seed(db);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = new UserMaster())
             {
                 TestDb.Call(f, "FillInstitute");
@@ -174,7 +136,7 @@ namespace CymeVan.Tests
         {
             string db = TestDb.Fresh();
             Seed(db); SeedRoles(db);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = new UserMaster())
             {
                 TestDb.Call(f, "FillInstitute");
@@ -211,7 +173,7 @@ namespace CymeVan.Tests
             }
 
             Login.userid = "asha@one.in"; Login.OrgId = 1; Login.USERID = 2; Login.isAdmin = false;
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var main = TestDb.HoldLicenceExit(new MainForm()))
             {
                 TestDb.Call(main, "MainForm_Load", null, E);
@@ -227,7 +189,7 @@ namespace CymeVan.Tests
         {
             string db = TestDb.Fresh();
             Seed(db);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = new Contry_State_City())
             {
                 TestDb.Call(f, "FillOrganization");
@@ -300,7 +262,7 @@ namespace CymeVan.Tests
             Seed(db);
             string png = Tmp("logo.png");
             using (var bmp = new System.Drawing.Bitmap(4, 4)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = new InstituteMaster())
             {
                 TestDb.Call(f, "FillOrganization");
@@ -349,7 +311,7 @@ namespace CymeVan.Tests
         public void DepartmentDesignationRole_AddEditDeleteViewDrillDownImportExport()
         {
             string db = OrdinaryUser("Master Entry - Institute");
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = new InstituteMaster())
             {
                 Click(f, "btnCreateNewDepartment_Click");
@@ -430,7 +392,7 @@ namespace CymeVan.Tests
         {
             string db = TestDb.Fresh();
             Seed(db);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             using (var f = (Form)Activator.CreateInstance(typeof(UserMaster).Assembly.GetType("CymeVan." + form)))
             {
                 if (form != "UserMaster") TestDb.Call(f, "FillOrganization");
@@ -454,7 +416,7 @@ namespace CymeVan.Tests
         {
             string db = TestDb.Fresh();
             Seed(db);
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             {
                 using (var f = new UserMaster())
                 {
@@ -494,7 +456,7 @@ namespace CymeVan.Tests
             TestDb.Exec(db, @"INSERT INTO RoleRight_Master (UserId, RoleId, DesignationId, DepartmentId, InstituteId, OrganizationId, Form_Names, View_Right, Create_Right, Update_Right, Delete_Right, DeleteStatus) VALUES (2, 0, 0, 0, 1, 1, 'Master Entry - Demography', 1, 0, 0, 0, 0);
                 INSERT INTO Institute_Master (Name, OrganizationId, DeleteStatus) VALUES ('Inst Other', 1, 0);
                 INSERT INTO UserMaster (InstituteId, Name, Email, Password, OrganizationId, CountryId, StateId, CityId, DeleteStatus) VALUES (2, 'Other', 'other@one.in', 'pw', 1, 1, 1, 1, 0);");
-            using (var d = new MasterDialogs())
+            using (var d = new Dialogs(DialogResult.Yes))
             {
                 using (var f = new Contry_State_City())
                 {

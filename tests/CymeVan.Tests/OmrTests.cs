@@ -126,12 +126,11 @@ namespace CymeVan.Tests
 
         public static void Type(Form form, string text)
         {
-            TextBox box = All(form).OfType<TextBox>().FirstOrDefault();
+            TextBox box = Dialogs.All(form).OfType<TextBox>().FirstOrDefault();
             if (box != null && text != null) box.Text = text;
             form.DialogResult = text != null ? DialogResult.OK : DialogResult.Cancel;
         }
 
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
 
         public static string Folder(params Bitmap[] pages)
         {

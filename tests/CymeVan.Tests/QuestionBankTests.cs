@@ -11,7 +11,8 @@ namespace CymeVan.Tests
 {
     public class QuestionBankTests : IDisposable
     {
-        public void Dispose() => KeyDialogs.Stop();
+        readonly Dialogs dialogs = new Dialogs();
+        public void Dispose() => dialogs.Dispose();
         private static T F<T>(object o, string n) => TestDb.Field<T>(o, n);
 
         /// <summary>Institute → exam → section → booklet, as a user picks them.</summary>
@@ -47,7 +48,6 @@ namespace CymeVan.Tests
         public void EditQuestion_WithFormatting_SavesAndViewsAgain()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             Click(form, "dgvGenExamQue", 1, "EditEQB");
             Assert.Equal("Edit Question", F<Label>(form, "label13").Text);
@@ -74,7 +74,7 @@ namespace CymeVan.Tests
 
             TestDb.Call(form, "btnSaveQue_Click", null, EventArgs.Empty);
 
-            Assert.True(KeyDialogs.Saw("Question created successfully."));
+            Assert.True(dialogs.Saw("Question created successfully."));
             Assert.Equal("0,1,0,0", TestDb.Scalar(db, "SELECT Answer FROM Generate_Exam WHERE Booklate='A' AND QueNo=2"));
             Assert.Equal(TestDb.Scalar(db, "SELECT MAX(Qid) FROM QuestionBank"), TestDb.Scalar(db, "SELECT QuestionId FROM Generate_Exam WHERE Booklate='A' AND QueNo=2"));
             var grid = F<DataGridView>(form, "dgvGenExamQue");
@@ -90,13 +90,12 @@ namespace CymeVan.Tests
         public void SaveQuestion_WithoutAnswer_IsRefused()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             Click(form, "dgvGenExamQue", 0, "EditEQB");
             F<RichTextBox>(form, "QuestiondRichTextBox").Text = "Q";
             F<RichTextBox>(form, "OptionsRichTextBox1").Text = "O";
             TestDb.Call(form, "btnSaveQue_Click", null, EventArgs.Empty);
-            Assert.True(KeyDialogs.Saw("Please select at least one answer for this question."));
+            Assert.True(dialogs.Saw("Please select at least one answer for this question."));
             Assert.Equal(0L, TestDb.Scalar(db, "SELECT COUNT(*) FROM QuestionBank"));
         }
 
@@ -105,7 +104,6 @@ namespace CymeVan.Tests
         {
             string db = KeySeed.Make();
             FillBookletA(db);
-            KeyDialogs.Start();
             var form = Open();
             TestDb.Call(form, "btnSetBltJumb_Click", null, EventArgs.Empty);
             var grid = F<DataGridView>(form, "dgvGenExamQue");
@@ -114,13 +112,13 @@ namespace CymeVan.Tests
             string[] map = { "3", "4", "1", "2" };
             for (int r = 0; r < 4; r++) grid.Rows[r].Cells["B"].Value = map[r];
             grid.Rows[1].Cells["B"].Value = "3";
-            Assert.True(KeyDialogs.Saw("The question number 3 is already set for the booklet 'B' inside the question number 1."));
+            Assert.True(dialogs.Saw("The question number 3 is already set for the booklet 'B' inside the question number 1."));
             Assert.Equal("N.A.", grid.Rows[1].Cells["B"].Value);
             grid.Rows[1].Cells["B"].Value = "4";
 
             TestDb.Call(form, "btnSaveBltJumb_Click", null, EventArgs.Empty);
 
-            Assert.True(KeyDialogs.Saw("Booklet jumbling is saved successfully"));
+            Assert.True(dialogs.Saw("Booklet jumbling is saved successfully"));
             Assert.Equal(11L, TestDb.Scalar(db, "SELECT QuestionId FROM Generate_Exam WHERE Booklate='B' AND QueNo=3"));
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT Question FROM Generate_Exam WHERE Booklate='B' AND QueNo=3"));
             Assert.Equal("0,1,0,0|0,1,0,0|1,0,0,0|0,1,0,0", KeySeed.Answers(db, "B"));
@@ -130,10 +128,9 @@ namespace CymeVan.Tests
         public void BookletJumbling_RefusedUntilBookletAIsFull()
         {
             KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             TestDb.Call(form, "btnSetBltJumb_Click", null, EventArgs.Empty);
-            Assert.True(KeyDialogs.Saw("Please set all questions and options inside Booklet A"));
+            Assert.True(dialogs.Saw("Please set all questions and options inside Booklet A"));
             Assert.False(F<DataGridView>(form, "dgvGenExamQue").Columns.Contains("B"));
         }
 
@@ -145,19 +142,21 @@ namespace CymeVan.Tests
             string db = KeySeed.Make();
             string csv = Path.Combine(Path.GetDirectoryName(db), "in.csv");
             File.WriteAllLines(csv, new[] { Head, "1,\"Capital of France?\",\"Paris, Rome\",TRUE,FALSE,FALSE,FALSE,FALSE", "2,Pick all,a b c d,FALSE,FALSE,FALSE,FALSE,TRUE" });
-            KeyDialogs.Start(csv);
+            // The import reports from its worker thread.
+            dialogs.AnyThread = true;
+            dialogs.File = csv;
             var form = Open();
 
             TestDb.Call(form, "btnImport_Click", null, EventArgs.Empty);
-            KeyDialogs.Pump(() => KeyDialogs.Saw("Questions imported successfully") && F<DataGridView>(form, "dgvGenExamQue").Rows.Count == 4
+            Dialogs.Pump(() => dialogs.Saw("Questions imported successfully") && !F<BackgroundWorker>(form, "backgroundWorker1").IsBusy && F<DataGridView>(form, "dgvGenExamQue").Rows.Count == 4
                 && F<DataGridView>(form, "dgvGenExamQue").Rows[0].Cells["Question"].Value.ToString() != "");
 
-            Assert.True(KeyDialogs.Saw("2 Questions imported successfully."));
+            Assert.True(dialogs.Saw("2 Questions imported successfully."));
             Assert.Equal("1,0,0,0|1,1,1,1||", KeySeed.Answers(db, "A"));
             Assert.Equal(2L, TestDb.Scalar(db, "SELECT COUNT(*) FROM QuestionBank"));
 
             string outCsv = Path.Combine(Path.GetDirectoryName(db), "out.csv");
-            KeyDialogs.Start(outCsv);
+            dialogs.File = outCsv;
             TestDb.Call(form, "btnExport_Click", null, EventArgs.Empty);
             string text = File.ReadAllText(outCsv);
             Assert.StartsWith(Head, text);
@@ -180,11 +179,10 @@ namespace CymeVan.Tests
         public void ImportCsv_HeaderChecks_ListMissingAndExtraColumns()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             Import(form, db, "Question No.,Question,Answer Option 1,Answer Option 2,Answer Option 3,Answer Option 4,Select All Option,Notes", "1,Q,TRUE,,,,,n");
-            Assert.True(KeyDialogs.Saw("missing from the CSV file:\nOptions"));
-            Assert.True(KeyDialogs.Saw("will be removed:\nNotes"));
+            Assert.True(dialogs.Saw("missing from the CSV file:\nOptions"));
+            Assert.True(dialogs.Saw("will be removed:\nNotes"));
             Assert.Equal(0L, TestDb.Scalar(db, "SELECT COUNT(*) FROM QuestionBank"));
         }
 
@@ -192,12 +190,11 @@ namespace CymeVan.Tests
         public void ImportCsv_InvalidRowsAreReported_ValidRowsKept()
         {
             string db = KeySeed.Make();
-            KeyDialogs.Start();
             var form = Open();
             Import(form, db, Head, "1,Q1,O1,FALSE,FALSE,FALSE,FALSE,FALSE", "2,,O2,TRUE,FALSE,FALSE,FALSE,FALSE", "3,Q3,O3,FALSE,FALSE,TRUE,FALSE,FALSE");
-            Assert.True(KeyDialogs.Saw("1 Questions imported successfully."));
-            Assert.True(KeyDialogs.Saw("Line 1 (Question: 1) - Please set at least one answer option."));
-            Assert.True(KeyDialogs.Saw("Line 2 (Question: 2) - Question is missing,"));
+            Assert.True(dialogs.Saw("1 Questions imported successfully."));
+            Assert.True(dialogs.Saw("Line 1 (Question: 1) - Please set at least one answer option."));
+            Assert.True(dialogs.Saw("Line 2 (Question: 2) - Question is missing,"));
             Assert.Equal("||0,0,1,0|", KeySeed.Answers(db, "A"));
         }
     }

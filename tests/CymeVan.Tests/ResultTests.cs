@@ -68,7 +68,7 @@ namespace CymeVan.Tests
             Click(f, "btnShowReport1_Click");
             Assert.Equal(3, Grid(f).Rows.Count);
             Assert.Equal("2", TestDb.Field<Label>(f, "lblNotVerifiedResCount").Text);
-            Assert.True(Ui.Shown(TestDb.Field<Button>(f, "btnNotVerifiedRes")));
+            Assert.True(TestDb.Shown(TestDb.Field<Button>(f, "btnNotVerifiedRes")));
             Click(f, "btnNotVerifiedRes_Click");
             Assert.Equal(new[] { "1", "2" }, Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Stud_Id"].Value.ToString()).OrderBy(x => x));
             Assert.All(Grid(f).Rows.Cast<DataGridViewRow>(), r => Assert.Equal(System.Drawing.Color.Red, r.DefaultCellStyle.BackColor));
@@ -80,7 +80,13 @@ namespace CymeVan.Tests
             string db = Seed();
             var f = NewForm();
             Click(f, "btnShowReport1_Click");
-            Ui.Run(() => ClickCell(f, "Update", Stud(f, 1)), db: db);
+            // The update asks for the super-user's login first.
+            Dialogs.Answer(() => ClickCell(f, "Update", Stud(f, 1)), DialogResult.Yes, login =>
+            {
+                TestDb.Field<TextBox>(login, "txtLoginName").Text = (string)TestDb.Scalar(db, "SELECT Email FROM UserMaster WHERE OrganizationId = 0");
+                TestDb.Field<TextBox>(login, "txtPassword").Text = (string)TestDb.Scalar(db, "SELECT Password FROM UserMaster WHERE OrganizationId = 0");
+                TestDb.Call(login, "btnLogin_Click", null, EventArgs.Empty);
+            });
             Assert.Equal("Save", Stud(f, 1).Cells["Update"].Value);
             Assert.False(Stud(f, 1).Cells["Roll Number"].ReadOnly);
 
@@ -88,12 +94,12 @@ namespace CymeVan.Tests
             foreach (var refused in new[] { new[] { "99", "The entered roll number is invalid." }, new[] { "13", "The result for the entered roll number already exists." } })
             {
                 Stud(f, 1).Cells["Roll Number"].Value = refused[0];
-                Assert.Contains(refused[1], Ui.Text(Ui.Run(() => ClickCell(f, "Update", Stud(f, 1)))));
+                Assert.Contains(refused[1], Dialogs.Text(() => ClickCell(f, "Update", Stud(f, 1))));
                 Assert.Equal("11", Stud(f, 1).Cells["Roll Number"].Value);
             }
 
             Stud(f, 1).Cells["Roll Number"].Value = "12";
-            Assert.Contains("Result updated successfully.", Ui.Text(Ui.Run(() => ClickCell(f, "Update", Stud(f, 1)))));
+            Assert.Contains("Result updated successfully.", Dialogs.Text(() => ClickCell(f, "Update", Stud(f, 1))));
             Assert.Equal("12", TestDb.Scalar(db, "SELECT RollNo FROM OMR_Scanned_Answer WHERE Stud_Id = 1"));
             Assert.Equal("Verified", Stud(f, 1).Cells["IsVerified"].Value);
             Assert.Equal("Update", Stud(f, 1).Cells["Update"].Value);
@@ -106,7 +112,7 @@ namespace CymeVan.Tests
             string db = Seed();
             var f = NewForm();
             Click(f, "btnShowReport1_Click");
-            Assert.Contains("Result deleted successfully.", Ui.Text(Ui.Run(() => ClickCell(f, "RmvResult", Stud(f, 2)))));
+            Assert.Contains("Result deleted successfully.", Dialogs.Text(() => ClickCell(f, "RmvResult", Stud(f, 2))));
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT DeleteStatus FROM OMR_Scanned_Answer WHERE Stud_Id = 2 AND DeletedBy IS NOT NULL"));
             Assert.Equal(2, Grid(f).Rows.Count);
         }
@@ -120,7 +126,7 @@ namespace CymeVan.Tests
             TestDb.Field<ComboBox>(f, "cmbExam").Text = "Science";
             Click(f, "btnShowReport1_Click");
             string path = Path.Combine(Path.GetDirectoryName(db), "results.csv");
-            Assert.Contains("Result data has been successfully exported", Ui.Text(Ui.Run(() => Click(f, "btnExport_Click"), path)));
+            Assert.Contains("Result data has been successfully exported", Dialogs.Text(() => Click(f, "btnExport_Click"), path));
             Assert.Equal(new[] {
                 "Institute Name,Exam Name,Roll Number,Batch ID,Barcode,Total Positive Marks,Total Negative Marks,Multi-Attempt Marks,Total Obtain Marks",
                 "Inst A,Science,11,B1,BC3,,,,5" }, File.ReadAllLines(path));

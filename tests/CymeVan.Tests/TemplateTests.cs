@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -12,47 +10,8 @@ namespace CymeVan.Tests
 {
     public class TemplateTests : IDisposable
     {
-        /// <summary>
-        /// Answers the program's modal boxes on the test thread: message boxes are recorded and
-        /// answered Yes (Yes/No) or OK; a file dialog gets <see cref="File"/> typed in and confirmed.
-        /// </summary>
-        sealed class Dialogs : IDisposable
-        {
-            public readonly List<string> Texts = new List<string>();
-            public string File;
-            readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-            const BindingFlags Priv = BindingFlags.Instance | BindingFlags.NonPublic;
-
-            public Dialogs()
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-                    {
-                        Type t = f.GetType();
-                        if (t.Name == "MessageBoxForm")
-                        {
-                            Texts.Add((string)t.GetField("msgbox_text", Priv).GetValue(f));
-                            var b = (MessageBoxButtons)t.GetField("msgbox_buttons", Priv).GetValue(f);
-                            f.DialogResult = b == MessageBoxButtons.YesNo ? DialogResult.Yes : DialogResult.OK;
-                        }
-                        else if (t.Name == "DialogForm")
-                        {
-                            All(f).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = File;
-                            All(f).OfType<Button>().First(c => c.Text == "Open" || c.Text == "Save").PerformClick();
-                        }
-                    }
-                };
-                timer.Start();
-            }
-
-            static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
-
-            public void Dispose() => timer.Dispose();
-        }
-
         readonly string db, sheet, dir;
-        readonly Dialogs dialogs = new Dialogs();
+        readonly Dialogs dialogs = new Dialogs(DialogResult.Yes);
         readonly TemplateSetting f;
 
         public TemplateTests()
@@ -264,7 +223,7 @@ namespace CymeVan.Tests
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             dialogs.File = csv;
             Do("btnImport_Click");
-            for (int i = 0; i < 400 && !dialogs.Texts.Contains("Data imported successfully."); i++) { Application.DoEvents(); Thread.Sleep(25); }
+            Dialogs.Pump(() => dialogs.Texts.Contains("Data imported successfully."));
             Assert.Contains("Data imported successfully.", dialogs.Texts);
             Assert.Equal("50,50,200,140", Box("Ques_No = 4"));
             Assert.Equal(",,,", Box("Ques_No = 1"));

@@ -93,6 +93,9 @@ namespace CymeVan.Tests
             return m.Invoke(target, args);
         }
 
+        /// <summary>The control's own Visible flag (Visible reads false while the form is not shown).</summary>
+        public static bool Shown(Control c) => (bool)typeof(Control).GetField("is_visible", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c);
+
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
@@ -100,33 +103,72 @@ namespace CymeVan.Tests
     }
 
     /// <summary>
-    /// Runs an action on the test thread while a timer on that thread answers every message box it
-    /// opens (Mono's box keeps its text in msgbox_text) and hands any other modal form to onForm.
-    /// Boxes opened by other threads (the forms' licence checks) are left alone.
+    /// While alive, a timer on the test thread answers the modal forms that thread opens: a message box is
+    /// recorded (Mono's box keeps its text in msgbox_text) and answered OK, or Reply when it asks Yes/No;
+    /// Mono's file dialog ("DialogForm") gets File typed into its name combo and its Open/Save button pressed;
+    /// any other modal form goes to OnForm. Boxes of other threads (the forms' licence checks, which then
+    /// exit) are left alone unless a test sets AnyThread for a worker's box.
     /// </summary>
-    public static class Dialogs
+    public sealed class Dialogs : IDisposable
     {
-        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> onForm = null)
+        public readonly List<string> Texts = new List<string>(), Titled = new List<string>();
+        public string File;
+        public DialogResult Reply;
+        public Action<Form> OnForm;
+        public bool AnyThread;
+        readonly HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+        readonly Timer timer = new Timer { Interval = 50 };
+        const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        public Dialogs(DialogResult reply = DialogResult.OK, string file = null)
         {
-            var texts = new List<string>();
-            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            using (var timer = new Timer { Interval = 50 })
+            Reply = reply; File = file;
+            timer.Tick += (s, e) =>
             {
-                timer.Tick += (s, e) =>
+                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => (AnyThread || !f.InvokeRequired) && f.Modal).ToList())
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => !seen.Contains(f) && !f.InvokeRequired && f.Modal).ToList())
+                    var type = form.GetType();
+                    if (type.Name == "DialogForm" && File != null && form.Visible)
                     {
-                        var text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        if (text == null) { seen.Add(form); onForm?.Invoke(form); continue; }
-                        seen.Add(form);
-                        texts.Add(form.Text + ": " + text.GetValue(form));
-                        form.DialogResult = answer;
+                        All(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = File;
+                        All(form).OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+                        continue;
                     }
-                };
-                timer.Start();
-                action();
-            }
-            return texts;
+                    if (!seen.Add(form)) continue;
+                    var text = type.GetField("msgbox_text", Private);
+                    if (text == null) { OnForm?.Invoke(form); continue; }
+                    Texts.Add((string)text.GetValue(form));
+                    Titled.Add(form.Text + ": " + Texts.Last());
+                    form.DialogResult = (MessageBoxButtons)type.GetField("msgbox_buttons", Private).GetValue(form) == MessageBoxButtons.YesNo ? Reply : DialogResult.OK;
+                }
+            };
+            timer.Start();
         }
+
+        public string Last => Texts.LastOrDefault() ?? "";
+        public bool Saw(string part) => Texts.Any(t => t.Contains(part));
+        public void Dispose() => timer.Dispose();
+
+        /// <summary>Runs the action with the forms it opens answered; returns the boxes as "title: text".</summary>
+        public static List<string> Answer(Action action, DialogResult answer = DialogResult.OK, Action<Form> onForm = null, string file = null)
+        {
+            using (var dialogs = new Dialogs(answer, file) { OnForm = onForm })
+            {
+                action();
+                return dialogs.Titled;
+            }
+        }
+
+        /// <summary>Answer's boxes joined by " | ", a Yes/No box answered Yes.</summary>
+        public static string Text(Action action, string file = null) => string.Join(" | ", Answer(action, DialogResult.Yes, file: file));
+
+        /// <summary>Runs the message loop until the condition holds (or 30 s pass).</summary>
+        public static void Pump(Func<bool> done)
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!done() && watch.ElapsedMilliseconds < 30000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+        }
+
+        public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
     }
 }
