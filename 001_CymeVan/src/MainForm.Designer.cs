@@ -1022,7 +1022,8 @@ namespace CymeVan
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
+            // Not AutoSize: under Mono an AutoSize MDI parent leaves its MdiClient at 1x1, hiding every child form.
+            this.AutoSize = false;
             this.BackColor = System.Drawing.SystemColors.ButtonShadow;
             this.ClientSize = new System.Drawing.Size(1008, 561);
             this.Controls.Add(this.pictureBox1);

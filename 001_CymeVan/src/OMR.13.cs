@@ -1483,7 +1483,8 @@ namespace CymeVan
             this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.AutoScroll = true;
-            this.AutoSize = true;
+            // Not AutoSize: under Mono an AutoSize form with AutoScroll grows on every layout pass until X11 refuses it.
+            this.AutoSize = false;
             this.ClientSize = new System.Drawing.Size(1284, 641);
             this.Controls.Add(tableLayoutPanel1);
             this.Icon = (System.Drawing.Icon)resources.GetObject("$this.Icon");

@@ -425,7 +425,8 @@ namespace CymeVan
                 ddltemplate.DataSource = dt;
                 ddltemplate.DisplayMember = "Temp_Name";
                 ddltemplate.ValueMember = "Temp_ID";
-                ddltemplate.SelectedItem = "--Select--";
+                // Row 0 is the "--Select--" row (under Mono, SelectedItem set to that text, which is not an item, chose none).
+                ddltemplate.SelectedIndex = 0;
             }
             catch (Exception ex)
             {

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -180,9 +181,18 @@ namespace CymeVan.Tests
             TestDb.Fresh();
             // The entries that ask first come before the forms, whose Load starts the licence check that
             // ends this process's message loops.
-            using (var main = new MainForm())
+            using (var main = TestDb.HoldLicenceExit(new MainForm()))
             {
+                main.Show();
                 var ribbon = TestDb.Field<Ribbon>(main, "ribbonMenus");
+                // The opened form, after a few layout passes, is maximised over the whole area below the ribbon.
+                void FillsTheAreaBelowTheRibbon()
+                {
+                    Dialogs.Pump(() => false, 300);
+                    var mdi = main.Controls.OfType<MdiClient>().Single();
+                    Assert.Equal(Rectangle.FromLTRB(0, ribbon.Bottom, main.ClientSize.Width, TestDb.Field<StatusStrip>(main, "stOmrStatus").Top), mdi.Bounds);
+                    Assert.Equal(mdi.ClientSize, main.MdiChildren.Last().ClientSize);
+                }
                 // Organization asks for the super-user's login first; Change Password is a dialog.
                 Form asked = null;
                 Dialogs.Answer(() => TestDb.Field<RibbonPanel>(main, "PanelOrganization").PerformClick(), onForm: f => { asked = f; f.Close(); });
@@ -204,11 +214,13 @@ namespace CymeVan.Tests
                 {
                     Dialogs.Answer(() => TestDb.Field<RibbonPanel>(main, panel).PerformClick());
                     Assert.IsType(form, main.MdiChildren.Last());
+                    FillsTheAreaBelowTheRibbon();
                 }
                 foreach (var (tab, form) in new (string, Type)[] { ("TabTempSet", typeof(TemplateSetting)), ("TabScanOMR", typeof(OMR)), ("TabResult", typeof(Result)), ("TabbAbout", typeof(About)) })
                 {
                     Dialogs.Answer(() => ribbon.ClickTab(TestDb.Field<RibbonTab>(main, tab)));
                     Assert.IsType(form, main.MdiChildren.Last());
+                    FillsTheAreaBelowTheRibbon();
                 }
             }
         }

@@ -62,6 +62,8 @@ namespace CymeVan.Tests
         void CreateTemplate()
         {
             C<ComboBox>("ddlexamName").SelectedValue = 1L;
+            Assert.Equal("--Select--", C<ComboBox>("ddltemplate").Text);
+            Assert.True(C<Button>("btnCreateNew").Enabled);
             Do("btnCreateNew_Click");
             C<TextBox>("txtnewTemplateName").Text = "T1";
             dialogs.File = sheet;

@@ -162,11 +162,11 @@ namespace CymeVan.Tests
         /// <summary>Answer's boxes joined by " | ", a Yes/No box answered Yes.</summary>
         public static string Text(Action action, string file = null) => string.Join(" | ", Answer(action, DialogResult.Yes, file: file));
 
-        /// <summary>Runs the message loop until the condition holds (or 30 s pass).</summary>
-        public static void Pump(Func<bool> done)
+        /// <summary>Runs the message loop until the condition holds (or the time passes).</summary>
+        public static void Pump(Func<bool> done, int milliseconds = 30000)
         {
             var watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!done() && watch.ElapsedMilliseconds < 30000) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            while (!done() && watch.ElapsedMilliseconds < milliseconds) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
         }
 
         public static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
