@@ -138,6 +138,9 @@ namespace CymeVan
                     ShowOverlay();
                     panelQuestionEdit.Visible = true;
                     panelQuestionEdit.Location = new Point(5, 5);
+                    // The button points below are the designer's, scaled as the form was for its font
+                    // (x1 where it measures 6x13), so the scaled answer grid leaves the buttons clear.
+                    SizeF scale = new SizeF(CurrentAutoScaleDimensions.Width / 6F, CurrentAutoScaleDimensions.Height / 13F);
                     // Edit mode first enables and shows every panel control, because an earlier
                     // view-mode open may have hidden them all.
                     if (dgvGenExamQue.Columns[e.ColumnIndex].HeaderText == "EDIT")
@@ -152,8 +155,8 @@ namespace CymeVan
                         txtSrlNo.Enabled = false;
                         InsertTablePanel.Visible = false;
                         InsertTablePanel1.Visible = false;
-                        btnSaveQue.Location = new Point(270, 561);
-                        btnCloseQue.Location = new Point(377, 561);
+                        btnSaveQue.Location = Point.Round(new PointF(270 * scale.Width, 561 * scale.Height));
+                        btnCloseQue.Location = Point.Round(new PointF(377 * scale.Width, 561 * scale.Height));
                         label17.Location = new System.Drawing.Point(19, 51);
                         label18.Location = new System.Drawing.Point(19, 431);
                         label20.Location = new System.Drawing.Point(19, 242);
@@ -200,7 +203,7 @@ namespace CymeVan
                         OptionsRichTextBox1.Visible = true;
                         btnCloseQue.Visible = true;
                         btnCloseQue.Enabled = true;
-                        btnCloseQue.Location = new System.Drawing.Point(315, 560);
+                        btnCloseQue.Location = Point.Round(new PointF(315 * scale.Width, 560 * scale.Height));
                     }
                     // The panel is added to the form's Controls and given child index 0 so it
                     // draws above the overlay brought to the front earlier.

@@ -1054,9 +1054,9 @@ namespace CymeVan
             this.tabControl1.Controls.Add(this.tabPage1);
             this.tabControl1.Controls.Add(this.tabPage2);
             this.tabControl1.Dock = System.Windows.Forms.DockStyle.Right;
-            this.tabControl1.Location = new System.Drawing.Point(440, 18);
+            this.tabControl1.Location = new System.Drawing.Point(640, 18);
             this.tabControl1.Name = "tabControl1";
-            this.tabControl1.Size = new System.Drawing.Size(520, 730);
+            this.tabControl1.Size = new System.Drawing.Size(320, 730);
             this.tabControl1.TabIndex = 2;
             this.tabControl1.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
             // 
@@ -1065,7 +1065,7 @@ namespace CymeVan
             this.tabPage1.Controls.Add(this.grdimageinfo);
             this.tabPage1.Location = new System.Drawing.Point(4, 22);
             this.tabPage1.Name = "tabPage1";
-            this.tabPage1.Size = new System.Drawing.Size(512, 704);
+            this.tabPage1.Size = new System.Drawing.Size(312, 704);
             this.tabPage1.TabIndex = 0;
             this.tabPage1.UseVisualStyleBackColor = true;
             this.tabPage1.Text = "Questions";
@@ -1083,7 +1083,7 @@ namespace CymeVan
             this.clmy});
             this.grdimageinfo.Location = new System.Drawing.Point(0, 0);
             this.grdimageinfo.Name = "grdimageinfo";
-            this.grdimageinfo.Size = new System.Drawing.Size(512, 704);
+            this.grdimageinfo.Size = new System.Drawing.Size(312, 704);
             this.grdimageinfo.TabIndex = 0;
             this.grdimageinfo.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdimageinfo_CellContentClick);
             // 
@@ -1092,7 +1092,7 @@ namespace CymeVan
             this.tabPage2.Controls.Add(this.grdOtherDetails);
             this.tabPage2.Location = new System.Drawing.Point(4, 22);
             this.tabPage2.Name = "tabPage2";
-            this.tabPage2.Size = new System.Drawing.Size(512, 704);
+            this.tabPage2.Size = new System.Drawing.Size(312, 704);
             this.tabPage2.TabIndex = 1;
             this.tabPage2.UseVisualStyleBackColor = true;
             this.tabPage2.Text = "Other Details";
@@ -1103,7 +1103,7 @@ namespace CymeVan
             this.grdOtherDetails.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.grdOtherDetails.Location = new System.Drawing.Point(0, 0);
             this.grdOtherDetails.Name = "grdOtherDetails";
-            this.grdOtherDetails.Size = new System.Drawing.Size(512, 704);
+            this.grdOtherDetails.Size = new System.Drawing.Size(312, 704);
             this.grdOtherDetails.TabIndex = 0;
             this.grdOtherDetails.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdOtherDetails_CellContentClick);
             // 

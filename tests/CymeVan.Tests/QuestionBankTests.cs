@@ -51,6 +51,9 @@ namespace CymeVan.Tests
             var form = Open();
             Click(form, "dgvGenExamQue", 1, "EditEQB");
             Assert.Equal("Edit Question", F<Label>(form, "label13").Text);
+            // Save and Close stand below the answer grid, side by side, as the form is scaled for its font.
+            Assert.True(F<Button>(form, "btnSaveQue").Top > F<DataGridView>(form, "dgvAnswerQue").Bottom);
+            Assert.True(F<Button>(form, "btnCloseQue").Left > F<Button>(form, "btnSaveQue").Right);
 
             var q = F<RichTextBox>(form, "QuestiondRichTextBox");
             q.Text = "What is two plus two?";
