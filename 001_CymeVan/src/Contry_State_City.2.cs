@@ -461,7 +461,7 @@ namespace CymeVan
             try
             {
                 txtCountry.Text = "";
-                dgvCountry.DataSource = "";
+                dgvCountry.DataSource = null;
                 dgvCountry.Columns.Clear();
 
                 panelCountry.Visible = false;

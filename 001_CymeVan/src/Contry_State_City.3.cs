@@ -534,7 +534,7 @@ namespace CymeVan
                 cmbCountry_St.SelectedValue = 0;
                 // The columns are cleared as well as the data source, so the next search rebuilds
                 // its grid columns from scratch.
-                dgvState.DataSource = "";
+                dgvState.DataSource = null;
                 dgvState.Columns.Clear();
                 panelState.Visible = false;
                 btnNotVerifiedST.Visible = false ;

@@ -633,7 +633,7 @@ namespace CymeVan
                 txtCity.Text = "";
                 // Zero selects the "--Select--" entry, which the search treats as no filter.
                 cmbCountryCT.SelectedValue = 0;
-                dgvCity.DataSource = "";
+                dgvCity.DataSource = null;
                 dgvCity.Columns.Clear();
                 cmbStateCT.SelectedValue = 0;
                 panelCity.Visible = false;

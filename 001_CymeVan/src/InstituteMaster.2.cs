@@ -765,7 +765,7 @@ namespace CymeVan
                 txtDepartment.Text = "";
                 // Clearing Columns also removes the button columns, so the next load adds them
                 // again.
-                dgvDepartment.DataSource = "";
+                dgvDepartment.DataSource = null;
                 dgvDepartment.Columns.Clear();
                 panelDepartment.Visible = false;
                 btnNotVerifiedDept.Visible = false;

@@ -692,7 +692,7 @@ namespace CymeVan
             try
             {
                 txtRole.Text = "";
-                dgvRole.DataSource = "";
+                dgvRole.DataSource = null;
                 // Removing all columns brings the count back to 0, so the next GetRole adds the
                 // Update and Delete buttons again.
                 dgvRole.Columns.Clear();

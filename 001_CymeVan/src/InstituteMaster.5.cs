@@ -498,7 +498,7 @@ namespace CymeVan
             try
             {
                 txtInstituteName.Text = "";
-                dgvInstitute.DataSource = "";
+                dgvInstitute.DataSource = null;
                 dgvInstitute.Columns.Clear();
                 panelInstitute.Visible = false;
                 btnNotVerifiedInst.Visible = false;

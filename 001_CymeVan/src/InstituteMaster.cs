@@ -350,7 +350,7 @@ namespace CymeVan
                 txtDesgnation.Text = "";
                 // Clearing Columns also removes the Update and Delete button columns, so the
                 // column-count guard in GetDesignation adds them again on the next search.
-                dgvDesignation.DataSource = "";
+                dgvDesignation.DataSource = null;
                 dgvDesignation.Columns.Clear();
                 panelDesignation.Visible = false;
                 btnNotVerifiedDESG.Visible = false;

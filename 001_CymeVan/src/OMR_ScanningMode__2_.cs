@@ -176,8 +176,9 @@ namespace CymeVan
                         bool isValidInput1 = true;
                         // While results exist for this barcode, the question is asked again, and
                         // the only way out of the loop is answering Yes. When no stored result
-                        // matches, the loop ends without a prompt.
-                        while (isValidInput1)
+                        // matches, the loop ends without a prompt. Once a replace is confirmed for
+                        // the roll number, the barcode is not looked up, so that roll's result ids stay.
+                        while (isValidInput1 && resultString != "Yes")
                         {
                             this.studentIds = IsResultExistingBarcode(barcodeText, intInstID,intExamID);
                             if (this.studentIds.Count > 0)

@@ -239,9 +239,9 @@ namespace CymeVan
                 dr[0] = 0;
                 dr[1] = "--Select--";
                 dt.Rows.InsertAt(dr, 0);
-                cmbInstituteName.DataSource = dt;
                 cmbInstituteName.DisplayMember = "Name";
                 cmbInstituteName.ValueMember = "Inid";
+                cmbInstituteName.DataSource = dt;
             }
             catch (Exception ex)
             {

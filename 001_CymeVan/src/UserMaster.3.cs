@@ -429,7 +429,7 @@ namespace CymeVan
                 cmbUCountry_S.Text = "--Select--";
                 cmbUState_S.Text = "--Select--";
                 cmbUCity_S.Text = "--Select--";
-                dgvUsers.DataSource = "";
+                dgvUsers.DataSource = null;
                 // Removing every column also removes the Update and Delete button columns, so the
                 // next LoadUserData adds them again.
                 dgvUsers.Columns.Clear();

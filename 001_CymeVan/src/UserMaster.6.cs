@@ -77,7 +77,7 @@ namespace CymeVan
                 this.cmbDesig_S.Text = "--Select--";
                 this.cmbRole_S.Text = "--Select--";
 
-                this.dgvRoleRight.DataSource = "";
+                this.dgvRoleRight.DataSource = null;
                 // Clearing the columns as well as the source leaves an empty grid for the next
                 // role to rebuild.
                 this.dgvRoleRight.Columns.Clear();

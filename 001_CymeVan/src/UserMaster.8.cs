@@ -618,7 +618,8 @@ namespace CymeVan
 
                 if (checkBoxCell != null)
                 {
-                    bool isChecked = (bool?)checkBoxCell.EditedFormattedValue ?? false;
+                    // Converted, not cast: outside edit mode Mono hands back the bound 0/1 (Int64) here, not a bool.
+                    bool isChecked = Convert.ToBoolean(checkBoxCell.EditedFormattedValue ?? false);
 
                     if (isChecked)
                     {

@@ -150,6 +150,9 @@ namespace CymeVan.Tests
                 foreach (DataGridViewRow r in grid.Rows)
                     if (r.Cells[0].Value.ToString() == "Master Entry - Demography")
                         for (int i = 1; i <= 4; i++) r.Cells[i].Value = true;
+                // A ticked right turns green.
+                TestDb.Call(f, "dgvShowRoleRightsForm_CellContentClick", grid, new DataGridViewCellEventArgs(1, 0));
+                Assert.Equal(System.Drawing.Color.LightGreen, grid.Rows[0].Cells[1].Style.BackColor);
                 Click(f, "btnSaveRoleRights_Click");
                 Assert.Equal("New RoleRight created.", d.Last);
                 Assert.Equal(4L, Q(db, "SELECT View_Right + Create_Right + Update_Right + Delete_Right FROM RoleRight_Master WHERE UserId = 2 AND Form_Names = 'Master Entry - Demography'"));
@@ -481,6 +484,34 @@ namespace CymeVan.Tests
                     Assert.Equal("Inst One", C<Label>(f, "lblinstitute1").Text);
                 }
             }
+        }
+
+        [Fact]
+        public void ClearButtons_EmptyTheGridAndHideItsPanel()
+        {
+            string db = TestDb.Fresh();
+            Seed(db);
+            var clears = new (Func<Form> form, string handler, string grid, string panel)[]
+            {
+                (() => new Contry_State_City(), "btnClearCountry_Click", "dgvCountry", "panelCountry"),
+                (() => new Contry_State_City(), "btnClearST_Click", "dgvState", "panelState"),
+                (() => new Contry_State_City(), "btnClearCity_Click", "dgvCity", "panelCity"),
+                (() => new InstituteMaster(), "btnClearDesignation_Click", "dgvDesignation", "panelDesignation"),
+                (() => new InstituteMaster(), "btnClearDepartment_Click", "dgvDepartment", "panelDepartment"),
+                (() => new InstituteMaster(), "btnClearRole_Click", "dgvRole", "panelRole"),
+                (() => new InstituteMaster(), "btnClearInstitute_Click", "dgvInstitute", "panelInstitute"),
+                (() => { var u = new UserMaster(); TestDb.Call(u, "FillInstitute"); return u; }, "btnClear_Click", "dgvUsers", "panelUser"),
+                (() => new UserMaster(), "btnClearRole_Click", "dgvRoleRight", "panelRoleRight"),
+            };
+            foreach (var (form, handler, grid, panel) in clears)
+                using (var f = form())
+                {
+                    C<DataGridView>(f, grid).DataSource = new[] { new { Name = "x" } };
+                    C<Panel>(f, panel).Visible = true;
+                    Click(f, handler);
+                    Assert.Empty(C<DataGridView>(f, grid).Columns);
+                    Assert.False(TestDb.Shown(C<Panel>(f, panel)), handler);
+                }
         }
     }
 }

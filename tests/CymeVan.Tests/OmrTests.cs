@@ -259,6 +259,10 @@ namespace CymeVan.Tests
             var f = Sheet.OpenForm();
             Sheet.Scan(f, Sheet.Draw(Marked, "123", Sheet.Barcode(format, "OMR-2024-17")));
             Assert.Equal("123|OMR-2024-17", Q(db, "SELECT RollNo||'|'||Scan_OMR_Sheet_Barcode FROM OMR_Scanned_Answer"));
+            // The roll's new sheet, with a new barcode, replaces its result when the operator says Yes.
+            Assert.Equal(new[] { "Results Exist: Results already exist for this roll number. Do you want to replace them?", "Update Success: Result updated successfully!" },
+                Sheet.Scan(f, Sheet.Draw(Sheet.Key, "123", Sheet.Barcode(format, "OMR-2024-18")), DialogResult.Yes));
+            Assert.Equal("123|OMR-2024-18|20.00", Q(db, "SELECT group_concat(RollNo||'|'||Scan_OMR_Sheet_Barcode||'|'||Total_Marks) FROM OMR_Scanned_Answer"));
             f.Close();
         }
     

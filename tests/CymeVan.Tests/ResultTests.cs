@@ -51,6 +51,8 @@ namespace CymeVan.Tests
         {
             Seed();
             var f = NewForm();
+            // Before an institute is picked, the lists offer every exam and roll number.
+            Assert.Equal(new[] { 3, 4 }, new[] { "cmbExam", "cmbRollNo" }.Select(c => TestDb.Field<ComboBox>(f, c).Items.Count));
             Click(f, "btnShowReport1_Click");
             Assert.Equal(3, Grid(f).Rows.Count);
             var filters = new[] { new[] { "cmbExam", "Science", "3" }, new[] { "cmbRollNo", "13", "2" }, new[] { "cmbBatchid1", "B2", "2" },
