@@ -21,6 +21,8 @@ namespace CymeVan.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "cymevan-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
+            // Mono's file dialogs open on the Desktop folder and stop on a box when it is missing, as on a fresh machine.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             string db = Path.Combine(dir, "IOS.db");
             Program.CreateDatabase(db);
             File.WriteAllText("settings.ini", "DatabaseChoice=SQLite\nDatabaseFilePath=" + db + "\n");
