@@ -84,7 +84,7 @@ namespace CymeVan.Tests
 
         T Open<T>() where T : Form, new()
         {
-            var boxes = Dialogs.Answer(() => { f = new T(); f.Show(); });
+            var boxes = Dialogs.Answer(() => { f = TestDb.HoldLicenceExit(new T()); f.Show(); });
             Assert.Empty(boxes);
             return (T)f;
         }
