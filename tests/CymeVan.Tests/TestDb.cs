@@ -21,8 +21,6 @@ namespace CymeVan.Tests
         {
             string dir = Path.Combine(Path.GetTempPath(), "cymevan-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
-            // Mono's file dialogs open on the Desktop folder and stop on a box when it is missing, as on a fresh machine.
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             string db = Path.Combine(dir, "IOS.db");
             Program.CreateDatabase(db);
             File.WriteAllText("settings.ini", "DatabaseChoice=SQLite\nDatabaseFilePath=" + db + "\n");
@@ -121,6 +119,10 @@ namespace CymeVan.Tests
         readonly HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
         readonly Timer timer = new Timer { Interval = 50 };
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
+
+        // Mono's file dialog opens on the Desktop folder and, when it is missing (a fresh machine), stops Open/Save on
+        // a box of its own, which this timer can't answer from inside the tick that pressed the button.
+        static Dialogs() => Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
 
         public Dialogs(DialogResult reply = DialogResult.OK, string file = null)
         {
