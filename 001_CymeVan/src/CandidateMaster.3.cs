@@ -643,11 +643,15 @@ crcoldCrtedIp,crcCby,crcCreatedDate,crcIP_Add
         catch (Exception ex)
         {
             // Any failure, including file, parse or database errors, is written to the error log
-            // with no message shown to the user. A connection opened before the failure is not
-            // closed here.
+            // and reported to the user. A connection opened before the failure is closed here.
             string method = System.Reflection.MethodBase.GetCurrentMethod().Name;
             int lineNumber = GetCurrentLineNumber();
             LogError(ex.Message, method, FormName, lineNumber);
+            if (connection != null && connection.State != ConnectionState.Closed)
+            {
+                connection.Close();
+            }
+            MessageBox.Show("The candidate could not be saved.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 }
