@@ -846,11 +846,12 @@ namespace CymeVan
             // Now check the panel visibility and show/hide it with the overlay
             if (panelCandidate.Visible)
             {
-                groupBox1.Visible = false;
-                btnImport.Visible = false;
-                btnExport.Visible = false;
+                groupBox1.Visible = true;
+                btnImport.Visible = true;
+                btnExport.Visible = true;
                 panelCandidate.Visible = false;
-                dgvCandidate.Visible = false;
+                dgvCandidate.Visible = true;
+                HideOverlay();
                 btnNotVerifiedCan.Visible = false;
                 lblNotVerifiedCanCount.Visible = false;
             }
