@@ -1113,8 +1113,8 @@ namespace CymeVan
                     if (cmbBatchid.SelectedValue.ToString() != "--Select--" && cmbBatchid.SelectedIndex != 0)
                     {
                         string selectedBatchId = cmbBatchid.SelectedValue.ToString();
-                        // A real batch narrows the name and roll-number combos to that batch. Both
-                        // are then bound with the candidate id as their value.
+                        // A real batch narrows the name and roll-number combos to that batch. The
+                        // name combo carries the candidate id and the roll-number combo the roll number.
                         PopulateComboBox(selectedBatchId, cmbCandidateName, cmbRollNo);
                     }
                     else
@@ -1205,7 +1205,7 @@ namespace CymeVan
                     if (cmbRollNo != null)
                     {
                         cmbRollNo.DisplayMember = "RollNo"; // Display RollNo
-                        cmbRollNo.ValueMember = "id";       // Store id
+                        cmbRollNo.ValueMember = "RollNo";   // Store RollNo
                         cmbRollNo.DataSource = rollNumbers;
                     }
                 }
@@ -1242,6 +1242,7 @@ namespace CymeVan
             DisposeResources(); // Ensure custom resources are cleaned up
 
             // Dispose of report documents
+            if (reportDocuments != null)
             foreach (var report in reportDocuments)
             {
                 // Each report is closed before it is disposed, which releases its loaded data.
