@@ -595,9 +595,8 @@ namespace CymeVan
                         }
 
                         // The header must contain exactly these two names. The check is exact and
-                        // case-sensitive once spaces are trimmed. The data rows, however, always
-                        // read country from field 0 and state from field 1, whatever order the
-                        // headers are in.
+                        // case-sensitive once spaces are trimmed. The data rows read country and
+                        // state from the positions of their headers.
                         string[] expectedHeaders = { "Country Name", "State Name" };
                         bool hasAllRequired = true;
 
@@ -665,8 +664,8 @@ namespace CymeVan
                                 continue;
                             }
 
-                            string countryName = data[0].Trim();
-                            string stateName = data[1].Trim();
+                            string countryName = data[Array.IndexOf(csvHeaders, "Country Name")].Trim();
+                            string stateName = data[Array.IndexOf(csvHeaders, "State Name")].Trim();
 
                             // The line number is counted 1-based, with the header as line 1.
                             if (string.IsNullOrEmpty(stateName) || string.IsNullOrEmpty(countryName))
