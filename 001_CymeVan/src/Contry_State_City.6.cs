@@ -43,6 +43,7 @@ namespace CymeVan
                 int stateMismatchCount = 0;
                 List<int> invalidLines = new List<int>();
                 List<int> stateMismatchLines = new List<int>();
+                List<int> failedLines = new List<int>();
                 List<string> missingStateCountryCombinations = new List<string>();
 
                 try
@@ -188,8 +189,8 @@ namespace CymeVan
                             }
 
                             // Each row gets its own try, so a failing row is logged and the loop
-                            // goes on. Such a row is not added to any count or line list, so it is
-                            // missing from the summary.
+                            // goes on. Such a row's line is recorded and listed in the summary as
+                            // a failed entry.
                             try
                             {
                                 // Code to get Country ID
@@ -344,6 +345,7 @@ namespace CymeVan
                             }
                             catch (Exception ex)
                             {
+                                failedLines.Add(i + 1);
                                 string callingMethodName = MethodBase.GetCurrentMethod().Name;
                                 int lineNumber = GetCurrentLineNumber();
                                 LogError("An Error Occurred : " + ex?.ToString(), callingMethodName, FormName, lineNumber);
@@ -372,6 +374,11 @@ namespace CymeVan
                             summaryMessage.AppendLine($"Non-Existing State Entries: {stateMismatchCount} " +
                                 $",Line(s): {string.Join(", ", stateMismatchLines)}" +
                                 $" ,State-Country Combinations: {string.Join(", ", missingStateCountryCombinations)}.");
+                        }
+                        if (failedLines.Count > 0)
+                        {
+                            summaryMessage.AppendLine($"Failed Entries: {failedLines.Count} " +
+                                $",Line(s): {string.Join(", ", failedLines)}.");
                         }
                         DialogResult dialog = MessageBox.Show(summaryMessage.ToString(), "Import Summary",
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
