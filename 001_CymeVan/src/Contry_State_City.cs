@@ -405,6 +405,7 @@ namespace CymeVan
                 if (panelCountry.Visible)
                 {
                     panelCountry.Visible = false; // Clicking again will hide the panel
+                    HideOverlay();
                     return;
                 }
 
@@ -693,6 +694,7 @@ namespace CymeVan
             System.Data.DataTable dt = GetCountries();
 
             panelCountry.Visible = false;
+            HideOverlay();
 
             // Null means the view right was denied and the message has already been shown.
             if (dt == null)
