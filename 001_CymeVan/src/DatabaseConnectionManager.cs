@@ -145,7 +145,7 @@ namespace CymeVan
                             {
                                 password = line.Split('=')[1].Trim();
                             }
-                            else if (line.StartsWith("Database"))
+                            else if (line.StartsWith("Database") && line.Split('=')[0].Trim() == "Database")
                             {
                                 database = line.Split('=')[1].Trim();
                                 databaseName = database;
@@ -313,7 +313,7 @@ namespace CymeVan
                 existingLines = File.ReadAllLines(filePath).ToList();
             }
 
-            // Remove existing lines that are not database settings, and any Authentication line
+            // Remove existing lines that are not database settings, any Authentication line, and any line rewritten below
             existingLines.RemoveAll(line =>
                 !line.Trim().Equals("[User Details]", StringComparison.OrdinalIgnoreCase) &&
                 !line.Trim().StartsWith("DatabaseChoice=", StringComparison.OrdinalIgnoreCase) &&
@@ -322,7 +322,8 @@ namespace CymeVan
                 !line.Trim().StartsWith("UserName=", StringComparison.OrdinalIgnoreCase) &&
                 !line.Trim().StartsWith("Password=", StringComparison.OrdinalIgnoreCase) &&
                 !line.Trim().StartsWith("Database=", StringComparison.OrdinalIgnoreCase) ||
-                line.Trim().StartsWith("Authentication=", StringComparison.OrdinalIgnoreCase));
+                line.Trim().StartsWith("Authentication=", StringComparison.OrdinalIgnoreCase) ||
+                settings.Keys.Any(key => line.Trim().StartsWith(key + "=", StringComparison.OrdinalIgnoreCase)));
 
             // Write the new settings
             if (settings.TryGetValue("DatabaseChoice", out var databaseChoice))
@@ -403,11 +404,15 @@ namespace CymeVan
         {
             try
             {
-                // The connection switches first; the file write below replaces the whole
-                // settings.ini with one line, dropping the path and server settings.
+                // The connection switches first; the file write below replaces only the
+                // DatabaseChoice line and keeps the other settings.
                 SetConnectionString(newChoice);  // Update the connection string immediately
                 string settingsFilePath = "settings.ini";
-                File.WriteAllText(settingsFilePath, $"DatabaseChoice={newChoice}");
+                var settingsLines = File.Exists(settingsFilePath)
+                    ? File.ReadAllLines(settingsFilePath).Where(line => !line.StartsWith("DatabaseChoice")).ToList()
+                    : new System.Collections.Generic.List<string>();
+                settingsLines.Add($"DatabaseChoice={newChoice}");
+                File.WriteAllLines(settingsFilePath, settingsLines);
             }
             catch (IOException ex)
             {
