@@ -98,15 +98,15 @@ namespace CymeVan
             int columnIndex = dgvSection.CurrentCell.ColumnIndex;
 
             // Get the newly selected value from the ComboBox
-            var selectedValue = comboBox.SelectedItem;
+            var selectedValue = comboBox.SelectedValue;
 
             // Update the dictionary to track the selected value
             if (!comboBoxSelectedValues.ContainsKey(rowIndex))
             {
                 comboBoxSelectedValues[rowIndex] = new Dictionary<int, object>();
             }
-            // With a DataTable source, SelectedItem is a DataRowView rather than the "f_Id"
-            // string. That row view is what gets stored here and written to the cell.
+            // With a DataTable source, SelectedValue is the "f_Id" string. That string is what
+            // gets stored here and written to the cell.
             comboBoxSelectedValues[rowIndex][columnIndex] = selectedValue;
 
             // Update the DataGridView cell to reflect the selected value
