@@ -1010,6 +1010,7 @@ namespace CymeVan
                             // This flag is never cleared, so the success message shows whenever
                             // the try block completes.
                             bool AddStatusUpdate = true;
+                            DbTransaction sectionTx = null;
                             try
                             {
                                 for (int i = 0; i < labels.Length; i++)
@@ -1190,7 +1191,9 @@ namespace CymeVan
                                                 OrganizationId=@OrgId,
                                                 Deleted_IP_Last=@Deleted_IP_Last
                                                 where ExamId = @ExamId";
+                                sectionTx = connection.BeginTransaction();
                                 DbCommand command11 = _dbManager.CreateCommand(q11, connection);
+                                command11.Transaction = sectionTx;
                                 AddParameter(command11, "@Ddate", _exam.date);
                                 AddParameter(command11, "@Dby", LogUserId);
                                 AddParameter(command11, "@OrgId", _exam.orgIdInstWise);
@@ -1202,6 +1205,7 @@ namespace CymeVan
                                 string QuerySectionDelete = @"DELETE FROM Section_Master 
                                                           WHERE ExamId = @ExamId ";
                                 DbCommand commandSectionDelete = _dbManager.CreateCommand(QuerySectionDelete, connection);
+                                commandSectionDelete.Transaction = sectionTx;
                                 AddParameter(commandSectionDelete, "@ExamId", ExamId);
                                 commandSectionDelete.ExecuteNonQuery();
 
@@ -1247,10 +1251,13 @@ namespace CymeVan
                                         AddParameter(command5, "@NegMark", dgvSection.Rows[i].Cells["NegMark"].Value.ToString());
                                         AddParameter(command5, "@TotMarkSection", dgvSection.Rows[i].Cells["TotMarkPerSection"].Value.ToString());
                                         AddParameter(command5, "@Created_IP_Last", ipAddress);
+                                        command5.Transaction = sectionTx;
 
                                         command5.ExecuteNonQuery();
                                     }
                                 }
+                                sectionTx.Commit();
+                                sectionTx = null;
 
 
                                 if (!(connection.State == ConnectionState.Open))
@@ -1476,9 +1483,11 @@ namespace CymeVan
                             }
                             catch (Exception ex)
                             {
+                                sectionTx?.Rollback();
                                 string MethodBase = System.Reflection.MethodBase.GetCurrentMethod().Name;
                                 int currentLine = GetCurrentLineNumber();
                                 LogError(ex.Message, MethodBase, FormName, currentLine);
+                                MessageBox.Show("Exam update failed. " + ex.Message, "Update", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
                     }
