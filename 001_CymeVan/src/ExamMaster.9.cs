@@ -654,7 +654,7 @@ namespace CymeVan
                 if (!dropdown.Visible)
                 {
                     Rectangle screen = RectangleToScreen(ClientRectangle);
-                    dropdown.Location = new Point(995, 107);
+                    dropdown.Location = new Point(screen.X, screen.Y + Size.Height);
                     int items = dropdown.List.Items.Count;
                     // Clamps the visible rows to between 1 and MaxDropDownItems. The extra 2
                     // pixels allow for the border. With ItemHeight 16 and 3 items, the height is
