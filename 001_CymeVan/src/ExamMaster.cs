@@ -630,6 +630,7 @@ namespace CymeVan
                 {
                     add = Convert.ToInt32(txtTotalQue.Text);
                 }
+                bool rowRemoved = false;
                 if (add > actual)
                 {
                     string zStrMessage = "The questions limit reached at maximum level please check the number of quetions.";
@@ -640,6 +641,7 @@ namespace CymeVan
                     MessageBox.Show(zStrMessage, zStrCaption, zBtnContinue, MessageBoxIcon.Warning);
                     // The row removed is the last one, which is the row just added.
                     dgvSection.Rows.RemoveAt(dgvSection.Rows.Count - 1);
+                    rowRemoved = true;
                 }
                 // The totals are recalculated so that a row removed above is not counted in the
                 // marks check.
@@ -656,7 +658,7 @@ namespace CymeVan
                 }
                 // The sum of section marks must not be more than the exam's total marks. Reaching
                 // it exactly is allowed.
-                if (addTotalMark > acTotalMark)
+                if (!rowRemoved && addTotalMark > acTotalMark)
                 {
                     string zStrMessage = "The marks limit reached at maximum level please check the Total Marks.";
                     string zStrCaption = "Marks Limit";
@@ -664,8 +666,8 @@ namespace CymeVan
                     MessageBoxButtons zBtnContinue = MessageBoxButtons.OK;
 
                     MessageBox.Show(zStrMessage, zStrCaption, zBtnContinue, MessageBoxIcon.Warning);
-                    // If both limits fail, this removes a second row, which is a row that was
-                    // already there.
+                    // This runs only while the new row is still present, so the row removed is
+                    // the row just added.
                     dgvSection.Rows.RemoveAt(dgvSection.Rows.Count - 1);
                 }
                 TotalOfQuetion();
