@@ -266,8 +266,8 @@ namespace CymeVan
                             ShowStudentWiseReport2(fromDate, toDate);
                         }
                     }
-                    else if (cmbInstituteName2.SelectedValue.ToString() == "--Select--" &&
-                             cmbInstituteName2.SelectedValue.ToString() == "0" &&
+                    else if ((cmbInstituteName2.SelectedValue.ToString() == "--Select--" ||
+                             cmbInstituteName2.SelectedValue.ToString() == "0") &&
                              cmbRollNo2.Items.Count >= 0 &&
                              CmbStudName2.Items.Count == 2 &&
                              cmbRollNo2.SelectedValue.ToString() != "--Select--" &&
@@ -279,8 +279,8 @@ namespace CymeVan
                             ShowStudentWiseReport2(fromDate, toDate);
                         }
                     }
-                    else if (cmbInstituteName2.SelectedValue.ToString() == "--Select--" &&
-                             cmbInstituteName2.SelectedValue.ToString() == "0" &&
+                    else if ((cmbInstituteName2.SelectedValue.ToString() == "--Select--" ||
+                             cmbInstituteName2.SelectedValue.ToString() == "0") &&
                              CmbStudName2.Items.Count >= 0 &&
                              cmbRollNo2.Items.Count == 2 &&
                              CmbStudName2.SelectedValue.ToString() != "--Select--" &&
@@ -345,7 +345,7 @@ namespace CymeVan
                         (cmbBatchid2.SelectedValue.ToString() == "--Select--" || cmbBatchid2.SelectedValue.ToString() == "0") &&
                         (cmbPaperSeries2.SelectedIndex == 0 || cmbPaperSeries2.Text == "--Select--") &&
                         (cmbBarcode2.SelectedValue.ToString() == "--Select--" || cmbBarcode2.SelectedValue.ToString() == "0") &&
-                        fromDate != null) || toDate != null)
+                        (fromDate != null || toDate != null)))
                     {
                         ShowDateWise2(fromDate, toDate);
                     }
