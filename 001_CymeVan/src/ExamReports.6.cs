@@ -377,7 +377,7 @@ namespace CymeVan
                     // Show Exam Date Wise
                     if ((cmbInstituteName3.SelectedValue.ToString() == "--Select--" || cmbInstituteName3.SelectedValue.ToString() == "0") && (cmbExam3.SelectedValue.ToString() == "--Select--" || cmbExam3.SelectedValue.ToString() == "0")
                         && (CmbStudName3.SelectedValue.ToString() == "--Select--" || CmbStudName3.SelectedValue.ToString() == "0") && (cmbBatchid3.SelectedValue.ToString() == "--Select--" || cmbBatchid3.SelectedValue.ToString() == "0")
-                        && (cmbPaperSeries3.SelectedIndex == 0 || cmbPaperSeries3.Text == "--Select--") && (cmbBarcode3.SelectedIndex == 0 || cmbBarcode3.Text == "--Select--") && fromDate != null || toDate != null)
+                        && (cmbPaperSeries3.SelectedIndex == 0 || cmbPaperSeries3.Text == "--Select--") && (cmbBarcode3.SelectedIndex == 0 || cmbBarcode3.Text == "--Select--") && (fromDate != null || toDate != null))
                     {
                         ShowDateWise3(fromDate, toDate);
                     }
