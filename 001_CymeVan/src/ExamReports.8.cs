@@ -401,7 +401,7 @@ namespace CymeVan
                         (CmbStudName4.SelectedValue.ToString() == "--Select--" || CmbStudName4.SelectedValue.ToString() == "0") &&
                         (cmbBatchid4.SelectedValue.ToString() == "--Select--" || cmbBatchid4.SelectedValue.ToString() == "0") &&
                         (cmbPaperSeries4.SelectedIndex == 0 || cmbPaperSeries4.Text == "--Select--") &&
-                        (cmbBarcode4.SelectedIndex == 0 || cmbBarcode4.Text == "--Select--") && fromDate.HasValue || toDate.HasValue)
+                        (cmbBarcode4.SelectedIndex == 0 || cmbBarcode4.Text == "--Select--") && (fromDate.HasValue || toDate.HasValue))
                     {
                         ShowDateWise4(fromDate, toDate);
                     }
@@ -414,7 +414,7 @@ namespace CymeVan
                     }
 
                     // Bar code wise 
-                    if (cmbBarcode4.SelectedIndex != 0 || cmbBarcode4.Text != "--Select--")
+                    if (cmbBarcode4.SelectedIndex != 0 && cmbBarcode4.Text != "--Select--")
                     {
                         ShowBarcodeWise4(fromDate, toDate);
                     }
