@@ -65,10 +65,9 @@ namespace CymeVan
                     MessageBox.Show(message, caption, buttons, icon);
                     return;
                 }
-                // The address check runs only inside this branch, where the text is blank, and
-                // MailAddress rejects an empty string. A non-empty address skips validation
-                // entirely.
-                if (txtEmail.Text == "" || String.IsNullOrEmpty(txtEmail.Text) || String.IsNullOrWhiteSpace(txtEmail.Text))
+                // The branch is entered for blank text or any address that MailAddress rejects,
+                // and MailAddress also rejects an empty string.
+                if (txtEmail.Text == "" || String.IsNullOrEmpty(txtEmail.Text) || String.IsNullOrWhiteSpace(txtEmail.Text) || !IsValidEmailAddress(txtEmail.Text))
                 {
                     var isEmail = IsValidEmailAddress(txtEmail.Text).ToString();
 
@@ -99,6 +98,15 @@ namespace CymeVan
                     MessageBoxButtons buttons = MessageBoxButtons.OK;
                     MessageBoxIcon icon = MessageBoxIcon.Warning;
 
+                    MessageBox.Show(message, caption, buttons, icon);
+                    return;
+                }
+                if (LogUserId == "Obvitra" && OrgId == 0 && (cmbOraganization.SelectedValue == null || cmbOraganization.SelectedValue.ToString() == "0"))
+                {
+                    String message = "Please select the organization.";
+                    String caption = "Select Organization";
+                    MessageBoxButtons buttons = MessageBoxButtons.OK;
+                    MessageBoxIcon icon = MessageBoxIcon.Warning;
                     MessageBox.Show(message, caption, buttons, icon);
                     return;
                 }
