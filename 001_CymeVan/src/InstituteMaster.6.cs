@@ -35,11 +35,11 @@ namespace CymeVan
                 DataTable dt1 = new DataTable();
                 dataAdapter.Fill(dt1);
 
-                // With no matching rows the grid keeps its earlier data source, so it still shows
-                // designations from the previous department.
+                // The grid is always rebound, so a department with no designations shows an
+                // empty grid.
+                dgvDesignation.DataSource = dt1;
                 if (dt1.Rows.Count > 0)
                 {
-                    dgvDesignation.DataSource = dt1;
 
                     // The query returns four columns, so a count above four means the button
                     // columns were added on an earlier click. Adding them only once stops
@@ -64,9 +64,9 @@ namespace CymeVan
                     }
                     dgvDesignation.AutoResizeColumns();
                     dgvDesignation.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-                    // Passes the department click's event args on, so the role grid loads for the
-                    // designation at the same row index that was clicked in the department grid.
-                    dgvDesignation_CellClick(sender, e);
+                    // Loads the role grid for the first designation row, which is the grid's
+                    // current row after binding.
+                    dgvDesignation_CellClick(sender, new DataGridViewCellEventArgs(0, 0));
 
                 }
 
@@ -105,10 +105,15 @@ namespace CymeVan
                 var dataAdapter = _dbManager.CreateDataAdapter(cmd);
                 DataTable dt1 = new DataTable();
                 dataAdapter.Fill(dt1);
-                // With no matching rows the role grid keeps its earlier rows.
-                if (dt1.Rows.Count > 0)
+                // The role grid is rebound when roles match, or once a department was chosen, so
+                // that designation's empty role list shows no roles. Before a department is chosen
+                // no roles match, and the full role list stays.
+                if (dt1.Rows.Count > 0 || DepartmentId != 0)
                 {
                     dgvRole.DataSource = dt1;
+                }
+                if (dt1.Rows.Count > 0)
+                {
 
                     // The role query returns five columns. A larger count means the Update/Delete
                     // buttons already exist from an earlier bind.
