@@ -198,6 +198,7 @@ namespace CymeVan
                                     parser.SetDelimiters(",");
                                     // Split the line using the TextFieldParser to handle quoted fields properly
                                     string[] row = parser.ReadFields();
+                                    if (row == null) continue; // blank line
 
                                     // Check for null or empty values in each column
                                     if (row.Length < 12)
@@ -670,6 +671,7 @@ namespace CymeVan
                                     parser.SetDelimiters(",");
                                     // Split the line using the TextFieldParser to handle quoted fields properly
                                     string[] row = parser.ReadFields();
+                                    if (row == null) continue; // blank line
 
                                     // Rows with fewer than two fields, or with either value blank,
                                     // are counted as missing data and skipped before any database
