@@ -159,7 +159,7 @@ namespace CymeVan
 
                             // A short row is counted with the null or empty entries and reported
                             // under "Missing Values Lines", not as a separate error kind.
-                            if (fields.Length < 3)
+                            if (fields == null || fields.Length < 3)
                             {
                                 // If the number of fields is less than expected (3)
                                 nullLines.Add(lineNumber);
@@ -503,7 +503,7 @@ namespace CymeVan
 
                             // Rows with fewer than four fields are reported as null or empty
                             // entries and skipped.
-                            if (fields.Length < 4)
+                            if (fields == null || fields.Length < 4)
                             {
                                 nullLines.Add(lineNumber);
                                 nullOrEmptyCount++;
