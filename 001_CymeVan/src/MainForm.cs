@@ -35,13 +35,14 @@ namespace CymeVan
         RoleRightManager roleRightManager;
 
         /// <summary>
-        /// This overload does not create the TWAIN instance, the MDI container or the status
-        /// labels; only the parameterless constructor does. The argument itself is not read.
+        /// This overload does not create the MDI container or the status labels; only the
+        /// parameterless constructor does. The argument itself is not read.
         /// </summary>
         public MainForm(bool showbutton)
         {
             InitializeComponent();
-            ribbonMenus = new Ribbon();
+            tw = Twain.Instance;
+            tw.Init(this.Handle);
             _dbManager = new DatabaseConnectionManager();
             _activityLogger = new ActivityLogger();
             connection = _dbManager.GetDatabaseConnection();
