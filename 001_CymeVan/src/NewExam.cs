@@ -2203,14 +2203,14 @@ namespace CymeVan
                     // Convert selected options list to a comma-separated string
                     string opt = string.Join(",", selectedOptions);
 
-                    DbConnecton();
+                    DbConnection importConnection = _dbManager.GetDatabaseConnection();
 
                     string instituteId = instId;
 
                     // The organisation id is taken from the selected institute, not from the
                     // login. A missing institute row yields 0.
                     string instituteQuery = @"SELECT OrganizationId FROM Institute_Master WHERE Inid = @Inid";
-                    DbCommand command = _dbManager.CreateCommand(instituteQuery, connection);
+                    DbCommand command = _dbManager.CreateCommand(instituteQuery, importConnection);
                     AddParameter(command, "@Inid", instituteId);
 
                     // Execute query and get the result
@@ -2235,7 +2235,7 @@ namespace CymeVan
                     string negative_mark = null;
                     string org_optPQue = null;
 
-                    using (DbCommand checkCmd = _dbManager.CreateCommand(org_sql, connection))
+                    using (DbCommand checkCmd = _dbManager.CreateCommand(org_sql, importConnection))
                     {
                         AddParameter(checkCmd, "@Srno", sec.ToString());
                         AddParameter(checkCmd, "@QueNo", que.ToString());
@@ -2304,7 +2304,7 @@ namespace CymeVan
                                     AND SectionId = @SectionId 
                                     AND Booklate = @Bl";
 
-                    DbCommand updCmd = _dbManager.CreateCommand(updateQuery, connection);
+                    DbCommand updCmd = _dbManager.CreateCommand(updateQuery, importConnection);
                     AddParameter(updCmd, "@Answer", opt);
                     AddParameter(updCmd, "@Uby", LogUserId);
                     AddParameter(updCmd, "@Updated", temp_createdDatetTime);
@@ -2320,7 +2320,7 @@ namespace CymeVan
                     // e.Result is set inside the loop, so it stays null when the file has no data
                     // rows.
                     e.Result = dtImport;
-                    connection.Close();
+                    importConnection.Close();
 
                 }
             }
@@ -2332,9 +2332,11 @@ namespace CymeVan
                    "File Open In Another Application",
                    MessageBoxButtons.OK,
                    MessageBoxIcon.Warning);
+                isProcessCompleted = false;
             }
             catch (Exception ex)
             {
+                isProcessCompleted = false;
                 string currentMethodName = MethodBase.GetCurrentMethod().Name;
                 int currentLineNumber = GetCurrentLineNumber();
                 LogError(ex.Message, currentMethodName, FormName, currentLineNumber);
