@@ -197,10 +197,12 @@ namespace CymeVan
 
             // Retrieve the latest Temp_ID from Template_Master
             string tempIdQuery = "select MAX(Temp_ID) as [Temp_ID] " +
-                                 "from Template_Master";
+                                 "from Template_Master where Create_By = @Create_By and Created_IP_Last = @Created_IP_Last";
             int tempId;
             using (DbCommand tempIdCommand = _dbManager.CreateCommand(tempIdQuery, connection))
             {
+                AddParameter(tempIdCommand, "@Create_By", LogUserId);
+                AddParameter(tempIdCommand, "@Created_IP_Last", ipAddress);
                 tempId = Convert.ToInt32(tempIdCommand.ExecuteScalar());
             }
 
