@@ -21,9 +21,8 @@ namespace CymeVan
 
 
         /// <summary>
-        /// These four totals are fields, not locals, so they build up across calls. They go back to
-        /// zero only at the end of the first insert block. If a save fails before that point, the
-        /// next save starts from the old totals.
+        /// These four totals are fields, not locals, so they build up within a call. They go back to
+        /// zero at the start of each save and at the end of the first insert block.
         /// </summary>
         private decimal NotAttemptedMarks = 0;
         private decimal RightMultiAttemptMarks = 0;
@@ -37,6 +36,10 @@ namespace CymeVan
                 // One timestamp string is used for both inserts, so the answer row and the image
                 // row share the same created date.
                 string Createddate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                NotAttemptedMarks = 0;
+                RightMultiAttemptMarks = 0;
+                WrongMultiAttemptMarks = 0;
+                TotalMultiAttemptMarks = 0;
                 List<string> allQuesForJson = new List<string>();
                 List<string> keyForJson = new List<string>();
                 List<string> posmarksForJson = new List<string>();
@@ -605,10 +608,11 @@ namespace CymeVan
                         }
                     }
                     int StudentId = 0;
-                    // The highest Stud_Id is read right after the answer insert so the image row
-                    // links to that record. This depends on the new row holding the largest id.
-                    string Ques = "select MAX(Stud_Id) AS [Stud_Id] from OMR_Scanned_Answer ORDER by Stud_Id";
+                    // The Stud_Id of the row just inserted is read back by its checksum so the
+                    // image row links to that record.
+                    string Ques = "select MAX(Stud_Id) AS [Stud_Id] from OMR_Scanned_Answer WHERE CRC = @CRC ORDER by Stud_Id";
                     DbCommand Quecommand = _dbManager.CreateCommand(Ques, connection);
+                    AddParameter(Quecommand, "@CRC", CRC);
                     DbDataReader reader1 = _dbManager.CreateDataReader(Quecommand);
                     if (reader1.HasRows)
                     {
