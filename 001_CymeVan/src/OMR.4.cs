@@ -699,27 +699,29 @@ namespace CymeVan
         }
 
         /// <summary>
-        /// Wraps the locked pixels as a 3-channel Bgr image with the bitmap's stride, whatever the
-        /// source format. It throws on unsupported formats before locking.
+        /// Copies other accepted formats to 24bpp first, then wraps the locked pixels as a
+        /// 3-channel Bgr image with the bitmap's stride. It throws on unsupported formats before locking.
         /// </summary>
         private Emgu.CV.Image<Gray, byte> ConvertBitmapToGrayImage(Bitmap bitmap)
         {
 
             //Retrieve the OpenCV depth
             int depth = GetOpenCvDepth(bitmap.PixelFormat);
+            if (bitmap.PixelFormat != System.Drawing.Imaging.PixelFormat.Format24bppRgb)
+                bitmap = bitmap.Clone(new Rectangle(0, 0, bitmap.Width, bitmap.Height), System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 
             //Lock the bitmap bits.
             System.Drawing.Imaging.BitmapData bmpData = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height),
                                                                         System.Drawing.Imaging.ImageLockMode.ReadOnly, bitmap.PixelFormat);
 
             // The image is built over bmpData.Scan0 without copying, so the buffer is only valid
-            // until UnlockBits below. The grayscale conversion runs after the unlock.
+            // until UnlockBits below. The grayscale conversion runs before the unlock.
             Image<Bgr, Byte> original = new Image<Bgr, Byte>(bitmap.Width, bitmap.Height, bmpData.Stride, bmpData.Scan0);
-
-            bitmap.UnlockBits(bmpData);
 
             //Convert an RGB image to grayscale:
             var gray = original.Convert<Gray, byte>();
+
+            bitmap.UnlockBits(bmpData);
 
             return gray;
         }
