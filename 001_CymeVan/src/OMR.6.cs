@@ -60,11 +60,10 @@ namespace CymeVan
             int QuestionCount = GetQuestionCountForExam(examId);
             int ExamBlockSize = GetExamBlockSizeFromDatabase();//blockSize
 
-            // Integer division: only complete blocks count. With 50 questions and a block size of
-            // 5, calBlock is 5; with 52 questions it is still 10 only when the size is 5, so 52 /
-            // 5 gives 10 and the two trailing questions' block is cut off. A block size of 0
-            // throws DivideByZeroException here.
-            int calBlock = QuestionCount / ExamBlockSize;
+            // Rounded up: a partial last block counts. With 50 questions and a block size of 5,
+            // calBlock is 10; with 52 questions it is 11, so the two trailing questions' block is
+            // kept. A block size of 0 throws DivideByZeroException here.
+            int calBlock = (QuestionCount + ExamBlockSize - 1) / ExamBlockSize;
 
             // GetQuestionCountForExam closes the shared connection, so it has to be reopened
             // before the block query.
