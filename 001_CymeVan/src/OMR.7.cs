@@ -46,10 +46,8 @@ namespace CymeVan
                 }
             }
             int tempId = 0;
-            // The condition is true for any value other than "0", including null and empty. A null
-            // or empty TempValue then fails TryParse and leaves tempId at 0 instead of reading
-            // cmbTemplate.
-            if (!(TempValue == null && TempValue == "") || TempValue != "0")
+            // A null, empty or "0" TempValue falls back to cmbTemplate.
+            if (!(TempValue == null || TempValue == "") && TempValue != "0")
             {
                 if (int.TryParse(TempValue, out int cretetempID))
                 {
@@ -121,6 +119,13 @@ namespace CymeVan
                             int height = reader.IsDBNull(4) ? 0 : Convert.ToInt32(reader[4]);
                             int questionnumber = reader.IsDBNull(5) ? 0 : Convert.ToInt32(reader[5]);
                             string Omark = reader.IsDBNull(6) ? "" : reader.GetString(6);
+                            if (width > 0 && height > 0 && !new Rectangle(0, 0, grayImage.Width, grayImage.Height).Contains(new Rectangle(x, y, width, height)))
+                            {
+                                MessageBox.Show("The bounding box for the selected template is out of the image size. Please check the template settings.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                reader.Close();
+                                connection.Close();
+                                return;
+                            }
                             // A question number of 0 is never added to questionData. Its crop is
                             // still stored under number 0, so it can show in the image viewer but
                             // never matches a grid row lookup that expects data.
@@ -485,9 +490,8 @@ namespace CymeVan
                     int questionNumber = Convert.ToInt32(row.Cells["Question Number"].Value);
                     var mappedData = mappedImagesBlockWise.FirstOrDefault(x => x.QuestionNumber == questionNumber);
 
-                    // Clearing at five entries bounds the dictionary. Any carry-over answers still
-                    // held for a block at that point are lost.
-                    if (questionStrings.Count >= 5)
+                    // Clearing once a full block of entries is held bounds the dictionary.
+                    if (questionStrings.Count >= blockSize)
                         questionStrings.Clear();
                     string result = "";
                     if (questionNumber != 0)
@@ -531,11 +535,11 @@ namespace CymeVan
                             }
 
                             // Remove the correct answer from the array
-                            if (!string.IsNullOrEmpty(correctAnswer))
+                            if (!string.IsNullOrEmpty(correctAnswer) && mappedData.Image == null)
                             {
-                                // Any entry equal to the value already in the grid cell is
-                                // removed, including a value left there by an earlier scan. That
-                                // shifts the remaining answers up by one position.
+                                // Entries equal to the value already in the grid cell are removed
+                                // only for rows without their own crop, so a freshly split block
+                                // keeps every position.
                                 answers = answers.Where(answer => answer != correctAnswer).ToArray();
                             }
 
