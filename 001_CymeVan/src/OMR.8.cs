@@ -87,8 +87,8 @@ namespace CymeVan
                                 // anywhere in the typed answer. For example, with options
                                 // "A,B,C,D" and a typed answer "AC", the stored string is
                                 // "1,0,1,0".
-                                char validChar = validWords[k][0];
-                                bool isSelected = ansvalue.Contains(validChar);
+                                string validWord = validWords[k].Trim();
+                                bool isSelected = validWord.Length > 0 && ansvalue.Contains(validWord[0]);
 
                                 binaryAnswer += isSelected ? "1" : "0";
 
@@ -237,7 +237,11 @@ namespace CymeVan
                 mappedImagesResultBlockWise.Clear();
                 mappedImages1.Clear();
                 mappedImagesBlockWise.Clear();
-                pictureBox1.Image?.Dispose();
+                if (pictureBox1.Image != tempImage)
+                {
+                    pictureBox1.Image?.Dispose();
+                }
+                pictureBox1.Image = null;
 
                 IntPtr ptrimg = tw.pics[i];
                 DateTime sk = DateTime.Now;
