@@ -342,12 +342,16 @@ namespace CymeVan
                                 // Use the next available options from multipleDetectedOption
                                 var nextAvailableQuestion = multipleDetectedOption.Keys.FirstOrDefault();
                                 // 0 is the default from FirstOrDefault on an empty key set, so
-                                // question number 0 is never drawn from. The [0] throws if the
-                                // stored array is empty.
-                                if (nextAvailableQuestion != 0)
+                                // question number 0 is never drawn from. An empty stored array
+                                // leaves the answer blank.
+                                if (nextAvailableQuestion != 0 && multipleDetectedOption[nextAvailableQuestion].Length > 0)
                                 {
                                     row.Cells["Answer"].Value = multipleDetectedOption[nextAvailableQuestion][0];
                                     multipleDetectedOption[nextAvailableQuestion] = multipleDetectedOption[nextAvailableQuestion].Skip(1).ToArray();
+                                }
+                                else
+                                {
+                                    row.Cells["Answer"].Value = "";
                                 }
                             }
                             else
@@ -356,7 +360,8 @@ namespace CymeVan
                             }
 
                             // Write back updated detectedOptions to ensure multipleDetectedOption has the latest state
-                            multipleDetectedOption[questionNumber] = detectedOptions;
+                            if (mappedImage.Bitmap != null)
+                                multipleDetectedOption[questionNumber] = detectedOptions;
 
                             chkDetMulAns.Checked = true;
                         }
@@ -416,6 +421,7 @@ namespace CymeVan
                 string currentMethodName = MethodBase.GetCurrentMethod().Name;
                 int lineNumber = GetCurrentLineNumber();
                 LogError("An error occurred" + ex, currentMethodName, FormName, lineNumber);
+                MessageBox.Show("An error occurred while detecting the answers. The results were not saved.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -581,8 +587,8 @@ namespace CymeVan
         {
                char answer = ' '; // Default value in case of failure
                // This overload takes no examId, unlike the one used by the caller. The value feeds
-               // only the modulo below. Callers pass a column index, so the modulo only has an
-               // effect when the index is at least blockSize.
+               // only the block index below. Callers pass a column index, which is used directly
+               // as the position.
                int blockSize = GetExamBlockSizeFromDatabase(); // Get the number of characters in each block
                DbConnecton();
 
@@ -601,7 +607,7 @@ namespace CymeVan
 
                        // Calculate the block index and position within the block
                        int blockIndex = index / blockSize;
-                       int positionInBlock = index % blockSize;
+                       int positionInBlock = index;
 
                        if (positionInBlock >= 0 && positionInBlock < resultArray.Length)
                        {
