@@ -174,8 +174,8 @@ namespace CymeVan
                     case "Barcode":
                         txtOMRBarCode.Text = barcodeText;
                         bool isValidInput1 = true;
-                        // While results exist for this barcode, the question is asked again, and
-                        // the only way out of the loop is answering Yes. When no stored result
+                        // While results exist for this barcode, the operator is asked whether to
+                        // replace them: Yes continues and No skips the sheet. When no stored result
                         // matches, the loop ends without a prompt. Once a replace is confirmed for
                         // the roll number, the barcode is not looked up, so that roll's result ids stay.
                         while (isValidInput1 && resultString != "Yes")
@@ -189,6 +189,12 @@ namespace CymeVan
                                 {
                                     resultString = "Yes";
                                     isValidInput1 = false;
+                                }
+                                else
+                                {
+                                    resultString = "Cancel";
+                                    MessageBox.Show("Scanning cancelled. Sheet result will be skipped.", "Sheet Result Skipped", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                    return;
                                 }
                             }
                             else { isValidInput1 = false; }
@@ -659,7 +665,7 @@ namespace CymeVan
                         // filledInProportion is brightness, not darkness: 0 is black and 1 is
                         // white. So a lower value means a darker mark, and a cell is taken when
                         // its inner area averages at or below 20% of white (gray ≤ 51). A cell
-                        // with no inner pixels scores 0 and is therefore taken.
+                        // with no inner pixels scores 1 and is therefore not taken.
                         if (filledInProportion <= blackThreshold)
                         {
                             filledBubbleInfoList.Add(new KeyValuePair<char, double>(bubbleChar, filledInProportion));
@@ -746,9 +752,9 @@ namespace CymeVan
                 }
             }
 
-            // If no pixel lies inside the shape, the average is taken as 0, which reads as fully
-            // dark to the caller.
-            double averagePixelValue = totalPixels > 0 ? (double)totalPixelValue / totalPixels : 0;
+            // If no pixel lies inside the shape, the average is taken as 255, which reads as
+            // unmarked to the caller.
+            double averagePixelValue = totalPixels > 0 ? (double)totalPixelValue / totalPixels : 255;
             double filledInProportion = averagePixelValue / 255.0;
 
             return filledInProportion;
