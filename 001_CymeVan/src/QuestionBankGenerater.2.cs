@@ -487,13 +487,14 @@ namespace CymeVan
                     AddParameter(tableinscmd, "@ExamId", cmbExam.SelectedValue);
                     AddParameter(tableinscmd, "@InstId", cmbInstitute.SelectedValue);
                     AddParameter(tableinscmd, "@OrgId", organizationId);
-                    tableinscmd.ExecuteNonQuery();
 
-                    // Takes the newest Qid as the id just inserted. This holds only if no other
-                    // insert into QuestionBank happens between the two statements.
-                    string queidquery = @"Select MAX(Qid) as [Qid] from  QuestionBank order by Qid";
-                    DbCommand queidcmd = _dbManager.CreateCommand(queidquery, connection);
-                    DbDataReader queiddr = _dbManager.CreateDataReader(queidcmd);
+                    // The new Qid is read back in the same batch as the insert, so rows inserted
+                    // by other sessions are never taken for this one.
+                    string queidquery = _dbManager.providerName == "System.Data.SQLite"
+                        ? @"Select last_insert_rowid() as [Qid]"
+                        : @"Select CAST(SCOPE_IDENTITY() as int) as [Qid]";
+                    tableinscmd.CommandText = tableinsquery + "; " + queidquery;
+                    DbDataReader queiddr = _dbManager.CreateDataReader(tableinscmd);
                     int TableQueId = 0;
                     if (queiddr.HasRows)
                     {
