@@ -299,21 +299,22 @@ namespace CymeVan
 
         private void BoldButton_Click(object sender, EventArgs e)
         {
-            // SelectionFont is null when the selection spans more than one font, so reading Bold
-            // then throws.
-            bool isBold = QuestiondRichTextBox.SelectionFont.Bold;
+            // SelectionFont is null when the selection spans more than one font, so the toggle
+            // is skipped then.
+            Font selFont = QuestiondRichTextBox.SelectionFont;
+            if (selFont == null) return;
+            bool isBold = selFont.Bold;
 
             // Toggle Bold
             if (isBold)
             {
-                // The new font is built from the box's own Font, not the selection's. So family
-                // and size revert to the box default, and any italic, underline or strikeout on
-                // the selection is replaced.
-                QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.Font, FontStyle.Regular);
+                // The new font is built from the selection's font, so family, size and the
+                // other style flags are kept.
+                QuestiondRichTextBox.SelectionFont = new Font(selFont, selFont.Style & ~FontStyle.Bold);
             }
             else
             {
-                QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.Font, FontStyle.Bold);
+                QuestiondRichTextBox.SelectionFont = new Font(selFont, selFont.Style | FontStyle.Bold);
             }
         }
 
@@ -341,8 +342,8 @@ namespace CymeVan
                 newStyle |= FontStyle.Bold; // Preserve Bold
             }
 
-            // Family and size again come from the box's Font, not from the selection.
-            QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.Font, newStyle);
+            // Family, size, underline and strikeout come from the selection's font.
+            QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.SelectionFont, newStyle | (QuestiondRichTextBox.SelectionFont.Style & (FontStyle.Underline | FontStyle.Strikeout)));
         }
 
         private void BtnUnderline_Click(object sender, EventArgs e)
@@ -548,20 +549,18 @@ namespace CymeVan
                 // Split the selected text into lines
                 string[] lines = QuestiondRichTextBox.SelectedText.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
 
-                // Clear the text box
-                QuestiondRichTextBox.Clear();
-
-                // Write the lines back with the preserved styles
+                // Left alignment is applied to each selected line in place, keeping the text
+                // and its formatting.
+                int selStart = QuestiondRichTextBox.SelectionStart;
+                int selLength = QuestiondRichTextBox.SelectionLength;
+                int lineStart = selStart;
                 foreach (string line in lines)
                 {
-                    // Each line is appended with the box's default family and size plus the flags
-                    // read from the selection. Colours and mixed fonts inside the selection are
-                    // lost.
-                    QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.Font, currentStyle);
+                    QuestiondRichTextBox.Select(lineStart, line.Length);
                     QuestiondRichTextBox.SelectionAlignment = HorizontalAlignment.Left;
-
-                    QuestiondRichTextBox.AppendText(line + Environment.NewLine);
+                    lineStart += line.Length + Environment.NewLine.Length;
                 }
+                QuestiondRichTextBox.Select(selStart, selLength);
             }
             else
             {
@@ -715,11 +714,12 @@ namespace CymeVan
 
         private void BtnOk_Click(object sender, EventArgs e)
         {
-            // int.Parse throws FormatException on empty or non-numeric input, and nothing here
-            // catches it. A zero count reaches the integer division in AddTableToRichTextBox and
-            // throws DivideByZeroException.
-            int rows = int.Parse(rowsTextBox.Text);
-            int cols = int.Parse(columnsTextBox.Text);
+            // Empty, non-numeric or non-positive counts are refused before the table is built.
+            if (!int.TryParse(rowsTextBox.Text, out int rows) || !int.TryParse(columnsTextBox.Text, out int cols) || rows <= 0 || cols <= 0)
+            {
+                MessageBox.Show("Please enter valid row and column counts.");
+                return;
+            }
 
             AddTableToRichTextBox(rows, cols);
 
@@ -932,7 +932,7 @@ namespace CymeVan
 
         private void OptionsRichTextBox1_SelectionChanged(object sender, EventArgs e)
         {
-            if (OptionsRichTextBox1.SelectionLength > 0)
+            if (OptionsRichTextBox1.SelectionLength > 0 && OptionsRichTextBox1.SelectionFont != null)
             {
                 // The size is matched as text in the current culture. A selection at 10.5 pt looks
                 // for "10.5" or "10,5", and a size not listed in the combo leaves it unchanged. A
@@ -964,13 +964,13 @@ namespace CymeVan
             // Toggle Bold
             if (isBold)
             {
-                // As with the question box, the new font takes family and size from the box's Font
-                // and drops the other style flags.
-                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.Font, FontStyle.Regular);
+                // As with the question box, the new font takes family, size and the other style
+                // flags from the selection's font.
+                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.SelectionFont, OptionsRichTextBox1.SelectionFont.Style & ~FontStyle.Bold);
             }
             else
             {
-                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.Font, FontStyle.Bold);
+                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.SelectionFont, OptionsRichTextBox1.SelectionFont.Style | FontStyle.Bold);
             }
         }
 
