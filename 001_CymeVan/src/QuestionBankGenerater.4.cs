@@ -10,20 +10,19 @@ namespace CymeVan
     public partial class QuestionBankGenerater : Form
     {
         /// <summary>
-        /// Toggles italic on the selection while keeping bold. Underline and strikeout are dropped,
-        /// because the style is rebuilt from Regular. The new Font uses the control's base family
-        /// and size, not the selection's. SelectionFont is null when the selection mixes fonts, and
-        /// this code would then throw.
+        /// Toggles italic on the selection while keeping its other styles, family and size.
+        /// SelectionFont is null when the selection mixes fonts, and the click is then ignored.
         /// </summary>
         private void BtnItalic1_Click(object sender, EventArgs e)
         {
+            if (OptionsRichTextBox1.SelectionFont == null) return;
             bool isBold = OptionsRichTextBox1.SelectionFont.Italic;
             bool isBlod = OptionsRichTextBox1.SelectionFont.Bold;
-            FontStyle newStyle = FontStyle.Regular;
+            FontStyle newStyle = OptionsRichTextBox1.SelectionFont.Style & ~FontStyle.Italic;
             {
                 if (isBold)
                 {
-                    // Clearing a flag on Regular has no effect. The result is the same as leaving
+                    // Italic is already clear in newStyle. The result is the same as leaving
                     // italic unset.
                     newStyle &= ~FontStyle.Italic;
                 }
@@ -35,7 +34,7 @@ namespace CymeVan
                 {
                     newStyle |= FontStyle.Bold; 
                 }
-                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.Font, newStyle);
+                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.SelectionFont, newStyle);
             }
         }
 
@@ -183,10 +182,14 @@ namespace CymeVan
 
         private void BtnOk1_Click(object sender, EventArgs e)
         {
-            // int.Parse throws on empty or non-numeric input. A value of 0 later causes a
+            // Rows and columns must be whole numbers above zero. A value of 0 would cause a
             // divide-by-zero in the size calculations.
-            int rows = int.Parse(rowsTextBox1.Text);
-            int cols = int.Parse(columnsTextBox1.Text);
+            int rows, cols;
+            if (!int.TryParse(rowsTextBox1.Text, out rows) || !int.TryParse(columnsTextBox1.Text, out cols) || rows <= 0 || cols <= 0)
+            {
+                MessageBox.Show("Please enter a number greater than zero for rows and columns.");
+                return;
+            }
             AddTableToRichTextBox1(rows, cols);
             InsertTablePanel1.Visible = false;
             rowsTextBox1.Text = "";
@@ -364,9 +367,8 @@ namespace CymeVan
         }
 
         /// <summary>
-        /// Despite its name, this applies left alignment. It then clears the whole box and
-        /// re-appends only the selected lines in the control's base font, so all unselected text
-        /// and all colours are lost. RichTextBox uses "\n" internally, so splitting on
+        /// Despite its name, this applies left alignment. It then reapplies left alignment to each
+        /// selected line in place, keeping the text and its formatting. RichTextBox uses "\n" internally, so splitting on
         /// Environment.NewLine ("\r\n") typically leaves the text as a single line.
         /// </summary>
         private void JustifyButton1_Click(object sender, EventArgs e)
@@ -385,13 +387,16 @@ namespace CymeVan
                 if (isStrikeout) newStyle |= FontStyle.Strikeout;
                 OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.SelectionFont.FontFamily, OptionsRichTextBox1.SelectionFont.Size, newStyle);
                 string[] lines = OptionsRichTextBox1.SelectedText.Split(new[] { Environment.NewLine }, StringSplitOptions.None);
-                OptionsRichTextBox1.Clear();
+                int selStart = OptionsRichTextBox1.SelectionStart;
+                int selLength = OptionsRichTextBox1.SelectionLength;
+                int lineStart = selStart;
                 foreach (string line in lines)
                 {
-                    OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.Font, newStyle);
+                    OptionsRichTextBox1.Select(lineStart, line.Length);
                     OptionsRichTextBox1.SelectionAlignment = HorizontalAlignment.Left;
-                    OptionsRichTextBox1.AppendText(line + Environment.NewLine);
+                    lineStart += line.Length + Environment.NewLine.Length;
                 }
+                OptionsRichTextBox1.Select(selStart, selLength);
             }
             else
             {
@@ -480,7 +485,7 @@ namespace CymeVan
         {
             if (FontSizeCombo != null)
             {
-                if (QuestiondRichTextBox.SelectionLength > 0 && FontSizeCombo != null)
+                if (QuestiondRichTextBox.SelectionLength > 0 && FontSizeCombo != null && QuestiondRichTextBox.SelectionFont != null)
                 {
                     // Get the selected font size in points.
                     float selectedFontSize = QuestiondRichTextBox.SelectionFont.SizeInPoints;
