@@ -2352,7 +2352,10 @@ namespace CymeVan
                 // Initialize the ComboBox and the label
                 InitializeComboBoxAndLabel(cmbInstituteName, lblinstitute, "No institute available");
             }
-            GetResultData();
+            if (roleRightManager.CheckRight(RightsFormName, "View"))
+            {
+                GetResultData();
+            }
             // Run code asynchronously
             await Task.Run(async () =>
             {
