@@ -64,11 +64,12 @@ namespace CymeVan
                     // comma, and appending ',' to the string lets the last value be found too. For
                     // "3,7,9" it yields 3, 7, 9 and stops once Remaining is ''. A NULL list gives
                     // a NULL Question, which the section counts ignore. The mark CTEs read "q[m]"
-                    // pairs, skip the closing bracket and the comma after it (the +2), and divide
-                    // m by Exam_Master.TotalMarks. A mark of 4 with TotalMarks 200 becomes 0.02.
+                    // pairs, skip the closing bracket and the comma after it (the +2), and keep
+                    // m as it is stored.
                     // The per-section counts use COUNT DISTINCT because joining four split lists
                     // per sheet multiplies the rows. For the same reason, the mark sums in
-                    // RightWrongCountsMarks and RightWrongMAMarks add up those multiplied rows.
+                    // RightWrongCountsMarks and RightWrongMAMarks are taken by correlated
+                    // subqueries rather than over those multiplied rows.
                     // Putting SM.DeleteStatus = 0 in WHERE turns the Section_Master LEFT JOIN into
                     // an inner join, so sheets whose exam has no live section produce no rows.
                     query = @"WITH RECURSIVE SplitRightAnswers AS ( 
@@ -186,7 +187,7 @@ namespace CymeVan
                                                             OSA.ExamId,
                                                             OSA.InstId,
                                                             CAST(substr(Positive_Marks, 1, instr(Positive_Marks, '[') - 1) AS INTEGER) AS Question,
-                                                            CAST(substr(Positive_Marks, instr(Positive_Marks, '[') + 1, instr(Positive_Marks, ']') - instr(Positive_Marks, '[') - 1) AS FLOAT) / EM.TotalMarks AS Mark,
+                                                            CAST(substr(Positive_Marks, instr(Positive_Marks, '[') + 1, instr(Positive_Marks, ']') - instr(Positive_Marks, '[') - 1) AS FLOAT) AS Mark,
                                                             substr(Positive_Marks, instr(Positive_Marks, ']') + 2) AS Remaining
                                                         FROM (
                                                             SELECT 
@@ -207,7 +208,7 @@ namespace CymeVan
                                                             ExamId,
                                                             InstId,
                                                             CAST(substr(Remaining, 1, instr(Remaining, '[') - 1) AS INTEGER),
-                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT) / EM.TotalMarks,
+                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT),
                                                             substr(Remaining, instr(Remaining, ']') + 2)
                                                         FROM SplitPositiveMarks
                                                         JOIN Exam_Master EM ON EM.Eid = SplitPositiveMarks.ExamId
@@ -219,7 +220,7 @@ namespace CymeVan
                                                             OSA.ExamId,
                                                             OSA.InstId,
                                                             CAST(substr(Negative_Marks, 1, instr(Negative_Marks, '[') - 1) AS INTEGER) AS Question,
-                                                            CAST(substr(Negative_Marks, instr(Negative_Marks, '[') + 1, instr(Negative_Marks, ']') - instr(Negative_Marks, '[') - 1) AS FLOAT) / EM.TotalMarks AS Mark,
+                                                            CAST(substr(Negative_Marks, instr(Negative_Marks, '[') + 1, instr(Negative_Marks, ']') - instr(Negative_Marks, '[') - 1) AS FLOAT) AS Mark,
                                                             substr(Negative_Marks, instr(Negative_Marks, ']') + 2) AS Remaining
                                                         FROM (
                                                             SELECT 
@@ -240,7 +241,7 @@ namespace CymeVan
                                                             ExamId,
                                                             InstId,
                                                             CAST(substr(Remaining, 1, instr(Remaining, '[') - 1) AS INTEGER),
-                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT) / EM.TotalMarks,
+                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT),
                                                             substr(Remaining, instr(Remaining, ']') + 2)
                                                         FROM SplitNegativeMarks
                                                         JOIN Exam_Master EM ON EM.Eid = SplitNegativeMarks.ExamId
@@ -252,10 +253,10 @@ namespace CymeVan
                                                             OSA.RollNo,
                                                             OSA.ExamId,
                                                             OSA.InstId,
-                                                            ROUND(SUM(CASE WHEN SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SPM.Mark ELSE 0 END), 2) AS TotalPositiveMarks,
-                                                            ROUND(SUM(CASE WHEN SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SNM.Mark ELSE 0 END), 2) AS TotalNegativeMarks,
-                                                            ROUND(SUM(CASE WHEN SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SPM.Mark ELSE 0 END) 
-                                                                  - SUM(CASE WHEN SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SNM.Mark ELSE 0 END), 2) AS SectionTotalMarks
+                                                            ROUND(COALESCE((SELECT SUM(PM.Mark) FROM SplitPositiveMarks PM WHERE PM.RollNo = OSA.RollNo AND PM.ExamId = OSA.ExamId AND PM.InstId = OSA.InstId AND PM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS TotalPositiveMarks,
+                                                            ROUND(COALESCE((SELECT SUM(NM.Mark) FROM SplitNegativeMarks NM WHERE NM.RollNo = OSA.RollNo AND NM.ExamId = OSA.ExamId AND NM.InstId = OSA.InstId AND NM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS TotalNegativeMarks,
+                                                            ROUND(COALESCE((SELECT SUM(PM.Mark) FROM SplitPositiveMarks PM WHERE PM.RollNo = OSA.RollNo AND PM.ExamId = OSA.ExamId AND PM.InstId = OSA.InstId AND PM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
+                                                                  - COALESCE((SELECT SUM(NM.Mark) FROM SplitNegativeMarks NM WHERE NM.RollNo = OSA.RollNo AND NM.ExamId = OSA.ExamId AND NM.InstId = OSA.InstId AND NM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMarks
                                                         FROM OMR_Scanned_Answer OSA
                                                         LEFT JOIN SplitPositiveMarks SPM 
                                                              ON SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId
@@ -321,8 +322,8 @@ namespace CymeVan
                                                             OSA.RollNo,
                                                             OSA.ExamId,
                                                             OSA.InstId,
-							                                ROUND(SUM(CASE WHEN RMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN RMA.Mark ELSE 0 END)
-                                                                 - SUM(CASE WHEN WMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN WMA.Mark ELSE 0 END), 2) AS SectionTotalMAMarks
+							                                ROUND(COALESCE((SELECT SUM(RM.Mark) FROM SplitRightMAMarks RM WHERE RM.RollNo = OSA.RollNo AND RM.ExamId = OSA.ExamId AND RM.InstId = OSA.InstId AND RM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
+                                                                 - COALESCE((SELECT SUM(WM.Mark) FROM SplitWrongMAMarks WM WHERE WM.RollNo = OSA.RollNo AND WM.ExamId = OSA.ExamId AND WM.InstId = OSA.InstId AND WM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMAMarks
                                                         FROM OMR_Scanned_Answer OSA
 							                            LEFT JOIN SplitRightMAMarks RMA
 							                                ON RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId
@@ -379,9 +380,9 @@ namespace CymeVan
                     // wrong entries are counted only when they carry a "q(" prefix, and
                     // multi-attempt entries only when they carry "q:". Not-attempt marks are
                     // summed over the whole sheet, with no section filter. Positive and negative
-                    // marks are not divided by TotalMarks here, unlike the SQLite version.
-                    // SectionTotalMarks becomes NULL if either sum is NULL, while the
-                    // multi-attempt marks use COALESCE and come out as 0.
+                    // marks are not divided by TotalMarks here, as in the SQLite version.
+                    // SectionTotalMarks and the multi-attempt marks use COALESCE, so a missing
+                    // sum counts as 0.
                     query = @"WITH Name1 AS (
                                                 SELECT
                                                     OSA.RollNo,
@@ -569,7 +570,7 @@ namespace CymeVan
                                                 SWM.TotalNAMarks AS Not_Attempt_Question_Marks,
                                                 SWM.TotalMAQuestions AS Total_Multi_Attempt_Questions,
 												ROUND(COALESCE(SWM.TotalRightMA_Marks, 0) - COALESCE(SWM.TotalWrongMA_Marks, 0), 2) AS Multi_Attempt_Question_Marks,
-												ROUND(SWM.TotalPositiveMarks - SWM.TotalNegativeMarks , 2) AS SectionTotalMarks,
+												ROUND(COALESCE(SWM.TotalPositiveMarks, 0) - COALESCE(SWM.TotalNegativeMarks, 0), 2) AS SectionTotalMarks,
                                                 OSA.Total_Marks
                                             FROM OMR_Scanned_Answer OSA
                                             LEFT JOIN Institute_Master IM ON IM.Inid = OSA.InstId
