@@ -161,7 +161,7 @@ namespace CymeVan
                                                             OSA.ExamId,
                                                             OSA.InstId,
                                                             CAST(substr(Positive_Marks, 1, instr(Positive_Marks, '[') - 1) AS INTEGER) AS Question,
-                                                            CAST(substr(Positive_Marks, instr(Positive_Marks, '[') + 1, instr(Positive_Marks, ']') - instr(Positive_Marks, '[') - 1) AS FLOAT) / EM.TotalMarks AS Mark,
+                                                            CAST(substr(Positive_Marks, instr(Positive_Marks, '[') + 1, instr(Positive_Marks, ']') - instr(Positive_Marks, '[') - 1) AS FLOAT) AS Mark,
                                                             substr(Positive_Marks, instr(Positive_Marks, ']') + 2) AS Remaining
                                                         FROM (
                                                             SELECT 
@@ -182,7 +182,7 @@ namespace CymeVan
                                                             ExamId,
                                                             InstId,
                                                             CAST(substr(Remaining, 1, instr(Remaining, '[') - 1) AS INTEGER),
-                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT) / EM.TotalMarks,
+                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT),
                                                             substr(Remaining, instr(Remaining, ']') + 2)
                                                         FROM SplitPositiveMarks
                                                         JOIN Exam_Master EM ON EM.Eid = SplitPositiveMarks.ExamId
@@ -194,7 +194,7 @@ namespace CymeVan
                                                             OSA.ExamId,
                                                             OSA.InstId,
                                                             CAST(substr(Negative_Marks, 1, instr(Negative_Marks, '[') - 1) AS INTEGER) AS Question,
-                                                            CAST(substr(Negative_Marks, instr(Negative_Marks, '[') + 1, instr(Negative_Marks, ']') - instr(Negative_Marks, '[') - 1) AS FLOAT) / EM.TotalMarks AS Mark,
+                                                            CAST(substr(Negative_Marks, instr(Negative_Marks, '[') + 1, instr(Negative_Marks, ']') - instr(Negative_Marks, '[') - 1) AS FLOAT) AS Mark,
                                                             substr(Negative_Marks, instr(Negative_Marks, ']') + 2) AS Remaining
                                                         FROM (
                                                             SELECT 
@@ -215,7 +215,7 @@ namespace CymeVan
                                                             ExamId,
                                                             InstId,
                                                             CAST(substr(Remaining, 1, instr(Remaining, '[') - 1) AS INTEGER),
-                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT) / EM.TotalMarks,
+                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT),
                                                             substr(Remaining, instr(Remaining, ']') + 2)
                                                         FROM SplitNegativeMarks
                                                         JOIN Exam_Master EM ON EM.Eid = SplitNegativeMarks.ExamId
@@ -227,10 +227,10 @@ namespace CymeVan
                                                             OSA.RollNo,
                                                             OSA.ExamId,
                                                             OSA.InstId,
-                                                            ROUND(SUM(CASE WHEN SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SPM.Mark ELSE 0 END), 2) AS TotalPositiveMarks,
-                                                            ROUND(SUM(CASE WHEN SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SNM.Mark ELSE 0 END), 2) AS TotalNegativeMarks,
-                                                            ROUND(SUM(CASE WHEN SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SPM.Mark ELSE 0 END) 
-                                                                  - SUM(CASE WHEN SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SNM.Mark ELSE 0 END), 2) AS SectionTotalMarks
+                                                            ROUND(COALESCE((SELECT SUM(P.Mark) FROM SplitPositiveMarks P WHERE P.RollNo = OSA.RollNo AND P.ExamId = OSA.ExamId AND P.InstId = OSA.InstId AND P.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS TotalPositiveMarks,
+                                                            ROUND(COALESCE((SELECT SUM(N.Mark) FROM SplitNegativeMarks N WHERE N.RollNo = OSA.RollNo AND N.ExamId = OSA.ExamId AND N.InstId = OSA.InstId AND N.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS TotalNegativeMarks,
+                                                            ROUND(COALESCE((SELECT SUM(P.Mark) FROM SplitPositiveMarks P WHERE P.RollNo = OSA.RollNo AND P.ExamId = OSA.ExamId AND P.InstId = OSA.InstId AND P.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
+                                                                  - COALESCE((SELECT SUM(N.Mark) FROM SplitNegativeMarks N WHERE N.RollNo = OSA.RollNo AND N.ExamId = OSA.ExamId AND N.InstId = OSA.InstId AND N.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMarks
                                                         FROM OMR_Scanned_Answer OSA
                                                         LEFT JOIN SplitPositiveMarks SPM 
                                                              ON SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId
@@ -296,8 +296,8 @@ namespace CymeVan
 															OSA.RollNo,
 															OSA.ExamId,
 															OSA.InstId,
-		                                                    ROUND(SUM(CASE WHEN RMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN RMA.Mark ELSE 0 END)
-			                                                         - SUM(CASE WHEN WMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN WMA.Mark ELSE 0 END), 2) AS SectionTotalMAMarks
+		                                                    ROUND(COALESCE((SELECT SUM(R.Mark) FROM SplitRightMAMarks R WHERE R.RollNo = OSA.RollNo AND R.ExamId = OSA.ExamId AND R.InstId = OSA.InstId AND R.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
+			                                                         - COALESCE((SELECT SUM(W.Mark) FROM SplitWrongMAMarks W WHERE W.RollNo = OSA.RollNo AND W.ExamId = OSA.ExamId AND W.InstId = OSA.InstId AND W.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMAMarks
                                                         FROM OMR_Scanned_Answer OSA
 	                                                    LEFT JOIN SplitRightMAMarks RMA
 		                                                    ON RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId
@@ -540,7 +540,7 @@ namespace CymeVan
                                                 SWM.TotalNAMarks AS Not_Attempt_Question_Marks,
                                                 SWM.TotalMAQuestions AS Total_Multi_Attempt_Questions,
 												ROUND(COALESCE(SWM.TotalRightMA_Marks, 0) - COALESCE(SWM.TotalWrongMA_Marks, 0), 2) AS Multi_Attempt_Question_Marks,
-												ROUND(SWM.TotalPositiveMarks - SWM.TotalNegativeMarks , 2) AS SectionTotalMarks,
+												ROUND(COALESCE(SWM.TotalPositiveMarks, 0) - COALESCE(SWM.TotalNegativeMarks, 0), 2) AS SectionTotalMarks,
                                                 OSA.Total_Marks
                                             FROM OMR_Scanned_Answer OSA
                                             LEFT JOIN Institute_Master IM ON IM.Inid = OSA.InstId
