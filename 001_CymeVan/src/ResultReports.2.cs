@@ -496,7 +496,7 @@ namespace CymeVan
                 {
                     ShowBarcodeWise(fromDate, toDate);
                 }
-                else if (fromDate.HasValue && !institutionSelected && !examSelected && !rollNoSelected && !studentNameSelected && !batchSelected && !paperSeriesSelected && !barcodeSelected || toDate.HasValue)
+                else if ((fromDate.HasValue || toDate.HasValue) && !institutionSelected && !examSelected && !rollNoSelected && !studentNameSelected && !batchSelected && !paperSeriesSelected && !barcodeSelected)
                 {
                     ShowDateWise(fromDate, toDate);
                     return;
