@@ -163,15 +163,15 @@ namespace CymeVan
                     }
                 }
 
-                // This condition is true when ToExamDate is set. It is also true when FromExamDate
-                // is set and no combo is set. It is tested on its own, after the chain above, so
-                // the date report can replace a report already shown by a branch.
+                // This condition is true when no combo is set and at least one date is set. It is
+                // tested on its own, after the chain above, and no branch of the chain shows a
+                // report in that case.
                 if (!((cmbInstituteName3.SelectedValue.ToString() != "--Select--" && cmbInstituteName3.SelectedValue.ToString() != "0") ||
                (cmbExam3.SelectedValue.ToString() != "--Select--" && cmbExam3.SelectedValue.ToString() != "0") ||
                (cmbRollNo3.SelectedValue.ToString() != "--Select--" && cmbRollNo3.SelectedValue.ToString() != "0") ||
                (CmbStudName3.SelectedValue.ToString() != "--Select--" && CmbStudName3.SelectedValue.ToString() != "0") ||
                (cmbBatchid3.SelectedValue.ToString() != "--Select--" && cmbBatchid3.SelectedValue.ToString() != "0") ||
-               !FromExamDate.HasValue) || ToExamDate.HasValue)
+               (!FromExamDate.HasValue && !ToExamDate.HasValue)))
                 {
                     ShowDateWise3(FromExamDate, ToExamDate);
                 }
