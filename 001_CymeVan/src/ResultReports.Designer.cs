@@ -842,7 +842,7 @@ namespace CymeVan
             this.label10.AutoSize = true;
             this.label10.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.label10.ForeColor = System.Drawing.Color.Red;
-            this.label10.Location = new System.Drawing.Point(596, 63);
+            this.label10.Location = new System.Drawing.Point(7, 63);
             this.label10.Name = "label10";
             this.label10.Size = new System.Drawing.Size(58, 15);
             this.label10.TabIndex = 60;
@@ -872,7 +872,7 @@ namespace CymeVan
             // 
             this.cmbRollNo3.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F);
             this.cmbRollNo3.FormattingEnabled = true;
-            this.cmbRollNo3.Location = new System.Drawing.Point(662, 61);
+            this.cmbRollNo3.Location = new System.Drawing.Point(140, 61);
             this.cmbRollNo3.Name = "cmbRollNo3";
             this.cmbRollNo3.SelectedIndexChanged += new System.EventHandler(this.cmbRollNo3_SelectedIndexChanged);
             this.cmbRollNo3.Size = new System.Drawing.Size(302, 25);
