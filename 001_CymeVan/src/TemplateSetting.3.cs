@@ -22,7 +22,7 @@ namespace CymeVan
             Point mousePosition = e.Location;
 
             // Capture the starting point of the rectangle
-            if (drawingRectangle != Rectangle.Empty ||
+            if (drawingRectangle != Rectangle.Empty &&
             drawingRectangle.Contains(mousePosition))
             {
                 previousMousePosition = mousePosition;
@@ -87,7 +87,7 @@ namespace CymeVan
                 }
             }
 
-            if (highlightedRectangle != Rectangle.Empty ||
+            if (highlightedRectangle != Rectangle.Empty &&
             highlightedRectangle.Contains(mousePosition))
             {
                 previousMousePosition = mousePosition;
@@ -594,6 +594,7 @@ namespace CymeVan
             isResizingHighlight = false;
             rectangles.Clear();
             bigimg.Invalidate();
+            bigimg.Paint -= bigimg_Paint;
             bigimg.Paint += bigimg_Paint;
         }
 
