@@ -109,7 +109,7 @@ namespace CymeVan
             }
             else if (isDraggingRectangle)
             {
-                Point mousePos = e.Location;
+                Point mousePos = imagepanel.PointToClient(bigimg.PointToScreen(e.Location));
                 // When the cursor comes within 10 px of either side of the panel, the panel
                 // scrolls 10 px horizontally. AutoScrollPosition reads back negative but is set
                 // with positive values, which is why the current X and Y are negated before the
