@@ -12,6 +12,7 @@ namespace CymeVan
     {
         private void insrtTemplate_Click(object sender, EventArgs e)
         {
+            DbTransaction transaction = null;
             try
             {
                 btnRef.Visible = false;
@@ -112,14 +113,15 @@ namespace CymeVan
                     {
                         connection.Open();
                     }
+                    transaction = connection.BeginTransaction();
 
                     using (DbCommand cmd = _dbManager.CreateCommand(query, connection))
                     {
+                        cmd.Transaction = transaction;
                         AddParameter(cmd, "@Temp_Name", txtnewTemplateName.Text);
                         // Numeric fields are passed as the raw text of the controls. Any
                         // conversion to column types happens in the database, so a non-numeric
-                        // entry makes the insert fail and lands in the catch below with no message
-                        // to the user.
+                        // entry makes the insert fail and lands in the catch below.
                         AddParameter(cmd, "@Confidence_Level", ConfidenceLevelNumUpDown.Text);
                         AddParameter(cmd, "@No_Of_Block", txtnoofblock.Text);
                         AddParameter(cmd, "@No_Of_Question", txtnoOfQue.Text);
@@ -146,6 +148,7 @@ namespace CymeVan
                     int temp_id;
                     using (DbCommand cmd1 = _dbManager.CreateCommand(query1, connection))
                     {
+                        cmd1.Transaction = transaction;
                         temp_id = Convert.ToInt32(cmd1.ExecuteScalar());
                     }
 
@@ -169,6 +172,7 @@ namespace CymeVan
                     var childDataList = new List<TemplateChildData>();
                     using (DbCommand cmd4 = _dbManager.CreateCommand(retrieveQuery, connection))
                     {
+                        cmd4.Transaction = transaction;
                         AddParameter(cmd4, "@ExamId", ddlexamName.SelectedValue);
                         AddParameter(cmd4, "@OrgId", organizationId);
 
@@ -219,6 +223,7 @@ namespace CymeVan
 
                         using (DbCommand cmd5 = _dbManager.CreateCommand(insertQuery, connection))
                         {
+                            cmd5.Transaction = transaction;
                             AddParameter(cmd5, "@Temp_Id", temp_id);
                             AddParameter(cmd5, "@Ques_No", childData.Ques_No);
                             AddParameter(cmd5, "@Block", childData.Block);
@@ -280,6 +285,7 @@ namespace CymeVan
                         }
                     }
 
+                    transaction.Commit();
                     connection.Close();
                     // The activity is logged only when the dialog returns OK. Closing the dialog
                     // another way saves the template but leaves no log entry.
@@ -299,12 +305,16 @@ namespace CymeVan
             }
             catch (Exception ex)
             {
-                // Errors are only logged, with no message shown. A failure after the master insert
-                // leaves the template row and any child rows already written in place, because
-                // none of these commands share a transaction.
+                // Errors are logged and reported to the user. A failure after the master insert
+                // rolls back the template row and any child rows written in the same transaction.
+                if (transaction != null && transaction.Connection != null)
+                {
+                    transaction.Rollback();
+                }
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().Name;
                 int lineNumber = GetCurrentLineNumber();
                 LogError(ex.Message, methodName, FormName, lineNumber);
+                MessageBox.Show("The template could not be created.", "Template Creation Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void ddltemplate_SelectedIndexChanged(object sender, EventArgs e)
