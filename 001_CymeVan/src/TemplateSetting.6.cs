@@ -179,8 +179,12 @@ namespace CymeVan
             }
 
             //Width and Height Get from from the txtbox
-            int width = Convert.ToInt32(txtwidth.Text);
-            int height = Convert.ToInt32(txtheight.Text);
+            int width, height;
+            if (!int.TryParse(txtwidth.Text, out width) || !int.TryParse(txtheight.Text, out height))
+            {
+                MessageBox.Show("Please enter valid numeric values for width and height.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
 
             // Calculate the actual visible area of the PictureBox
             Point panelScrollPosition = imagepanel.AutoScrollPosition;
