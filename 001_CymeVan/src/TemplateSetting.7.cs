@@ -218,7 +218,7 @@ namespace CymeVan
                     DataGridViewCheckBoxCell checkBoxCell = (DataGridViewCheckBoxCell)grdOtherDetails.Rows[rowIndex].Cells["CheckBox"];
 
                     // Check if the checkbox value is not null
-                    if (checkBoxCell.Value != null)
+                    if (checkBoxCell.Value != null && Convert.ToString(checkBoxCell.Value) != "0" && Convert.ToString(checkBoxCell.Value) != "False")
                     {
                         // Access the Cells property to get the DataGridViewCellCollection
                         object qValue = grdOtherDetails.Rows[rowIndex].Cells["2"].Value;
@@ -378,9 +378,9 @@ namespace CymeVan
                                 flags[7] = Convert.ToInt32(adapterFlags1["Other3"]);
                                 flags[8] = Convert.ToInt32(adapterFlags1["Other4"]);
                             } 
-                            // Writes to rows 0 to 8. With fewer than nine grid rows the indexer
-                            // throws and the coordinate step is skipped.
-                            for (int i = 0; i < flags.Length; i++)
+                            // Writes to rows 0 to 8, stopping early when the grid has fewer
+                            // rows.
+                            for (int i = 0; i < flags.Length && i < grdOtherDetails.Rows.Count; i++)
                             {
                                 // A null here reads as unticked in
                                 // SetgrdOtherDetailsGridDisableRow and in the click handler.
@@ -687,7 +687,11 @@ namespace CymeVan
                 Rectangle selectedRectangle = new Rectangle(xValue, yValue, newWidth, newHeight);
                 HighlightRectangle1(selectedRectangle);
                 ishighlightedRectangle = true;
-                // Handlers are added on every click of column 5.
+                // Handlers are removed and added again on every click of column 5, so each stays
+                // attached once.
+                bigimg.MouseDown -= new MouseEventHandler(bigimg_MouseDown);
+                bigimg.MouseMove -= new MouseEventHandler(bigimg_MouseMove);
+                bigimg.MouseUp -= new MouseEventHandler(bigimg_MouseUp);
                 bigimg.MouseDown += new MouseEventHandler(bigimg_MouseDown);
                 bigimg.MouseMove += new MouseEventHandler(bigimg_MouseMove);
                 bigimg.MouseUp += new MouseEventHandler(bigimg_MouseUp);
