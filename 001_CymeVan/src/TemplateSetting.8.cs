@@ -715,6 +715,7 @@ namespace CymeVan
                 string FunctionName = MethodBase.GetCurrentMethod().Name;
                 int LineNo = GetCurrentLineNumber();
                 LogError(ex.Message, FunctionName, FormName, LineNo);
+                throw;
             }
 
         }
