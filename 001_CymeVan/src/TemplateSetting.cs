@@ -454,7 +454,7 @@ namespace CymeVan
         private void button1_Click(object sender, EventArgs e)
         {
             bigimg.Visible = true;
-            bigimg.Image = null;
+            SetBigImage(null);
             grdimageinfo.Visible = false;
             string relativePath = @"Template Image\Original Image";
             string fileName = @"Template_OriginalImage.jpeg";
@@ -542,27 +542,38 @@ namespace CymeVan
         {
             if (originalImage != null)
             {
-                // Both boxes must parse as integers or this crop is skipped; no range check is
-                // made here, so an offset at or beyond the image size reaches FindCropMarks
-                // unchecked.
-                if (int.TryParse(txtX1.Text, out int x) && int.TryParse(txtY1.Text, out int y))
+                // Both boxes must parse as integers and lie inside the image or this crop is
+                // skipped, so every crop keeps at least one pixel.
+                if (int.TryParse(txtX1.Text, out int x) && int.TryParse(txtY1.Text, out int y)
+                    && x >= 0 && x < originalImage.Width && y >= 0 && y < originalImage.Height)
                 {
                     Rectangle cropMarks = FindCropMarks(originalImage, x, y);
                     Bitmap croppedImage = CropImage1(originalImage, cropMarks);
-                    bigimg.Image = croppedImage;
+                    SetBigImage(croppedImage);
                 }
 
                 if (originalImage != null)
                 {
                     // This block runs after the txtX1/txtY1 crop, so when both pairs of boxes hold
                     // numbers the txtX/txtY crop is the one left on screen.
-                    if (int.TryParse(txtX.Text, out int x1) && int.TryParse(txtY.Text, out int y1))
+                    if (int.TryParse(txtX.Text, out int x1) && int.TryParse(txtY.Text, out int y1)
+                        && x1 >= 0 && x1 < originalImage.Width && y1 >= 0 && y1 < originalImage.Height)
                     {
                         Rectangle cropMarks1 = FindCropMarks(originalImage, x1, y1);
                         Bitmap croppedImage1 = CropImage1(originalImage, cropMarks1);
-                        bigimg.Image = croppedImage1;
+                        SetBigImage(croppedImage1);
                     }
                 }
+            }
+        }
+
+        private void SetBigImage(Image image)
+        {
+            Image old = bigimg.Image;
+            bigimg.Image = image;
+            if (old != null && old != image && old != originalImage && old != originalImage1)
+            {
+                old.Dispose();
             }
         }
 
