@@ -155,15 +155,15 @@ namespace CymeVan
                                     }
 
                                     // fild insert in database
-                                    string InstituteName = fields[0].Trim();
-                                    string UserName = fields[1].Trim();
-                                    string Email = fields[2].Trim();
-                                    string Password = fields[3].Trim();
-                                    string MobileNo = fields[4].Trim();
-                                    string Address = fields[5].Trim();
-                                    string CountryName = fields[6].Trim();
-                                    string StateName = fields[7].Trim();
-                                    string CityName = fields[8].Trim();
+                                    string InstituteName = fields[Array.IndexOf(headers, "Institute Name")].Trim();
+                                    string UserName = fields[Array.IndexOf(headers, "User Name")].Trim();
+                                    string Email = fields[Array.IndexOf(headers, "Email")].Trim();
+                                    string Password = fields[Array.IndexOf(headers, "Password")].Trim();
+                                    string MobileNo = fields[Array.IndexOf(headers, "Mobile No")].Trim();
+                                    string Address = fields[Array.IndexOf(headers, "Address")].Trim();
+                                    string CountryName = fields[Array.IndexOf(headers, "Country Name")].Trim();
+                                    string StateName = fields[Array.IndexOf(headers, "State Name")].Trim();
+                                    string CityName = fields[Array.IndexOf(headers, "City Name")].Trim();
 
                                     // Check if any required field is empty
                                     if (string.IsNullOrEmpty(InstituteName) || string.IsNullOrEmpty(UserName) || string.IsNullOrEmpty(Email) ||
