@@ -142,9 +142,9 @@ namespace OMR_CrystalReportsInstaller
             // Cancel's handler may have ended msiexec itself before the loop saw the request.
             token.ThrowIfCancellationRequested();
 
-            // Any nonzero code throws, including 3010, so a run that only needs a reboot is
-            // reported as a failure.
-            if (process.ExitCode != 0)
+            // Any nonzero code throws except 3010, which means the install succeeded and only
+            // needs a reboot.
+            if (process.ExitCode != 0 && process.ExitCode != 3010)
             {
                 string errorDescription = GetMsiErrorDescription(process.ExitCode);
                 Log($"Installer failed with exit code {process.ExitCode}: {errorDescription}. Log: {logPath}");
