@@ -574,13 +574,14 @@ namespace CymeVan
                             AddParameter(cmd, "@ExamId", examId);
                             AddParameter(cmd, "@InstId", instituteId);
                             AddParameter(cmd, "@OrgId", orgId);
-                            cmd.ExecuteNonQuery();
 
-                            // The highest Qid is taken as the id of the row just inserted. That
-                            // holds only if no other QuestionBank insert lands in between.
-                            string qid1 = @"SELECT MAX(Qid) AS [Qid] FROM QuestionBank";
-                            DbCommand cmd1 = _dbManager.CreateCommand(qid1, connection);
-                            DbDataReader rdr1 = _dbManager.CreateDataReader(cmd1);
+                            // The new Qid is read back in the same batch as the insert, so rows
+                            // inserted by other sessions are never taken for this one.
+                            string qid1 = _dbManager.providerName == "System.Data.SQLite"
+                                ? @"SELECT last_insert_rowid() AS [Qid]"
+                                : @"SELECT CAST(SCOPE_IDENTITY() AS int) AS [Qid]";
+                            cmd.CommandText = insertQueryQuestion + "; " + qid1;
+                            DbDataReader rdr1 = _dbManager.CreateDataReader(cmd);
                             int newId = 0;
                             if (rdr1.HasRows)
                             {
