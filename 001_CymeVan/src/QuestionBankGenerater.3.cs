@@ -321,6 +321,7 @@ namespace CymeVan
         private void BtnItalic_Click(object sender, EventArgs e)
         {
             // Check the current style for italic
+            if (QuestiondRichTextBox.SelectionFont == null) return;
             bool isItalic = QuestiondRichTextBox.SelectionFont.Italic;
             bool isBold = QuestiondRichTextBox.SelectionFont.Bold;
 
@@ -349,6 +350,7 @@ namespace CymeVan
         private void BtnUnderline_Click(object sender, EventArgs e)
         {
             // Check the current style for underline
+            if (QuestiondRichTextBox.SelectionFont == null) return;
             bool isUnderline = QuestiondRichTextBox.SelectionFont.Underline;
             bool isBold = QuestiondRichTextBox.SelectionFont.Bold;
             bool isItalic = QuestiondRichTextBox.SelectionFont.Italic;
@@ -376,14 +378,14 @@ namespace CymeVan
                 newStyle |= FontStyle.Italic; // Preserve Italic
             }
 
-            // Family and size come from the box's Font, so a resized selection returns to the
-            // default size.
-            QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.Font, newStyle);
+            // Family, size and strikeout come from the selection's font.
+            QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.SelectionFont, newStyle | (QuestiondRichTextBox.SelectionFont.Style & FontStyle.Strikeout));
         }
 
         private void StrikethroughButton_Click_1(object sender, EventArgs e)
         {
             // Check the current style for strikethrough
+            if (QuestiondRichTextBox.SelectionFont == null) return;
             bool isStrikeout = QuestiondRichTextBox.SelectionFont.Strikeout;
             bool isBold = QuestiondRichTextBox.SelectionFont.Bold;
             bool isItalic = QuestiondRichTextBox.SelectionFont.Italic;
@@ -417,9 +419,9 @@ namespace CymeVan
                 newStyle |= FontStyle.Underline; // Preserve Underline
             }
 
-            // All four style flags are rebuilt here. Family and size still come from the box's
-            // Font.
-            QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.Font, newStyle);
+            // All four style flags are rebuilt here. Family and size come from the selection's
+            // font.
+            QuestiondRichTextBox.SelectionFont = new Font(QuestiondRichTextBox.SelectionFont, newStyle);
         }
 
         /// <summary>
@@ -959,6 +961,7 @@ namespace CymeVan
 
         private void BoldButton1_Click(object sender, EventArgs e)
         {
+            if (OptionsRichTextBox1.SelectionFont == null) return;
             bool isBold = OptionsRichTextBox1.SelectionFont.Bold;
 
             // Toggle Bold

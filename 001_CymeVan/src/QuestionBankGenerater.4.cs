@@ -39,11 +39,12 @@ namespace CymeVan
         }
 
         /// <summary>
-        /// Toggles underline while keeping bold and italic. Strikeout is dropped, and the family
-        /// and size reset to the control's base font.
+        /// Toggles underline while keeping the other styles, family and size. SelectionFont is
+        /// null when the selection mixes fonts, and the click is then ignored.
         /// </summary>
         private void BtnUnderline1_Click(object sender, EventArgs e)
         {
+            if (OptionsRichTextBox1.SelectionFont == null) return;
             bool isUnderline = OptionsRichTextBox1.SelectionFont.Underline;
             bool isBolde = OptionsRichTextBox1.SelectionFont.Bold;
             bool isItalic = OptionsRichTextBox1.SelectionFont.Italic;
@@ -65,16 +66,17 @@ namespace CymeVan
                 {
                     newstylee |= FontStyle.Italic;
                 }
-                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.Font, newstylee);
+                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.SelectionFont, newstylee | (OptionsRichTextBox1.SelectionFont.Style & FontStyle.Strikeout));
             }
         }
 
         /// <summary>
-        /// Toggles strikeout while keeping the other three styles. The family and size still reset
-        /// to the control's base font.
+        /// Toggles strikeout while keeping the other three styles, family and size. SelectionFont
+        /// is null when the selection mixes fonts, and the click is then ignored.
         /// </summary>
         private void StrikethroughButton1_Click(object sender, EventArgs e)
         {
+            if (OptionsRichTextBox1.SelectionFont == null) return;
             bool isStrikeout = OptionsRichTextBox1.SelectionFont.Strikeout;
             bool isBoldLock = OptionsRichTextBox1.SelectionFont.Bold;
             bool isItalick = OptionsRichTextBox1.SelectionFont.Italic;
@@ -101,7 +103,7 @@ namespace CymeVan
                 {
                     newStylee |= FontStyle.Underline;
                 }
-                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.Font, newStylee);
+                OptionsRichTextBox1.SelectionFont = new Font(OptionsRichTextBox1.SelectionFont, newStylee);
             }
         }
         private void ForeColourButton1_Click(object sender, EventArgs e)
