@@ -36,11 +36,10 @@ namespace CymeVan
                 // Remaining is empty. Section counts use COUNT(DISTINCT), because the four split
                 // CTEs are LEFT JOINed together and multiply the rows. Positive and negative marks
                 // look like "{5[2],9[1]}": the braces are stripped, the number before '[' is the
-                // question, the bracketed value is the mark, and that mark is divided by
-                // Exam_Master.TotalMarks. Each next item starts two characters after ']', skipping
-                // the comma. Section marks are plain SUMs over a join of both mark lists, so they
-                // are not deduplicated the way the counts are. The multi-attempt mark lists use
-                // "question:mark" items and are not divided by TotalMarks. Filtering on
+                // question, and the bracketed value is the mark as stored. Each next item starts
+                // two characters after ']', skipping the comma. Section marks are summed by
+                // correlated subqueries, so the multiplied rows don't count them twice. The
+                // multi-attempt mark lists use "question:mark" items. Filtering on
                 // SM.DeleteStatus in WHERE removes the rows where the Section_Master LEFT JOIN
                 // found nothing.
                 if (_dbManager.providerName == "System.Data.SQLite")
@@ -161,7 +160,7 @@ namespace CymeVan
                                                                             OSA.ExamId,
                                                                             OSA.InstId,
                                                                             CAST(substr(Positive_Marks, 1, instr(Positive_Marks, '[') - 1) AS INTEGER) AS Question,
-                                                                            CAST(substr(Positive_Marks, instr(Positive_Marks, '[') + 1, instr(Positive_Marks, ']') - instr(Positive_Marks, '[') - 1) AS FLOAT) / EM.TotalMarks AS Mark,
+                                                                            CAST(substr(Positive_Marks, instr(Positive_Marks, '[') + 1, instr(Positive_Marks, ']') - instr(Positive_Marks, '[') - 1) AS FLOAT) AS Mark,
                                                                             substr(Positive_Marks, instr(Positive_Marks, ']') + 2) AS Remaining
                                                                         FROM (
                                                                             SELECT 
@@ -182,7 +181,7 @@ namespace CymeVan
                                                                             ExamId,
                                                                             InstId,
                                                                             CAST(substr(Remaining, 1, instr(Remaining, '[') - 1) AS INTEGER),
-                                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT) / EM.TotalMarks,
+                                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT),
                                                                             substr(Remaining, instr(Remaining, ']') + 2)
                                                                         FROM SplitPositiveMarks
                                                                         JOIN Exam_Master EM ON EM.Eid = SplitPositiveMarks.ExamId
@@ -194,7 +193,7 @@ namespace CymeVan
                                                                             OSA.ExamId,
                                                                             OSA.InstId,
                                                                             CAST(substr(Negative_Marks, 1, instr(Negative_Marks, '[') - 1) AS INTEGER) AS Question,
-                                                                            CAST(substr(Negative_Marks, instr(Negative_Marks, '[') + 1, instr(Negative_Marks, ']') - instr(Negative_Marks, '[') - 1) AS FLOAT) / EM.TotalMarks AS Mark,
+                                                                            CAST(substr(Negative_Marks, instr(Negative_Marks, '[') + 1, instr(Negative_Marks, ']') - instr(Negative_Marks, '[') - 1) AS FLOAT) AS Mark,
                                                                             substr(Negative_Marks, instr(Negative_Marks, ']') + 2) AS Remaining
                                                                         FROM (
                                                                             SELECT 
@@ -215,7 +214,7 @@ namespace CymeVan
                                                                             ExamId,
                                                                             InstId,
                                                                             CAST(substr(Remaining, 1, instr(Remaining, '[') - 1) AS INTEGER),
-                                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT) / EM.TotalMarks,
+                                                                            CAST(substr(Remaining, instr(Remaining, '[') + 1, instr(Remaining, ']') - instr(Remaining, '[') - 1) AS FLOAT),
                                                                             substr(Remaining, instr(Remaining, ']') + 2)
                                                                         FROM SplitNegativeMarks
                                                                         JOIN Exam_Master EM ON EM.Eid = SplitNegativeMarks.ExamId
@@ -227,10 +226,10 @@ namespace CymeVan
                                                                             OSA.RollNo,
                                                                             OSA.ExamId,
                                                                             OSA.InstId,
-                                                                            ROUND(SUM(CASE WHEN SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SPM.Mark ELSE 0 END), 2) AS TotalPositiveMarks,
-                                                                            ROUND(SUM(CASE WHEN SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SNM.Mark ELSE 0 END), 2) AS TotalNegativeMarks,
-                                                                            ROUND(SUM(CASE WHEN SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SPM.Mark ELSE 0 END) 
-                                                                                  - SUM(CASE WHEN SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN SNM.Mark ELSE 0 END), 2) AS SectionTotalMarks
+                                                                            ROUND(COALESCE((SELECT SUM(SPM.Mark) FROM SplitPositiveMarks SPM WHERE SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId AND SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS TotalPositiveMarks,
+                                                                            ROUND(COALESCE((SELECT SUM(SNM.Mark) FROM SplitNegativeMarks SNM WHERE SNM.RollNo = OSA.RollNo AND SNM.ExamId = OSA.ExamId AND SNM.InstId = OSA.InstId AND SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS TotalNegativeMarks,
+                                                                            ROUND(COALESCE((SELECT SUM(SPM.Mark) FROM SplitPositiveMarks SPM WHERE SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId AND SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0) 
+                                                                                  - COALESCE((SELECT SUM(SNM.Mark) FROM SplitNegativeMarks SNM WHERE SNM.RollNo = OSA.RollNo AND SNM.ExamId = OSA.ExamId AND SNM.InstId = OSA.InstId AND SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMarks
                                                                         FROM OMR_Scanned_Answer OSA
                                                                         LEFT JOIN SplitPositiveMarks SPM 
                                                                              ON SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId
@@ -296,8 +295,8 @@ namespace CymeVan
                                                                             OSA.RollNo,
                                                                             OSA.ExamId,
                                                                             OSA.InstId,
-		                                                                    ROUND(SUM(CASE WHEN RMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN RMA.Mark ELSE 0 END)
-                                                                                 - SUM(CASE WHEN WMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion THEN WMA.Mark ELSE 0 END), 2) AS SectionTotalMAMarks
+		                                                                    ROUND(COALESCE((SELECT SUM(RMA.Mark) FROM SplitRightMAMarks RMA WHERE RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId AND RMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
+                                                                                 - COALESCE((SELECT SUM(WMA.Mark) FROM SplitWrongMAMarks WMA WHERE WMA.RollNo = OSA.RollNo AND WMA.ExamId = OSA.ExamId AND WMA.InstId = OSA.InstId AND WMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMAMarks
                                                                         FROM OMR_Scanned_Answer OSA
 	                                                                    LEFT JOIN SplitRightMAMarks RMA
 		                                                                    ON RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId
@@ -536,7 +535,7 @@ namespace CymeVan
                                                 SWM.TotalNAMarks AS Not_Attempt_Question_Marks,
                                                 SWM.TotalMAQuestions AS Total_Multi_Attempt_Questions,
 												ROUND(COALESCE(SWM.TotalRightMA_Marks, 0) - COALESCE(SWM.TotalWrongMA_Marks, 0), 2) AS Multi_Attempt_Question_Marks,
-												ROUND(SWM.TotalPositiveMarks - SWM.TotalNegativeMarks , 2) AS SectionTotalMarks,
+												ROUND(COALESCE(SWM.TotalPositiveMarks, 0) - COALESCE(SWM.TotalNegativeMarks, 0), 2) AS SectionTotalMarks,
                                                 OSA.Total_Marks
                                             FROM OMR_Scanned_Answer OSA
                                             LEFT JOIN Institute_Master IM ON IM.Inid = OSA.InstId
