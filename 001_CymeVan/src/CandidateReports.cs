@@ -617,14 +617,12 @@ namespace CymeVan
                     isUpdating = true;
                     rollNoComboBox.DisplayMember = "RollNo";
                     rollNoComboBox.DataSource = dataTable;
-                    // From here on, cmbRollNo carries the candidate id as its value, not the roll
-                    // number that FillRollNocmb binds. Code that reads cmbRollNo.SelectedValue
-                    // gets a different kind of value depending on which of the two filled it last.
-                    rollNoComboBox.ValueMember = "id";
+                    // cmbRollNo carries the roll number as its value, as FillRollNocmb binds it.
+                    rollNoComboBox.ValueMember = "RollNo";
 
                     if (dataTable.Rows.Count > 1)
                     {
-                        rollNoComboBox.SelectedValue = dataTable.Rows[1]["id"];
+                        rollNoComboBox.SelectedValue = dataTable.Rows[1]["RollNo"];
                     }
                     isUpdating = false;
                 }
