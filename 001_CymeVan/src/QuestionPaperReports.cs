@@ -1339,6 +1339,7 @@ namespace CymeVan
 
             DisposeResources();
 
+            if (reportDocuments != null)
             foreach (var reportDocument in reportDocuments)
             {
                 reportDocument.Close();
