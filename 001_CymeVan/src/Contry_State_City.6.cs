@@ -170,13 +170,11 @@ namespace CymeVan
                                 continue;
                             }
 
-                            // Fields are taken by position (country, state, city), not by header
-                            // name. The header check only makes sure all three names are present,
-                            // so a file whose headers are in another order still passes and is
-                            // read positionally.
-                            string countryName = row[0].Trim();
-                            string stateName = row[1].Trim();
-                            string cityName = row[2].Trim();
+                            // Fields are taken from the positions of their headers, so a file
+                            // whose headers are in another order is read the same way.
+                            string countryName = row[Array.IndexOf(headers, "Country Name")].Trim();
+                            string stateName = row[Array.IndexOf(headers, "State Name")].Trim();
+                            string cityName = row[Array.IndexOf(headers, "City Name")].Trim();
 
                             // Validate city name, state name and country name
                             if (string.IsNullOrEmpty(cityName) || string.IsNullOrEmpty(stateName) || string.IsNullOrEmpty(countryName))
