@@ -549,6 +549,7 @@ namespace CymeVan
                     List<string> countryList = new List<string>();
                     List<int> stateExistList = new List<int>();
                     List<string> stateList = new List<string>();
+                    List<int> failedLines = new List<int>();
 
                     try
                     {
@@ -841,6 +842,7 @@ namespace CymeVan
                             }
                             catch (Exception ex)
                             {
+                                failedLines.Add(i + 1);
                                 string methodName = MethodBase.GetCurrentMethod().Name;
                                 int errorLineNo = GetCurrentLineNumber();
                                 LogError("An Error Occurred : " + ex, methodName, FormName, errorLineNo);
@@ -850,7 +852,7 @@ namespace CymeVan
                         // Build the summary message.
                         var sb = new System.Text.StringBuilder();
                         // The counts come from the loop. Rows whose insert failed inside the
-                        // per-line catch appear in none of these totals.
+                        // per-line catch are listed as failed entries.
                         sb.AppendLine("Import completed.");
                         sb.AppendLine($"States Imported: {stateCount}");
 
@@ -865,6 +867,10 @@ namespace CymeVan
                         if (stateExist > 0)
                         {
                             sb.AppendLine($"Existing State Entries: {stateExist}, Line(s): {string.Join(", ", stateExistList)}, States: {string.Join(", ", stateList)}.");
+                        }
+                        if (failedLines.Count > 0)
+                        {
+                            sb.AppendLine($"Failed Entries: {failedLines.Count}, Line(s): {string.Join(", ", failedLines)}.");
                         }
                         DialogResult dialogResult = MessageBox.Show(sb.ToString(), "Import Summary", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         if (dialogResult == DialogResult.OK)
