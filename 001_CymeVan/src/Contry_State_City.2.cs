@@ -493,6 +493,7 @@ namespace CymeVan
                 if (panelState.Visible == true)
                 {
                     panelState.Visible = false;
+                    HideOverlay();
                     return;
                 }
                 // Value 0 is used as the "no country" choice, matching the "0" filter check in

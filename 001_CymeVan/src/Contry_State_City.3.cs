@@ -324,6 +324,7 @@ namespace CymeVan
             notVerifiedStateCount = 0;
             DataTable dt2 = GetState();
             panelState.Visible = false;
+            HideOverlay();
             if (dt2.Rows.Count == 0)
             {
                 string message2 = "No records found for the specified criteria.";
@@ -648,6 +649,7 @@ namespace CymeVan
                 if (panelCity.Visible)
                 {
                     panelCity.Visible = false;
+                    HideOverlay();
                 }
                 else
                 {

@@ -506,6 +506,7 @@ namespace CymeVan
             notVerifiedCityCount = 0;
             DataTable searchdt = GetCity();
             panelCity.Visible = false;
+            HideOverlay();
             if (searchdt == null)
             {
                 return;
