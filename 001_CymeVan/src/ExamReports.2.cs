@@ -780,7 +780,7 @@ namespace CymeVan
                 }
 
                 if(hs(cmbInstituteName) && hs(cmbExam) && hs(cmbRollNo) && hs(CmbStudName) && hs(cmbBatchid1) && hs(cmbBarcode1) &&
-                    (cmbPaperSeries.SelectedIndex == 0 || cmbPaperSeries.Text == "--Select--") && fromDate.HasValue || toDate.HasValue)
+                    (cmbPaperSeries.SelectedIndex == 0 || cmbPaperSeries.Text == "--Select--") && (fromDate.HasValue || toDate.HasValue))
                 {
                     ShowDateWise(fromDate,toDate);
                     InsertActivityLog();

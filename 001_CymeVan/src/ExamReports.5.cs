@@ -353,9 +353,7 @@ namespace CymeVan
                     {
                         ShowPaperSeriesWise2(fromDate, toDate);
                     }
-                    // This condition joins its two tests with OR, unlike the paper series check
-                    // above, which joins them with AND.
-                    if (cmbBarcode2.SelectedIndex != 0 || cmbBarcode2.Text != "--Select--")
+                    if (cmbBarcode2.SelectedIndex != 0 && cmbBarcode2.Text != "--Select--")
                     {
                         ShowBarcodeWise2(fromDate, toDate);
                     }

@@ -387,7 +387,7 @@ namespace CymeVan
                         ShowPaperSeriesWise3(fromDate, toDate);
                     }
                     // Show Barcode Wise
-                    if (cmbBarcode3.SelectedIndex != 0 || cmbBarcode3.Text != "--Select--")
+                    if (cmbBarcode3.SelectedIndex != 0 && cmbBarcode3.Text != "--Select--")
                     {
                         ShowBarcodeWise3(fromDate, toDate);
                     }

@@ -403,10 +403,7 @@ namespace CymeVan
                     {
                         this.ShowPaperSeriesWise2(fromDate2, toDate2);
                     }
-                    // This branch runs when either the index is not 0 or the text is not
-                    // "--Select--", so it needs only one of the two to differ from the
-                    // placeholder.
-                    if (this.cmbBarcode2.SelectedIndex != 0 || this.cmbBarcode2.Text != "--Select--")
+                    if (this.cmbBarcode2.SelectedIndex != 0 && this.cmbBarcode2.Text != "--Select--")
                     {
                         this.ShowBarcodeWise2(fromDate2, toDate2);
                     }
