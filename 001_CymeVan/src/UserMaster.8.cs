@@ -147,7 +147,7 @@ namespace CymeVan
                                     parser.SetDelimiters(",");
                                     string[] fields = parser.ReadFields();
 
-                                    if (fields.Length < 9)
+                                    if (fields == null || fields.Length < 9)
                                     {
                                         missingValueLines.Add(lineNumber);
                                         missingValueCount++;
