@@ -118,10 +118,8 @@ namespace CymeVan
 
                             foreach (var expected in expectedHeaders)
                             {
-                                // Headers are matched by name, but the data rows below are read by
-                                // position (0 = Organization Name through 11 = Website). A file
-                                // with the right names in a different order passes this check yet
-                                // maps its values to the wrong fields.
+                                // Headers are matched by name, and the data rows below are read
+                                // from the positions of these names, in whatever order they come.
                                 if (!headers.Contains(expected))
                                 {
                                     isValidHeader = false;
@@ -210,9 +208,9 @@ namespace CymeVan
                                     }
                                     else
                                     {
-                                        string OrgValue = row.Length > 0 ? row[0].Trim() : "", InstValue = row.Length > 1 ? row[1].Trim() : "", Address = row.Length > 2 ? row[2].Trim() : "";
-                                        string Country = row.Length > 3 ? row[3].Trim() : "", State = row.Length > 4 ? row[4].Trim() : "", City = row.Length > 5 ? row[5].Trim() : "", PinCode = row.Length > 6 ? row[6].Trim() : "";
-                                        string Phone = row.Length > 7 ? row[7].Trim() : "", MobileNo = row.Length > 8 ? row[8].Trim() : "", AlternativeNo = row.Length > 9 ? row[9].Trim() : "", Email = row.Length > 10 ? row[10].Trim() : "", Website = row.Length > 11 ? row[11].Trim() : "";
+                                        string OrgValue = row[Array.IndexOf(headers, "Organization Name")].Trim(), InstValue = row[Array.IndexOf(headers, "Institute Name")].Trim(), Address = row[Array.IndexOf(headers, "Address")].Trim();
+                                        string Country = row[Array.IndexOf(headers, "Country")].Trim(), State = row[Array.IndexOf(headers, "State")].Trim(), City = row[Array.IndexOf(headers, "City")].Trim(), PinCode = row[Array.IndexOf(headers, "Pincode")].Trim();
+                                        string Phone = row[Array.IndexOf(headers, "Phone")].Trim(), MobileNo = row[Array.IndexOf(headers, "Mobile")].Trim(), AlternativeNo = row[Array.IndexOf(headers, "Alternative No.")].Trim(), Email = row[Array.IndexOf(headers, "Email")].Trim(), Website = row[Array.IndexOf(headers, "Website")].Trim();
                                         // Only Organization Name, Institute Name, Country, State,
                                         // City, Phone and Email are required. Address, Pincode,
                                         // Mobile, Alternative No. and Website may be blank and are
@@ -603,8 +601,8 @@ namespace CymeVan
 
                             foreach (var expected in expectedHeaders)
                             {
-                                // The names are matched here, but the rows are read by position:
-                                // column 0 is the institute and column 1 is the department.
+                                // The names are matched here, and the rows are read from the
+                                // positions of these names.
                                 if (!headers.Contains(expected))
                                 {
                                     isValidHeader = false;
@@ -685,8 +683,8 @@ namespace CymeVan
 
 
                                     // Get the values from the row
-                                    string InstValue = row.Length > 0 ? row[0].Trim() : "";
-                                    string DeptValue = row.Length > 1 ? row[1].Trim() : "";
+                                    string InstValue = row[Array.IndexOf(headers, "Institute Name")].Trim();
+                                    string DeptValue = row[Array.IndexOf(headers, "Department Name")].Trim();
 
                                     if (string.IsNullOrEmpty(InstValue) || string.IsNullOrEmpty(DeptValue))
                                     {

@@ -167,9 +167,9 @@ namespace CymeVan
                             }
                             else
                             {
-                                string instName = fields.Length > 0 ? fields[0].Trim() : ""; // Institute Name
-                                string depName = fields.Length > 1 ? fields[1].Trim() : ""; // Department Name
-                                string desName = fields.Length > 2 ? fields[2].Trim() : ""; // Designation Name
+                                string instName = fields[Array.IndexOf(headers, "Institute Name")].Trim(); // Institute Name
+                                string depName = fields[Array.IndexOf(headers, "Department Name")].Trim(); // Department Name
+                                string desName = fields[Array.IndexOf(headers, "Designation Name")].Trim(); // Designation Name
 
                                 // Values are trimmed first, so a cell of only spaces counts as
                                 // empty here.
@@ -510,10 +510,10 @@ namespace CymeVan
                                 continue;
                             }
 
-                            string instName = fields.Length > 0 ? fields[0].Trim() : ""; // Institute Name
-                            string depName = fields.Length > 1 ? fields[1].Trim() : ""; // Department Name
-                            string desName = fields.Length > 2 ? fields[2].Trim() : ""; // Designation Name
-                            string rName = fields.Length > 3 ? fields[3].Trim() : ""; // Role Name
+                            string instName = fields[Array.IndexOf(headers, "Institute Name")].Trim(); // Institute Name
+                            string depName = fields[Array.IndexOf(headers, "Department Name")].Trim(); // Department Name
+                            string desName = fields[Array.IndexOf(headers, "Designation Name")].Trim(); // Designation Name
+                            string rName = fields[Array.IndexOf(headers, "Role Name")].Trim(); // Role Name
 
                             // All four values must be non-blank after trimming.
                             if (string.IsNullOrEmpty(instName) || string.IsNullOrEmpty(depName) || string.IsNullOrEmpty(desName) || string.IsNullOrEmpty(rName))

@@ -71,7 +71,7 @@ namespace CymeVan
                         }
                     }
                     // Headers are checked for presence and exact case only, not order. Each row is
-                    // read by position below, so the file's columns must also come in this order.
+                    // read below from the positions of these headers.
                     string[] expectedHeaders = { "User Email", "Institute", "Department", "Designation", "Role", "Administrator" };
                     bool CheckColumn = true;
                     foreach (string expected in expectedHeaders)
@@ -136,14 +136,14 @@ namespace CymeVan
                             }
                             // Only quote and apostrophe characters are stripped from the ends.
                             // Spaces around a value stay part of it and reach the lookups.
-                            string useremail = data[0].Trim(new char[] { '\"', '\'' });
-                            string instituteName = data[1].Trim(new char[] { '\"', '\'' });
-                            string departmentName = data[2].Trim(new char[] { '\"', '\'' });
-                            string designationName = data[3].Trim(new char[] { '\"', '\'' });
-                            string roleName = data[4].Trim(new char[] { '\"', '\'' });
+                            string useremail = data[Array.IndexOf(headers, "User Email")].Trim(new char[] { '\"', '\'' });
+                            string instituteName = data[Array.IndexOf(headers, "Institute")].Trim(new char[] { '\"', '\'' });
+                            string departmentName = data[Array.IndexOf(headers, "Department")].Trim(new char[] { '\"', '\'' });
+                            string designationName = data[Array.IndexOf(headers, "Designation")].Trim(new char[] { '\"', '\'' });
+                            string roleName = data[Array.IndexOf(headers, "Role")].Trim(new char[] { '\"', '\'' });
                             // Upper-cased so any casing of TRUE or FALSE is accepted. Anything
                             // else, including an empty cell, skips the row.
-                            string administrator = data[5].Trim(new char[] { '\"', '\'' }).ToUpper();
+                            string administrator = data[Array.IndexOf(headers, "Administrator")].Trim(new char[] { '\"', '\'' }).ToUpper();
 
                             // Cleared per row so a value from the previous row cannot leak into
                             // this row's lookups.
