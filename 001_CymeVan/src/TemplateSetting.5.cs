@@ -140,15 +140,16 @@ namespace CymeVan
                         cmd.ExecuteNonQuery();
                     }
 
-                    // Temp_ID of the new row is taken as the highest Temp_ID in the whole table,
-                    // not one tied to this insert. A template inserted by another session between
-                    // the insert above and this query would make the child rows below attach to
-                    // that template instead.
-                    string query1 = "select MAX(Temp_ID) as [Temp_ID] from Template_Master";
+                    // Temp_ID of the new row is taken as the highest Temp_ID written by this user
+                    // from this address, so a template inserted by another session in between
+                    // is not taken for it.
+                    string query1 = "select MAX(Temp_ID) as [Temp_ID] from Template_Master where Create_By = @Create_By and Created_IP_Last = @Created_IP_Last";
                     int temp_id;
                     using (DbCommand cmd1 = _dbManager.CreateCommand(query1, connection))
                     {
                         cmd1.Transaction = transaction;
+                        AddParameter(cmd1, "@Create_By", UserIDLogin);
+                        AddParameter(cmd1, "@Created_IP_Last", ipAddress);
                         temp_id = Convert.ToInt32(cmd1.ExecuteScalar());
                     }
 
