@@ -39,6 +39,10 @@ namespace CymeVan
                 string createddate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 foreach (int studentId in studentIds)
                 {
+                    NotAttemptedMarks = 0;
+                    RightMultiAttemptMarks = 0;
+                    WrongMultiAttemptMarks = 0;
+                    TotalMultiAttemptMarks = 0;
                     List<string> answer = new List<string>();
                     List<string> MA_answerKeyAray = new List<string>();
                     List<string> p_marks = new List<string>();
@@ -97,9 +101,7 @@ namespace CymeVan
                                 // the whole update through the catch block.
                                 NA_questionNumbers.Add(int.Parse(quesNo)); // Add question number
                                 // NotAttemptedMarks is a field, not a local. It keeps growing
-                                // across rows and is cleared only after a successful save further
-                                // down. If it is not zero on entry, that leftover value is carried
-                                // into this student's total.
+                                // across rows and is cleared at the start of each student.
                                 if (decimal.TryParse(nMarks, out decimal addNotAttemptMarks))
                                 {                                    
                                     NotAttemptedMarks = NotAttemptedMarks + addNotAttemptMarks;
