@@ -223,9 +223,9 @@ namespace CymeVan
                     if (index >= 0 && index < answerArray.Length)
                     {
                         // Only the first character of each trimmed entry is used. An empty entry,
-                        // such as the one between two adjacent commas, throws
-                        // IndexOutOfRangeException here.
-                        answer = answerArray[index].Trim()[0]; 
+                        // such as the one between two adjacent commas, leaves the default.
+                        string entry = answerArray[index].Trim();
+                        if (entry.Length > 0) answer = entry[0];
                         //Trim to remove any extra whitespace
                     }
                 }

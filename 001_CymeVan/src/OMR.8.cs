@@ -44,8 +44,9 @@ namespace CymeVan
                     {
                         // Only the first character of the trimmed option is kept, so two options
                         // that start with the same letter map to the same char. An option that is
-                        // empty after trimming throws here.
-                        ansChar = answerOptions[col].Trim()[0]; // First char only
+                        // empty after trimming leaves the default.
+                        string option = answerOptions[col].Trim();
+                        if (option.Length > 0) ansChar = option[0]; // First char only
                     }
                 }
             }

@@ -611,9 +611,10 @@ namespace CymeVan
 
                        if (positionInBlock >= 0 && positionInBlock < resultArray.Length)
                        {
-                           // Trim()[0] throws IndexOutOfRangeException when an entry is empty or
-                           // only spaces, for example from ",,".
-                           answer = resultArray[positionInBlock].Trim()[0];
+                           // An entry that is empty or only spaces, for example from ",,", leaves
+                           // the default.
+                           string entry = resultArray[positionInBlock].Trim();
+                           if (entry.Length > 0) answer = entry[0];
                        }
                    }
                }
