@@ -34,10 +34,9 @@ namespace CymeVan
 
                     // Calculate row & col from linear index
                     int row = index / BlockSize;  // 0-based row (question in block)
-                    // With BlockSize 4, index 9 gives row 2 and col 1, so the second entry of
-                    // Answer_In_Word becomes the answer. Row is computed but not used in the
-                    // lookup.
-                    int col = index % BlockSize;  // 0-based col (option index)
+                    // The caller passes a column index, which is used directly as the option
+                    // index. Row is computed but not used in the lookup.
+                    int col = index;  // 0-based col (option index)
 
                     // Make sure col is within answerOptions length
                     if (col >= 0 && col < answerOptions.Length)
