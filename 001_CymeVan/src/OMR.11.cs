@@ -447,10 +447,14 @@ namespace CymeVan
                                                 else if (answerArraysSaved.Count > 0)
                                                 {
                                                     int firstKey = answerArraysSaved.Keys.FirstOrDefault();
-                                                    if (firstKey != 0)
+                                                    if (firstKey != 0 && answerArraysSaved[firstKey].Length > 0)
                                                     {
                                                         row.Cells["Answer"].Value = answerArraysSaved[firstKey][0];
                                                         answerArraysSaved[firstKey] = answerArraysSaved[firstKey].Skip(1).ToArray();
+                                                    }
+                                                    else
+                                                    {
+                                                        row.Cells["Answer"].Value = "";
                                                     }
                                                 }
                                                 else
@@ -458,10 +462,11 @@ namespace CymeVan
                                                     row.Cells["Answer"].Value = "";
                                                 }
 
-                                                // The leftover is stored under this question number
-                                                // and becomes the source for the next rows of the
-                                                // same block.
-                                                answerArraysSaved[questionNumber] = answerArray;
+                                                // The leftover is stored under the block's first
+                                                // question number and becomes the source for the
+                                                // next rows of the same block.
+                                                if (mappedImage.Bitmap != null)
+                                                    answerArraysSaved[questionNumber] = answerArray;
                                                 chkDetMulAns.Checked = true;
                                             }
                                         }
@@ -545,11 +550,11 @@ namespace CymeVan
                             }
                             catch (Exception ex)
                             {
-                                // Other errors are logged and not shown, so processing stops
-                                // without a message.
+                                // Other errors are logged and shown, and processing stops.
                                 string methodName = MethodBase.GetCurrentMethod().Name;
                                 int lineNumber = GetCurrentLineNumber();
                                 LogError("An error occurred" + ex.ToString(), methodName, FormName, lineNumber);
+                                MessageBox.Show("An error occurred while detecting the answers. The results were not saved.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         }
                         else
