@@ -199,7 +199,10 @@ namespace CymeVan
             isDrawingRectangle = true;
             imagepanel.Invalidate(); // Redraw the panel to show the drawing rectangle
 
-            // Add event handlers
+            // Event handlers are removed and added again, so each stays attached once
+            bigimg.MouseDown -= new MouseEventHandler(bigimg_MouseDown);
+            bigimg.MouseMove -= new MouseEventHandler(bigimg_MouseMove);
+            bigimg.MouseUp -= new MouseEventHandler(bigimg_MouseUp);
             bigimg.MouseDown += new MouseEventHandler(bigimg_MouseDown);
             bigimg.MouseMove += new MouseEventHandler(bigimg_MouseMove);
             bigimg.MouseUp += new MouseEventHandler(bigimg_MouseUp);
