@@ -709,6 +709,7 @@ namespace CymeVan
                     "File Open In Another Application",
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Warning);
+                throw;
             }
             catch (Exception ex)
             {
