@@ -230,6 +230,7 @@ namespace CymeVan
                 return;
 
             // Convert the PictureBox image to a Bitmap
+            originalImage1?.Dispose();
             originalImage1 = new Bitmap(bigimg.Image);
 
             // Validate X value
@@ -262,6 +263,7 @@ namespace CymeVan
                 return;
 
             // Convert the PictureBox image to a Bitmap
+            originalImage1?.Dispose();
             originalImage1 = new Bitmap(bigimg.Image);
 
             // Validate X and Y values
@@ -271,7 +273,7 @@ namespace CymeVan
 
                 Bitmap croppedImage = CropImage1(originalImage1, cropRect);
                 // Display the cropped image
-                bigimg.Image = croppedImage;
+                SetBigImage(croppedImage);
             }
         }
 
