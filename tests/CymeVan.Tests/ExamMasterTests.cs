@@ -93,6 +93,10 @@ namespace CymeVan.Tests
             Assert.True(Said("The questions limit reached at maximum level please check the number of quetions."));
             AddSection("S2", 7, 10, 9);   // 21 marks > 20
             Assert.True(Said("The marks limit reached at maximum level please check the Total Marks."));
+            C<TextBox>("txtTotalMarks").Text = "10";   // S1 alone is now over the marks, and S2 over the questions
+            AddSection("S2", 7, 11, 4);
+            Assert.Equal(1, C<DataGridView>("dgvSection").Rows.Count);   // only the new row is taken out
+            C<TextBox>("txtTotalMarks").Text = "20";
             AddSection("S2", 7, 10, 8);
             Assert.Equal(2, C<DataGridView>("dgvSection").Rows.Count);
             Assert.Equal("10", C<TextBox>("txtTotalQue").Text);

@@ -255,6 +255,10 @@ namespace CymeVan.Tests
                 Click(f, "btnViewCountry_Click");
                 GridClick(f, "dgvCountry", "RmvCountry", "Country Name", "Nepal Rep");
                 Assert.Equal("1/1/1", Q(db, "SELECT K.DeleteStatus || '/' || S.DeleteStatus || '/' || C.DeleteStatus FROM Country_Master K JOIN State_Master S ON S.Country_id = K.Cid JOIN City_Master C ON C.StateId = S.Sid WHERE K.Cid = 2"));
+
+                d.File = Csv("s2.csv", "State Name,Country Name", "Paro,Bhutan");   // headers in the other order
+                Click(f, "btnImpState_Click");
+                Assert.Equal("Bhutan", Q(db, "SELECT K.CName FROM State_Master S JOIN Country_Master K ON K.Cid = S.Country_id WHERE S.SName = 'Paro'"));
             }
         }
 
@@ -372,6 +376,10 @@ namespace CymeVan.Tests
                 Click(f, "btnViewDepartment_Click");
                 GridClick(f, "dgvDepartment", "RmvDept", "Department Name", "Exam Cell");
                 Assert.Equal(3L, Q(db, "SELECT (SELECT DeleteStatus FROM Inst_Role_Master WHERE Rid = 1) + (SELECT DeleteStatus FROM Inst_Designation_Master WHERE Did = 1) + (SELECT DeleteStatus FROM Inst_Department_Master WHERE DPid = 1)"));
+
+                d.File = Csv("dep2.csv", "Institute Name,Department Name", "", "Inst One,Archive");   // a blank line is passed over
+                Click(f, "btnImpDep_Click");
+                Assert.Equal(1L, Q(db, "SELECT COUNT(*) FROM Inst_Department_Master WHERE DPName = 'Archive'"));
             }
         }
 

@@ -263,6 +263,11 @@ namespace CymeVan.Tests
             Assert.Equal(new[] { "Results Exist: Results already exist for this roll number. Do you want to replace them?", "Update Success: Result updated successfully!" },
                 Sheet.Scan(f, Sheet.Draw(Sheet.Key, "123", Sheet.Barcode(format, "OMR-2024-18")), DialogResult.Yes));
             Assert.Equal("123|OMR-2024-18|20.00", Q(db, "SELECT group_concat(RollNo||'|'||Scan_OMR_Sheet_Barcode||'|'||Total_Marks) FROM OMR_Scanned_Answer"));
+            // Another roll's sheet with that barcode is skipped when the operator says No.
+            TestDb.Exec(db, "INSERT INTO Candidate_Master (RollNo, BatchId, InstituteId, OrganizationId, DeleteStatus) VALUES ('456', 'B1', 1, 0, 0)");
+            Assert.Equal(new[] { "Results Exist: Results already exist for this barcode. Do you want to replace them?", "Sheet Result Skipped: Scanning cancelled. Sheet result will be skipped." },
+                Sheet.Scan(f, Sheet.Draw(Sheet.Key, "456", Sheet.Barcode(format, "OMR-2024-18")), DialogResult.No));
+            Assert.Equal("123|OMR-2024-18|20.00", Q(db, "SELECT group_concat(RollNo||'|'||Scan_OMR_Sheet_Barcode||'|'||Total_Marks) FROM OMR_Scanned_Answer"));
             f.Close();
         }
     
@@ -288,10 +293,13 @@ namespace CymeVan.Tests
         [Fact]
         public void BubblesAreReadRowByRowAgainstTheBlockAverage()
         {
-            Sheet.Setup();
+            string db = Sheet.Setup();
             var f = Sheet.OpenForm();
             // Block 1 of a sheet: row 2 blank, row 3 marked twice.
             Bitmap block = Gray(Sheet.Draw(new[] { "A", "", "AD", "C", "B", "", "", "", "", "" }, null)).Clone(new Rectangle(200, 350, 160, 200), PixelFormat.Format24bppRgb);
+            Assert.Equal("A, ,AD,C,B", TestDb.Call(f, "FindFilledBubblesResultBlockWise", block, new Rectangle(0, 0, 160, 200), 4, 5, 1));
+            // Blocks of three questions with four options: the fourth column still reads D.
+            TestDb.Exec(db, "UPDATE Exam_Master SET Block = '3'");
             Assert.Equal("A, ,AD,C,B", TestDb.Call(f, "FindFilledBubblesResultBlockWise", block, new Rectangle(0, 0, 160, 200), 4, 5, 1));
             f.Close();
         }

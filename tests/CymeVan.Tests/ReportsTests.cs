@@ -110,6 +110,11 @@ namespace CymeVan.Tests
             Assert.Equal(new[] { "Bala" }, Col(Shown("CandidateReportViewer"), "FullName"));
             Run("btnClear_Click");
             Pick("cmbBatchid", "B2");
+            Pick("cmbRollNo", "R004");   // a roll number picked within the batch
+            Run("btnShowReport_Click");
+            Assert.Equal(new[] { "Deepa" }, Col(Shown("CandidateReportViewer"), "FullName"));
+            Run("btnClear_Click");
+            Pick("cmbBatchid", "B2");
             Run("btnShowReport_Click");
             Assert.Equal(new[] { "Chitra", "Deepa", "Esha" }, Col(Shown("CandidateReportViewer"), "FullName"));
             TestDb.Exec(db, "UPDATE Candidate_Master SET DeleteStatus = 1 WHERE BatchId = 'B2'");
@@ -159,6 +164,15 @@ namespace CymeVan.Tests
             Assert.Equal(new[] { "Maths" }, Col(Shown("ExamWiseResultDetailsReportViewer"), "Exam").Distinct());
             C<DateTimePicker>("dtpFromExam").Value = new DateTime(2024, 4, 1);
             Assert.Contains("To date cannot be less than from date", string.Join("|", Run("btnShowReport1_Click")));
+            // On tab 2 a date range keeps the chosen exam's report.
+            Pick("cmbExam2", 2L);
+            foreach (var (picker, day) in new[] { ("dtpFromExam2", new DateTime(2024, 1, 1)), ("dtpToExam2", new DateTime(2024, 12, 31)) })
+            {
+                C<DateTimePicker>(picker).Checked = true;
+                C<DateTimePicker>(picker).Value = day;
+            }
+            Run("btnShowReport2_Click");
+            Assert.Equal(new[] { "Science" }, Col(Shown("ExamWiseResultReportViewer"), "Exam").Distinct());
         }
 
         [Fact]
@@ -170,6 +184,8 @@ namespace CymeVan.Tests
             var perQuestion = Shown("IndivisualStudentWiseReportViewer").Rows.Cast<DataRow>().Where(r => (string)r["RollNo"] == "R002" && (string)r["Exam"] == "Maths")
                 .Select(r => $"{r["QueNo"]}:{r["All_Attempt_Answer"]}/{r["Answer_Key_WithoutDigit"]} +{r["Positive_Marks"]} -{r["Negative_Marks"]}");
             Assert.Equal(new[] { "1:A/A +1 -0", "2:D/B +0 -0.5", "3:C/C +1 -0", "4:D/D +1 -0" }, perQuestion);
+            // Section marks are the marks stored per question, whatever the exam's total.
+            TestDb.Exec(db, "UPDATE Exam_Master SET TotalMarks = 8 WHERE Eid = 1");
             Pick("cmbExam2", 1L);
             Run("btnShowReport2_Click");
             var final = Shown("FinalReportViewer").Rows.Cast<DataRow>().Where(r => (string)r["RollNo"] == "R002")

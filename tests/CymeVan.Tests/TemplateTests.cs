@@ -121,6 +121,24 @@ namespace CymeVan.Tests
         }
 
         [Fact]
+        public void BoxSizeIsCheckedAndAPressOutsideTheBoxLeavesIt()
+        {
+            CreateTemplate();
+            C<ComboBox>("ddltemplate").SelectedValue = 1L;
+            Do("grdimageinfo_CellMouseClick", Grid, new DataGridViewCellMouseEventArgs(0, 0, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+            C<TextBox>("txtwidth").Text = "";
+            C<TextBox>("txtheight").Text = "140";
+            Do("button3_Click");
+            Assert.Contains("Please enter valid numeric values for width and height.", dialogs.Texts);
+            C<TextBox>("txtwidth").Text = "200";
+            Do("button3_Click");
+            Mouse("bigimg_MouseDown", 600, 800);
+            Mouse("bigimg_MouseMove", 620, 820);
+            Mouse("bigimg_MouseUp", 620, 820);
+            Assert.Equal(",,,", Box("Ques_No = 1"));
+        }
+
+        [Fact]
         public void EditButtonMovesTheBoxAndRowClickDeletesIt()
         {
             CreateTemplate();
