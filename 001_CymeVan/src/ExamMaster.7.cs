@@ -581,8 +581,8 @@ namespace CymeVan
                                 int markType = 0;
                                 string subjectMarks = "";
                                 string answersInWords = answerInWords;
-                                string organizationId = instId.ToString();
-                                string instituteId = OrgId.ToString();
+                                string instituteId = instId.ToString();
+                                string organizationId = OrgId.ToString();
                                 string createdBy = LogUserId;
                                 // Built once, with second precision, so the same string is fed to
                                 // the CRC and bound to @Created. If they were formatted
@@ -621,8 +621,8 @@ namespace CymeVan
                                     CrcUtility.CalculateCRC(subjectMarkTypes),
                                     CrcUtility.CalculateCRC(subjectMarks),
                                     CrcUtility.CalculateCRC(markType.ToString()),
-                                    CrcUtility.CalculateCRC(organizationId),
                                     CrcUtility.CalculateCRC(instituteId),
+                                    CrcUtility.CalculateCRC(organizationId),
                                     CrcUtility.CalculateCRC(createdBy),
                                     CrcUtility.CalculateCRC(createdDate),
                                     CrcUtility.CalculateCRC(ipAddress),
