@@ -58,7 +58,7 @@ namespace CymeVan.Tests
         DataGridView Grid => C<DataGridView>("grdimageinfo");
         DataGridView Other => C<DataGridView>("grdOtherDetails");
 
-        // Job 1: pick the exam, browse the sheet image, create the template from the exam's draft rows.
+        // Picks the exam, browses the sheet image and creates the template from the exam's draft rows.
         void CreateTemplate()
         {
             C<ComboBox>("ddlexamName").SelectedValue = 1L;
@@ -71,7 +71,7 @@ namespace CymeVan.Tests
             Do("insrtTemplate_Click");
         }
 
-        // Job 2 (part): choose the template, then draw a box for the rows of the clicked block.
+        // Chooses the template, then draws a box for the rows of the clicked block.
         void SelectTemplateAndDraw(DataGridView grid, string clickHandler, int row)
         {
             C<ComboBox>("ddltemplate").SelectedValue = 1L;
