@@ -339,7 +339,7 @@ CREATE TABLE Section_Master (
 );
 
 -- One row per question and booklet (Booklate = paper series). Answer is the "0,1,0,0" string.
--- QueNo is INT so a filled DataTable holds it as Int32 (OMR.2.cs unboxes it with (int)).
+-- QueNo is INT so a filled DataTable holds it as Int32 (OMR.ExamAndAnswerGrid.cs unboxes it with (int)).
 CREATE TABLE Generate_Exam (
     ID INTEGER PRIMARY KEY AUTOINCREMENT,
     Sr_No INTEGER,

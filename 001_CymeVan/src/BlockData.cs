@@ -1,6 +1,6 @@
 namespace CymeVan
 {
-    // One answer block of a template as LoadBlockData reads it (OMR.6.cs): its id, label, size and first question.
+    // One answer block of a template as LoadBlockData reads it (OMR.BlocksAndProcess.cs): its id, label, size and first question.
     public class BlockData
     {
         public string BlockId { get; set; }

@@ -1,23 +1,38 @@
-using Microsoft.Win32;
-using System.Management;
-using System.Security.Principal;
+using System;
+using System.Data.SQLite;
+using System.IO;
 using System.Windows.Forms;
+
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("CymeVan.Tests")]
 
 namespace CymeVan
 {
-    /// <summary>
-    /// Holds a query string; the shown code never runs or reads it.
-    /// </summary>
-    class CustomManagementObjectSearcher
+    static class Program
     {
-        private string query;
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            CreateDatabase(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IOS.db"));
+            Application.Run(new SplashScreen());
+        }
 
         /// <summary>
-        /// A null query is stored as given, with no check.
+        /// Makes the SQLite database from schema.sql (shipped beside the exe) when the file does not exist yet.
         /// </summary>
-        public CustomManagementObjectSearcher(string query)
+        public static void CreateDatabase(string path)
         {
-            this.query = query;
+            if (File.Exists(path)) return;
+            string schema = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "schema.sql"));
+            using (var connection = new SQLiteConnection($"Data Source={path};Version=3;"))
+            {
+                connection.Open();
+                using (var command = new SQLiteCommand(schema, connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace CymeVan
 {
-    // One question box of a template as the answer-key scan reads it (OMR.7.cs).
+    // One question box of a template as the answer-key scan reads it (OMR.AnswerKeyScan.cs).
     public class QuestionData
     {
         public int X { get; set; }

@@ -1,6 +1,6 @@
 namespace CymeVan
 {
-    // One question or other-details box of a template as the result scans read it (OMR.9.cs, OMR.11.cs).
+    // One question or other-details box of a template as the result scans read it (OMR.ResultScan.cs, OMR.FolderScanAndModes.cs).
     public class QuestionOtherData : QuestionData
     {
         public string Answer { get; set; }

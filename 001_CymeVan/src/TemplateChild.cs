@@ -1,6 +1,6 @@
 namespace CymeVan
 {
-    // One Template_Child box as the template CSV export reads it (TemplateSetting.8.cs, TemplateSetting.Designer.cs).
+    // One Template_Child box as the template CSV export reads it (TemplateSetting.OtherDetailsCropAndCsv.cs, TemplateSetting.Designer.cs).
     public class TemplateChild
     {
         public int Ques_No { get; set; }

@@ -1,6 +1,6 @@
 namespace CymeVan
 {
-    // One Template_Child row as text, copied onto a new template (OMR.12.cs, TemplateSetting.5.cs).
+    // One Template_Child row as text, copied onto a new template (OMR.TemplateFromSheet.cs, TemplateSetting.CreateUpdateTemplate.cs).
     public class TemplateChildData
     {
         public string Ques_No { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for Emgu.CV (not served here): only what OMR.4.cs calls (an image over pixel memory, colour conversion).
+// Stand-in for Emgu.CV (not served here): only what OMR.UpdateData.cs calls (an image over pixel memory, colour conversion).
 using System;
 using System.Runtime.InteropServices;
 
