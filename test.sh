@@ -5,8 +5,8 @@ set -o pipefail
 cd "$(dirname "$0")"
 export PATH="$PWD/stubs/msiexec:$PATH"   # Windows Installer stand-in (see README)
 status=0
-for p in 003_OMRCrystalReportsInstaller/OMR_CrystalReportsInstaller.csproj 002_part/CleanupInstaller.csproj stubs/installutil/installutil.csproj \
-         001_CymeVan/CymeVan.csproj tests/*/*.Tests.csproj; do
+for p in OMR_CrystalReportsInstaller/OMR_CrystalReportsInstaller.csproj CleanupInstaller/CleanupInstaller.csproj stubs/installutil/installutil.csproj \
+         CymeVan/CymeVan.csproj tests/*/*.Tests.csproj; do
   [ -f "$p" ] || continue
   dotnet build "$p" -nologo -v q -clp:ErrorsOnly || { echo "build failed: $p"; status=1; }
 done
