@@ -232,10 +232,6 @@ namespace CymeVan
                                                             ROUND(COALESCE((SELECT SUM(P.Mark) FROM SplitPositiveMarks P WHERE P.RollNo = OSA.RollNo AND P.ExamId = OSA.ExamId AND P.InstId = OSA.InstId AND P.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
                                                                   - COALESCE((SELECT SUM(N.Mark) FROM SplitNegativeMarks N WHERE N.RollNo = OSA.RollNo AND N.ExamId = OSA.ExamId AND N.InstId = OSA.InstId AND N.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMarks
                                                         FROM OMR_Scanned_Answer OSA
-                                                        LEFT JOIN SplitPositiveMarks SPM 
-                                                             ON SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId
-                                                        LEFT JOIN SplitNegativeMarks SNM 
-                                                             ON SNM.RollNo = OSA.RollNo AND SNM.ExamId = OSA.ExamId AND SNM.InstId = OSA.InstId
                                                         LEFT JOIN Section_Master SM 
                                                             ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
                                                         WHERE OSA.DeleteStatus = 0
@@ -299,10 +295,6 @@ namespace CymeVan
 		                                                    ROUND(COALESCE((SELECT SUM(R.Mark) FROM SplitRightMAMarks R WHERE R.RollNo = OSA.RollNo AND R.ExamId = OSA.ExamId AND R.InstId = OSA.InstId AND R.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
 			                                                         - COALESCE((SELECT SUM(W.Mark) FROM SplitWrongMAMarks W WHERE W.RollNo = OSA.RollNo AND W.ExamId = OSA.ExamId AND W.InstId = OSA.InstId AND W.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMAMarks
                                                         FROM OMR_Scanned_Answer OSA
-	                                                    LEFT JOIN SplitRightMAMarks RMA
-		                                                    ON RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId
-	                                                    LEFT JOIN SplitWrongMAMarks WMA
-                                                        ON WMA.RollNo = OSA.RollNo AND WMA.ExamId = OSA.ExamId AND WMA.InstId = OSA.InstId
                                                         LEFT JOIN Section_Master SM 
                                                             ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
                                                         WHERE OSA.DeleteStatus = 0

@@ -255,10 +255,6 @@ namespace CymeVan
                                                             ROUND(COALESCE((SELECT SUM(SPM.Mark) FROM SplitPositiveMarks SPM WHERE SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId AND SPM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0) 
                                                                   - COALESCE((SELECT SUM(SNM.Mark) FROM SplitNegativeMarks SNM WHERE SNM.RollNo = OSA.RollNo AND SNM.ExamId = OSA.ExamId AND SNM.InstId = OSA.InstId AND SNM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMarks
                                                         FROM OMR_Scanned_Answer OSA
-                                                        LEFT JOIN SplitPositiveMarks SPM 
-                                                             ON SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId
-                                                        LEFT JOIN SplitNegativeMarks SNM 
-                                                             ON SNM.RollNo = OSA.RollNo AND SNM.ExamId = OSA.ExamId AND SNM.InstId = OSA.InstId
                                                         LEFT JOIN Section_Master SM 
                                                             ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
                                                         WHERE OSA.DeleteStatus = 0
@@ -322,10 +318,6 @@ namespace CymeVan
 		                                                    ROUND(COALESCE((SELECT SUM(RMA.Mark) FROM SplitRightMAMarks RMA WHERE RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId AND RMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
                                                                  - COALESCE((SELECT SUM(WMA.Mark) FROM SplitWrongMAMarks WMA WHERE WMA.RollNo = OSA.RollNo AND WMA.ExamId = OSA.ExamId AND WMA.InstId = OSA.InstId AND WMA.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMAMarks
                                                         FROM OMR_Scanned_Answer OSA
-	                                                    LEFT JOIN SplitRightMAMarks RMA
-		                                                    ON RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId
-	                                                    LEFT JOIN SplitWrongMAMarks WMA
-                                                        ON WMA.RollNo = OSA.RollNo AND WMA.ExamId = OSA.ExamId AND WMA.InstId = OSA.InstId
                                                         LEFT JOIN Section_Master SM 
                                                             ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
                                                         WHERE OSA.DeleteStatus = 0

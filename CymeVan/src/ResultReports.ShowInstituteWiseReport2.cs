@@ -258,10 +258,6 @@ namespace CymeVan
                                                             ROUND(COALESCE((SELECT SUM(PM.Mark) FROM SplitPositiveMarks PM WHERE PM.RollNo = OSA.RollNo AND PM.ExamId = OSA.ExamId AND PM.InstId = OSA.InstId AND PM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
                                                                   - COALESCE((SELECT SUM(NM.Mark) FROM SplitNegativeMarks NM WHERE NM.RollNo = OSA.RollNo AND NM.ExamId = OSA.ExamId AND NM.InstId = OSA.InstId AND NM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMarks
                                                         FROM OMR_Scanned_Answer OSA
-                                                        LEFT JOIN SplitPositiveMarks SPM 
-                                                             ON SPM.RollNo = OSA.RollNo AND SPM.ExamId = OSA.ExamId AND SPM.InstId = OSA.InstId
-                                                        LEFT JOIN SplitNegativeMarks SNM 
-                                                             ON SNM.RollNo = OSA.RollNo AND SNM.ExamId = OSA.ExamId AND SNM.InstId = OSA.InstId
                                                         LEFT JOIN Section_Master SM 
                                                             ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
                                                         WHERE OSA.DeleteStatus = 0
@@ -325,10 +321,6 @@ namespace CymeVan
 							                                ROUND(COALESCE((SELECT SUM(RM.Mark) FROM SplitRightMAMarks RM WHERE RM.RollNo = OSA.RollNo AND RM.ExamId = OSA.ExamId AND RM.InstId = OSA.InstId AND RM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0)
                                                                  - COALESCE((SELECT SUM(WM.Mark) FROM SplitWrongMAMarks WM WHERE WM.RollNo = OSA.RollNo AND WM.ExamId = OSA.ExamId AND WM.InstId = OSA.InstId AND WM.Question BETWEEN SM.FromQuestion AND SM.ToQuestion), 0), 2) AS SectionTotalMAMarks
                                                         FROM OMR_Scanned_Answer OSA
-							                            LEFT JOIN SplitRightMAMarks RMA
-							                                ON RMA.RollNo = OSA.RollNo AND RMA.ExamId = OSA.ExamId AND RMA.InstId = OSA.InstId
-							                            LEFT JOIN SplitWrongMAMarks WMA
-                                                            ON WMA.RollNo = OSA.RollNo AND WMA.ExamId = OSA.ExamId AND WMA.InstId = OSA.InstId
                                                         LEFT JOIN Section_Master SM 
                                                             ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
                                                         WHERE OSA.DeleteStatus = 0
