@@ -140,13 +140,13 @@ namespace CymeVan
                         {
                             string[] rows = ReadCsvLine(sr);
                             DataRow dr = dt.NewRow();
-                            // The loop goes by header count, not by field count. A row with fewer
-                            // fields than headers would index past the end of rows. A row with
-                            // more fields silently drops the surplus. A trailing blank line yields
-                            // a one-field record.
+                            // The loop goes by header count, not by field count. The fields a short
+                            // row lacks (a blank line has one empty field) are read as empty, so
+                            // the row checks below report that row. A row with more fields
+                            // silently drops the surplus.
                             for (int i = 0; i < headers.Length; i++)
                             {
-                                dr[i] = rows[i];
+                                dr[i] = i < rows.Length ? rows[i] : "";
                             }
                             dt.Rows.Add(dr);
                         }
@@ -503,8 +503,8 @@ namespace CymeVan
 
 
                     // Each row is inserted on its own with no surrounding transaction. An
-                    // exception here ends the loop, leaves earlier rows committed, and is only
-                    // logged, so e.Result remains unset.
+                    // exception here ends the loop and leaves earlier rows committed; it is
+                    // logged and shown, and e.Result remains unset.
                     command.ExecuteNonQuery();
                     successfulImports++;
                 }
@@ -523,6 +523,8 @@ namespace CymeVan
                 string methodName = System.Reflection.MethodBase.GetCurrentMethod().Name;
                 int lineNumber = GetCurrentLineNumber();
                 LogError(ex.Message, methodName, FormName, lineNumber);
+                MessageBox.Show("The import stopped because of an error. Rows read before it may already be saved.\n\n" + ex.Message,
+                    "Import Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -537,7 +539,7 @@ namespace CymeVan
         /// <summary>
         /// Runs back on the UI thread. The summary is shown only when the header check passed and
         /// DoWork got far enough to set e.Result. When DoWork ended in an exception, results is
-        /// null and nothing is shown.
+        /// null and DoWork has already shown the error.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {

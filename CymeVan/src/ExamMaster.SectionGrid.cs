@@ -119,7 +119,7 @@ namespace CymeVan
 
                 // Cells are read by position in this order: section no, name, from, to, negative
                 // marks, total questions, marks per section. Reordering the grid columns changes
-                // what is saved. A null in cell 0 or 1 throws here and only reaches the log.
+                // what is saved. A null in cell 0 or 1 throws here and reaches the log and the user.
                 string sectionNo = dgvSection.Rows[rowIndex].Cells[0].Value.ToString();
                 string name = dgvSection.Rows[rowIndex].Cells[1].Value.ToString();
                 int fromQuestion = Convert.ToInt32(dgvSection.Rows[rowIndex].Cells[2].Value);
@@ -138,11 +138,12 @@ namespace CymeVan
             }
             catch (Exception ex)
             {
-                // Errors here are logged with the method name and form name rather than shown to
-                // the user.
+                // Errors here are logged with the method name and form name, and shown to the
+                // user, since the section is then not saved.
                 string functionName = System.Reflection.MethodBase.GetCurrentMethod().Name;
                 int lineNumber = GetCurrentLineNumber();
                 LogError(ex.Message, functionName, FormName, lineNumber);
+                MessageBox.Show("The section was not updated: " + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void UpdateSectionInDatabase(string sectionNo, string name, int fromQuestion, int toQuestion, double negativeMarks, int totalQue, double totalMarksPerSection, int rowIndex)

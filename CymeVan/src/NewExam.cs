@@ -2115,7 +2115,7 @@ namespace CymeVan
 
                         for (int i = 0; i < headers.Length; i++)
                         {
-                            dr[i] = rows[i];
+                            dr[i] = i < rows.Length ? rows[i] : "";
                         }
                         dtImport.Rows.Add(dr);
                     }
@@ -2340,6 +2340,8 @@ namespace CymeVan
                 string currentMethodName = MethodBase.GetCurrentMethod().Name;
                 int currentLineNumber = GetCurrentLineNumber();
                 LogError(ex.Message, currentMethodName, FormName, currentLineNumber);
+                MessageBox.Show("The import stopped because of an error. Rows read before it may already be saved.\n\n" + ex.Message,
+                    "Import Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

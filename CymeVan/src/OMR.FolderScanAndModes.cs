@@ -92,6 +92,7 @@ namespace CymeVan
                                     // on the scanner radio button, because each source leaves
                                     // different margins.
                                     Bitmap initialCroppedImage1 = CropImage1(originalImage, initialCropMarks);
+                                    originalImage.Dispose();
                                     // A tolerance of 30 lets near-black scanner edges be trimmed
                                     // along with pure black ones.
                                     initialCroppedImage1 = AutoCropBlackBorders(initialCroppedImage1, threshold: 30);
@@ -111,12 +112,14 @@ namespace CymeVan
 
                                     // Define the rectangle to keep after cropping (from the first non-white row and column to the bottom-right of the grayscale image)
                                     Rectangle finalCropRect = new Rectangle(xvalue, yvalue, grayImage1.Width - xvalue, grayImage1.Height - yvalue);
+                                    grayImage1.Dispose();
 
                                     // Crop the final image using AForge Crop filter
                                     AForge.Imaging.Filters.Crop cropFilter = new AForge.Imaging.Filters.Crop(finalCropRect);
                                     // Stored template coordinates are relative to this crop, so
                                     // any change to the cropping steps shifts every bounding box.
                                     Bitmap processedImage = cropFilter.Apply(initialCroppedImage1);
+                                    initialCroppedImage1.Dispose();
                                     pictureBox1.Image = processedImage;
 
                                     // Convert the processed image to grayscale
@@ -535,6 +538,7 @@ namespace CymeVan
                                         resultString = "";
                                     }
 
+                                    grayImage.Dispose();
                                     // Block data is reloaded after saving so the next sheet starts
                                     // from current block settings.
                                     LoadBlockData();

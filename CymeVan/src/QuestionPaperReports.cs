@@ -803,7 +803,7 @@ namespace CymeVan
                 // Because the WHERE clause requires DeleteStatus = 0 on every joined table,
                 // questions with no matching institute, generated-exam or section row are dropped,
                 // just as with inner joins. DISTINCT removes rows repeated by the joins.
-                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid AS SectionNo, EM.Exam_Date AS SectionName,
+                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid, EM.Exam_Date,
                                        IM.Name AS Name, 
                                        EM.ExamName AS ExamName, 
 									   SM.SectionNo AS SectionNo, 
@@ -950,7 +950,7 @@ namespace CymeVan
                     return;
                 }
 
-                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid AS SectionNo, EM.Exam_Date AS SectionName,
+                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid, EM.Exam_Date,
                                        IM.Name AS Name, 
                                        EM.ExamName AS ExamName, 
 									   SM.SectionNo AS SectionNo, 
@@ -1089,7 +1089,7 @@ namespace CymeVan
                 }
 
 
-                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid AS SectionNo, EM.Exam_Date AS SectionName,
+                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid, EM.Exam_Date,
                                        IM.Name AS Name, 
                                        EM.ExamName AS ExamName, 
 									   SM.SectionNo AS SectionNo, 
@@ -1189,7 +1189,7 @@ namespace CymeVan
                 }
 
                 DbConnecton();
-                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid AS SectionNo, EM.Exam_Date AS SectionName,
+                string cmdStr = @"SELECT DISTINCT QB.Qid,EM.Eid, EM.Exam_Date,
                                        IM.Name AS Name, 
                                        EM.ExamName AS ExamName, 
 									   SM.SectionNo AS SectionNo, 

@@ -418,7 +418,7 @@ namespace CymeVan
                     // purpose. GDI+ needs the source stream to stay alive for as long as the image
                     // is used.
                     Image bigmg = new Bitmap(ms);
-                    bigimg.Image = bigmg;
+                    bigimg.Image = originalImage = (Bitmap)bigmg;
 
                     txtfileupload.Text = dt.Rows[0]["Image_Path"].ToString();
 

@@ -229,9 +229,9 @@ namespace CymeVan
             if (bigimg.Image == null)
                 return;
 
-            // Convert the PictureBox image to a Bitmap
+            // Copy the picture as loaded (the saved template image or a newly chosen file)
             originalImage1?.Dispose();
-            originalImage1 = new Bitmap(bigimg.Image);
+            originalImage1 = new Bitmap(originalImage);
 
             // Validate X value
             int.TryParse(txtX1.Text, out int xValue);
@@ -254,17 +254,16 @@ namespace CymeVan
 
         /// <summary>
         /// Crops around the point given by the X and Y boxes and replaces the displayed image with
-        /// the crop. Later crops therefore work on the already-cropped picture, not the original
-        /// sheet.
+        /// the crop. Each crop starts again from the picture as loaded, not from the crop shown.
         /// </summary>
         private void CropAndDisplayImage1()
         {
             if (bigimg.Image == null)
                 return;
 
-            // Convert the PictureBox image to a Bitmap
+            // Copy the picture as loaded (the saved template image or a newly chosen file)
             originalImage1?.Dispose();
-            originalImage1 = new Bitmap(bigimg.Image);
+            originalImage1 = new Bitmap(originalImage);
 
             // Validate X and Y values
             if (originalImage1 != null && int.TryParse(txtX1.Text, out int xValue) && int.TryParse(txtY1.Text, out int yValue))

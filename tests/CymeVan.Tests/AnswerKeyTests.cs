@@ -168,6 +168,12 @@ namespace CymeVan.Tests
             Import(form, db, head, "1,1,2,0,TRUE,false,false,false,false", "2,2,2,0,false,false,false,false,false");
             Assert.True(dialogs.Saw("following question(s) 2."));
             Assert.Equal("|||", KeySeed.Answers(db, "A"));
+            // A row cut short reads its missing cells as empty; a blank line stops the import, and the user is told.
+            Import(form, db, head, "1,1,2,0,TRUE");
+            Assert.Equal("1,0,0,0|||", KeySeed.Answers(db, "A"));
+            Import(form, db, head, "1,1,2,0,false,TRUE,false,false,false", "");
+            Assert.True(dialogs.Saw("The import stopped because of an error."));
+            Assert.Equal("1,0,0,0|||", KeySeed.Answers(db, "A"));
         }
     }
 }

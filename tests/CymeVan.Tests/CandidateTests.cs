@@ -228,13 +228,14 @@ namespace CymeVan.Tests
             var f = NewForm();
             var result = DoWork(f, Csv(db, Headers,
                 Row("", "NoInst", "701"), Row("Inst A", "BadPhone", "702", phone: "12ab"), Row("Inst Z", "Unknown", "703"),
-                Row("Inst A", "Dup", "700"), Row("Inst A", "Good", "704")), out _);
+                Row("Inst A", "Dup", "700"), Row("Inst A", "Good", "704"), new[] { "Inst A", "Short" }), out _);
             var invalid = (List<string>)result[1];
             Assert.Equal(1, result[2]);
             Assert.Contains("NoInst not imported because Institute Name is required. (Line 1)", invalid[0]);
             Assert.Contains("BadPhone not imported because Phone Number is not valid. (Line 2)", invalid[1]);
             Assert.Contains("Unknown not imported because institute does not exist in the master. (Line 3)", invalid[2]);
             Assert.Contains("already exists. Candidate Name: Dup, Roll Number: 700 (Line 4)", invalid[3]);
+            Assert.Contains("Short not imported because", invalid[4]);
             Assert.Equal("Good", TestDb.Scalar(db, "SELECT FullName FROM Candidate_Master WHERE RollNo = '704'"));
         }
 

@@ -136,6 +136,12 @@ namespace CymeVan.Tests
             Assert.Equal(0, N("SELECT COUNT(*) FROM Generate_Exam WHERE SectionId NOT IN (SELECT Sid FROM Section_Master)"));
             Assert.Equal("Verified", C<DataGridView>("dgvExamMaster").Rows[0].Cells["IsVerified"].Value);
             Assert.Equal("Maths II", TestDb.Scalar(db, "SELECT ExamName FROM Exam_Master"));
+            // A section saved with "N.A." in its From cell is not updated, and the user is told. The save is
+            // called as the row's Save click calls it: under Mono the click's combo cells shift the row's cells.
+            Click("UpdateExam");
+            C<DataGridView>("dgvSection").Rows[0].Cells[2].Value = "N.A.";
+            seen.AddRange(Dialogs.Answer(() => TestDb.Call(f, "SaveUpdatedSection", 0)));
+            Assert.Contains(seen, s => s.Contains("The section was not updated"));
             Click("RmvExam", answer: DialogResult.Yes);
             Assert.Equal(1, N("SELECT DeleteStatus FROM Exam_Master"));
             Assert.Equal(0, C<DataGridView>("dgvExamMaster").Rows.Count);

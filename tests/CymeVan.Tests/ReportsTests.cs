@@ -205,6 +205,7 @@ namespace CymeVan.Tests
             var t = Shown("QuePaperReportViewer");
             Assert.Equal(new[] { "Question 1", "Question 2", "Question 3" }, Col(t, "ExtractedQueText").Take(3).Select(x => x.Trim()));
             Assert.Equal(new byte[] { 0x89, 0x50, 0x4E, 0x47 }, t.Rows[3]["QuesImage"]);
+            Assert.Equal(new[] { "1 Part A", "2 Part B" }, t.Rows.Cast<DataRow>().Select(r => r["SectionNo"] + " " + r["SectionName"]).Distinct());
             C<CheckBox>("chkTwoColRep").Checked = true;
             Run("btnShowReport_Click");
             Assert.IsType<QuestionPaper1>(C<CrystalReportViewer>("QuePaperReportViewer").ReportSource);

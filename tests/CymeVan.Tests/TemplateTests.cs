@@ -178,10 +178,11 @@ namespace CymeVan.Tests
             Do("btnmodify_Click");
             C<TextBox>("txttempnameup").Text = "T2";
             C<NumericUpDown>("UpConfidenceLevelNumUpDown").Value = 90;
-            C<TextBox>("txtX1").Text = "5";
+            foreach (string typed in new[] { "1", "15" }) C<TextBox>("txtX1").Text = typed;   // one key at a time
+            Assert.Equal(new Size(590 - 15, 690 - 210), C<PictureBox>("bigimg").Image.Size);
             Do("btnupdate_Click");
             Assert.Contains("Template Updated Successfully.", dialogs.Texts);
-            Assert.Equal("T2|5|210|90", TestDb.Scalar(db, "SELECT Temp_Name || '|' || Template_X || '|' || Template_Y || '|' || Confidence_Level FROM Template_Master"));
+            Assert.Equal("T2|15|210|90", TestDb.Scalar(db, "SELECT Temp_Name || '|' || Template_X || '|' || Template_Y || '|' || Confidence_Level FROM Template_Master"));
             C<ComboBox>("ddltemplate").SelectedValue = 1L;
             Do("btndeleteTemp_Click");
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT Delete_Status FROM Template_Master"));
