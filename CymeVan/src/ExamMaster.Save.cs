@@ -18,7 +18,8 @@ namespace CymeVan
         /// inserts a new Exam_Master row with its children, and "Update Existing Exam" rewrites the
         /// row identified by ExamId. Any other label text passes validation, computes checksums and
         /// then saves nothing. Every stage reports failure through LogError instead of throwing, so
-        /// an exception partway leaves whatever rows were already written.
+        /// an exception partway leaves whatever rows were already written. A create that fails
+        /// then deletes its exam row, as the Delete button does, and says so.
         /// </summary>
         private void btnSave_Click(object sender, EventArgs e)
         {
@@ -333,7 +334,7 @@ namespace CymeVan
                             };
                         // This is a validation pass only, and it stops at the first incomplete
                         // ticked field. Row and column text that does not convert throws here, and
-                        // the outer catch just logs it.
+                        // the catch below logs it and shows it.
                         for (int i = 0; i < labels.Length; i++)
                         {
                             string otherDetailsName = labels[i].Text;
@@ -784,6 +785,24 @@ namespace CymeVan
                         string MethodBase = System.Reflection.MethodBase.GetCurrentMethod().Name;
                         int currentLine = GetCurrentLineNumber();
                         LogError(ex.Message, MethodBase, FormName, currentLine);
+                        // The duplicate check above found no live exam of this name, so one found
+                        // now was written by this save. It is deleted as the Delete button does,
+                        // so the corrected form can be saved again.
+                        DbConnecton();
+                        if (!(connection.State == ConnectionState.Open))
+                        {
+                            connection.Open();
+                        }
+                        DbCommand undoCmd = _dbManager.CreateCommand(@"update Exam_Master set DeleteStatus=1,
+                                DeletedDate=@Ddate,DeletedBy=@Dby,Deleted_IP_Last=@Deleted_IP_Last
+                                WHERE ExamName = @ExamName AND InstituteId = @Instid AND DeleteStatus = 0", connection);
+                        AddParameter(undoCmd, "@Ddate", _exam.date);
+                        AddParameter(undoCmd, "@Dby", LogUserId);
+                        AddParameter(undoCmd, "@Deleted_IP_Last", ipAddress);
+                        AddParameter(undoCmd, "@ExamName", txtExamName.Text);
+                        AddParameter(undoCmd, "@Instid", cmbInstitute.SelectedValue);
+                        undoCmd.ExecuteNonQuery();
+                        MessageBox.Show("Exam creation failed. " + ex.Message, "Create", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
                 else if (SelectedValue == "Update Existing Exam")

@@ -461,10 +461,9 @@ namespace CymeVan
                                 }
                                 else if (question.OptionMarkType == "Rounded Rectangle")
                                 {
-                                    // Rounded rectangles use the single-question detector, not the
-                                    // block split. A block of them yields one answer and not one
-                                    // per row.
-                                    result = FindFilledRoundedRectangles(grayImage, rect, question.OptionPerQue, examId);
+                                    // Rounded rectangles are read with the same block split, one
+                                    // answer per row.
+                                    result = FindFilledBubblesBlockWise(grayImage, rect, question.OptionPerQue, blockSize, examId);
                                 }
                                 else
                                 {
@@ -514,7 +513,7 @@ namespace CymeVan
                                 }
                                 else if (getOptionMarkType == "Rounded Rectangle")
                                 {
-                                    result = FindFilledRoundedRectangles(mappedData.Image, new Rectangle(0, 0, mappedData.Image.Width, mappedData.Image.Height), getOptionPerQue, examId);
+                                    result = FindFilledBubblesBlockWise(mappedData.Image, new Rectangle(0, 0, mappedData.Image.Width, mappedData.Image.Height), getOptionPerQue, blockSize, examId);
                                 }
                             }
 

@@ -314,7 +314,7 @@ namespace CymeVan
                                                     }
                                                     else if (question.OptionMarkType == "Rounded Rectangle")
                                                     {
-                                                        selectedAnswer = FindFilledRoundedRectangles(grayImage, questionRect, question.OptionPerQue, examId);
+                                                        selectedAnswer = FindFilledBubblesBlockWise(grayImage, questionRect, question.OptionPerQue, blockSize, examId);
                                                     }
                                                     else
                                                     {
@@ -415,7 +415,7 @@ namespace CymeVan
                                                     }
                                                     else if (optionMarkType == "Rounded Rectangle")
                                                     {
-                                                        selectedAnswer = FindFilledRoundedRectangles(mappedImage.Bitmap, new Rectangle(0, 0, mappedImage.Bitmap.Width, mappedImage.Bitmap.Height), optionPerQue, examId);
+                                                        selectedAnswer = FindFilledBubblesResultBlockWise(mappedImage.Bitmap, new Rectangle(0, 0, mappedImage.Bitmap.Width, mappedImage.Bitmap.Height), optionPerQue, blockSize, examId);
                                                     }
                                                 }
 

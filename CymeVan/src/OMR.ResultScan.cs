@@ -190,10 +190,11 @@ namespace CymeVan
                                 }
                                 else if (question.OptionMarkType == "Rounded Rectangle")
                                 {
-                                    detectedOption = FindFilledRoundedRectangles(
+                                    detectedOption = FindFilledBubblesBlockWise(
                                         grayImage,
                                         boundingBox,
                                         question.OptionPerQue,
+                                        blockSize,
                                         examId
                                     );
                                 }
@@ -295,10 +296,11 @@ namespace CymeVan
                                 }
                                 else if (optionMarkType == "Rounded Rectangle")
                                 {
-                                    additionalOptions = FindFilledRoundedRectangles(
+                                    additionalOptions = FindFilledBubblesResultBlockWise(
                                         mappedImage.Bitmap,
                                         new Rectangle(0, 0, mappedImage.Bitmap.Width, mappedImage.Bitmap.Height),
                                         optionPerQue,
+                                        blockSize,
                                         examId
                                     );
                                 }

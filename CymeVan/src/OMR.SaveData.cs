@@ -681,11 +681,12 @@ namespace CymeVan
             }
             catch (Exception ex)
             {
-                // Any failure in the save is logged with the method name and form, not rethrown.
-                // The caller gets no sign that nothing, or only the answer row, was stored.
+                // Any failure in the save is logged with the method name and form, not rethrown,
+                // and the user is told that this sheet's result, or its image, was not saved.
                 string methodName = MethodBase.GetCurrentMethod().Name;
                 int lineNumber = GetCurrentLineNumber();
                 LogError("An error occurred" + ex.ToString(), methodName, FormName, lineNumber);
+                MessageBox.Show("The result of this sheet was not saved completely. " + ex.Message, "Save Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
     }

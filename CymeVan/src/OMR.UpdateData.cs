@@ -639,6 +639,7 @@ namespace CymeVan
                 string methodName = MethodBase.GetCurrentMethod().Name;
                 int line = GetCurrentLineNumber();
                 LogError("An error occurred: " + ex.Message, methodName, FormName, line);
+                MessageBox.Show("The result was not updated. " + ex.Message, "Update Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -654,7 +654,7 @@ namespace CymeVan
                                             }
                                             else
                                             {
-                                                dgvGenExamQue.Rows[rowIndex].Cells[columnIndex].Value = questionNumbers[queNo];
+                                                dgvGenExamQue.Rows[rowIndex].Cells[columnIndex].Value = questionNumbers[queNo].ToString();
                                             }
                                         }
                                         else

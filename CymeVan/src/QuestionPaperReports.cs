@@ -764,8 +764,9 @@ namespace CymeVan
             {
                 List<byte[]> images = new List<byte[]>();
 
-                // Define the regex pattern for extracting the image data
-                Regex regex = new Regex(@"\\pict[\s\S]+?\\bin(\d+)\s([\da-fA-F\s]+?)\\par");
+                // A picture group holds its control words, perhaps a {\*\picprop} group, and
+                // then its data as hex up to the closing brace. Group 2 is that hex.
+                Regex regex = new Regex(@"\\pict((?:\{[^{}]*\}|[^{}])*?)\s([\da-fA-F\s]+)\}");
 
                 // Find all matches in the RTF content
                 MatchCollection matches = regex.Matches(rtf);

@@ -346,7 +346,7 @@ namespace CymeVan
                             LEFT JOIN Institute_Master IM 
                                 ON IM.Inid = OSA.InstId AND IM.OrganizationId = OSA.OrganizationId
                             LEFT JOIN Section_Master SM 
-                                ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
+                                ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId AND SM.DeleteStatus = 0
                             LEFT JOIN RightWrongCounts RWC 
                                 ON RWC.RollNo = OSA.RollNo AND RWC.ExamId = OSA.ExamId AND RWC.InstId = OSA.InstId AND RWC.SectionName = SM.Name
                             LEFT JOIN RightWrongCountsMarks RWCMarks

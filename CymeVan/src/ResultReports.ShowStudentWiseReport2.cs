@@ -331,7 +331,7 @@ namespace CymeVan
                                                     LEFT JOIN Institute_Master IM 
                                                         ON IM.Inid = OSA.InstId AND IM.OrganizationId = OSA.OrganizationId
                                                     LEFT JOIN Section_Master SM 
-                                                        ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId
+                                                        ON SM.ExamId = OSA.ExamId AND SM.InstituteId = OSA.InstId AND SM.DeleteStatus = 0
                                                     LEFT JOIN Candidate_Master CM 
                                                         ON CM.RollNo = OSA.RollNo AND CM.InstituteId = OSA.InstId AND CM.OrganizationId = OSA.OrganizationId
                                                     LEFT JOIN RightWrongCounts RWC 

@@ -82,6 +82,14 @@ namespace CymeVan.Tests
             FillNew("Physics", sections: false); Run("btnSave_Click");
             Assert.True(Said("Please add section of exam."));
             Assert.Equal(1, N("SELECT COUNT(*) FROM Exam_Master"));
+            // A row deleted from the roll-number grid fails the save after the exam row is written:
+            // the failure is shown and that exam taken back, so the corrected form saves.
+            Run("btnClose_Click");
+            FillNew("Physics"); C<DataGridView>("dgvOtherDetailsCapRollNoValue").Rows.RemoveAt(9); Run("btnSave_Click");
+            Assert.Contains(seen, s => s.Contains("Exam creation failed."));
+            Assert.Equal(1, N("SELECT COUNT(*) FROM Exam_Master WHERE DeleteStatus = 0"));
+            C<TextBox>("CaptureRollNumberRows").Text = "9"; Run("btnSave_Click");
+            Assert.Equal(2, N("SELECT COUNT(*) FROM Exam_Master WHERE DeleteStatus = 0"));
         }
 
         [Fact]

@@ -157,6 +157,11 @@ namespace CymeVan.Tests
                 Q(db, "SELECT RollNo||'|'||Batch||'|'||All_Attempt_Answer||'|'||Not_Attempt_Questions||'|'||Multi_Attempt_Questions||'|'||Total_Right_Answers||'|'||Total_Wrong_Answers||'|'||Total_Multi_Attempt_Questions||'|'||Scanned_Total_Positive_Marks||'|'||Scanned_Total_Negative_Marks||'|'||Multi_Attempt_Question_Marks||'|'||Total_Marks FROM OMR_Scanned_Answer"));
             Assert.Equal(1L, Q(db, "SELECT COUNT(*) FROM OMR_Scanned_Image i JOIN OMR_Scanned_Answer a ON a.Stud_Id = i.StudId WHERE length(i.OMR_Sheet_Image) > 0"));
             Assert.Equal("42.50%", Sheet.Get<TextBox>(f, "txtPer").Text);
+            // A sheet of rounded-rectangle marks is read row by row in each block.
+            TestDb.Exec(db, "UPDATE Exam_Master SET Mark_Type = 'Rounded Rectangle'");
+            TestDb.Exec(db, "INSERT INTO Candidate_Master (RollNo, BatchId, InstituteId, OrganizationId, DeleteStatus) VALUES ('456', 'B2', 1, 0, 0)");
+            Sheet.Scan(f, Sheet.Draw(Marked, "456"));
+            Assert.Equal("{1[A],2[C],3[ ],4[AD],5[A],6[B],7[ ],8[D],9[B],10[B]}|8.50", Q(db, "SELECT All_Attempt_Answer||'|'||Total_Marks FROM OMR_Scanned_Answer WHERE RollNo = '456'"));
             f.Close();
         }
 
@@ -186,13 +191,18 @@ namespace CymeVan.Tests
             {
                 var f = Sheet.OpenForm();
                 Sheet.Get<RadioButton>(f, "rbtFolder").Checked = true;
-                var seen = Dialogs.Answer(() =>
+                System.Collections.Generic.List<string> RunFolder() => Dialogs.Answer(() =>
                 {
                     TestDb.Call(f, "btnSelectScanImagesFolder_Click", null, EventArgs.Empty);
                     for (int i = 0; i < 200 && Sheet.Get<ProgressBar>(f, "ImageCountableProgressbar").Visible; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
                 }, DialogResult.OK, form => form.DialogResult = DialogResult.OK);
+                var seen = RunFolder();
                 Assert.Contains("Processing Complete: All images have been processed.", seen);
                 Assert.Equal(2, Sheet.Get<ProgressBar>(f, "ImageCountableProgressbar").Value);
+                Assert.Equal("123|8.50,456|20.00", Q(db, "SELECT group_concat(RollNo||'|'||Total_Marks) FROM OMR_Scanned_Answer"));
+                // The same folder again, with rounded-rectangle marks.
+                TestDb.Exec(db, "DELETE FROM OMR_Scanned_Answer; UPDATE Exam_Master SET Mark_Type = 'Rounded Rectangle'");
+                RunFolder();
                 Assert.Equal("123|8.50,456|20.00", Q(db, "SELECT group_concat(RollNo||'|'||Total_Marks) FROM OMR_Scanned_Answer"));
                 f.Close();
             }
@@ -209,6 +219,11 @@ namespace CymeVan.Tests
             booklet.SelectedIndex = booklet.FindStringExact("A");
             Sheet.Scan(f, Sheet.Draw(new[] { "D", "C", "B", "A", "D", "C", "B", "A", "D", "C" }, null));
             Assert.Equal("0,0,0,1|0,0,1,0|0,1,0,0|1,0,0,0|0,0,0,1|0,0,1,0|0,1,0,0|1,0,0,0|0,0,0,1|0,0,1,0",
+                Q(db, "SELECT group_concat(Answer, '|') FROM (SELECT Answer FROM Generate_Exam WHERE Booklate = 'A' ORDER BY QueNo)"));
+            // Rounded-rectangle marks are read row by row in each block as well.
+            TestDb.Exec(db, "UPDATE Exam_Master SET Mark_Type = 'Rounded Rectangle'");
+            Sheet.Scan(f, Sheet.Draw(Sheet.Key, null));
+            Assert.Equal("1,0,0,0|0,1,0,0|0,0,1,0|0,0,0,1|1,0,0,0|0,1,0,0|0,0,1,0|0,0,0,1|1,0,0,0|0,1,0,0",
                 Q(db, "SELECT group_concat(Answer, '|') FROM (SELECT Answer FROM Generate_Exam WHERE Booklate = 'A' ORDER BY QueNo)"));
             f.Close();
         }

@@ -125,6 +125,9 @@ namespace CymeVan.Tests
             Assert.Equal(11L, TestDb.Scalar(db, "SELECT QuestionId FROM Generate_Exam WHERE Booklate='B' AND QueNo=3"));
             Assert.Equal(1L, TestDb.Scalar(db, "SELECT Question FROM Generate_Exam WHERE Booklate='B' AND QueNo=3"));
             Assert.Equal("0,1,0,0|0,1,0,0|1,0,0,0|0,1,0,0", KeySeed.Answers(db, "B"));
+            // Set again, each question holds its saved place as one of booklet B's choices ("N.A.", "1".."4").
+            TestDb.Call(form, "btnSetBltJumb_Click", null, EventArgs.Empty);
+            Assert.Equal(new object[] { "3", "4", "1", "2" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["B"].Value));
         }
 
         [Fact]

@@ -46,7 +46,7 @@ namespace CymeVan.Tests
             for (int q = 1; q <= 4; q++)
             {
                 TestDb.Exec(db, $"INSERT INTO Generate_Exam (QueNo, Marks, NegativeMarks, Answer, InstId, ExamId, SectionId, Booklate, QuestionId, OrganizationId, DeleteStatus) VALUES ({q},'1','0.5','{"ABCD"[q - 1]}',1,1,{(q < 3 ? 1 : 2)},'A',{10 + q},1,0),({q},'1','0.5','{"ABCD"[q - 1]}',1,2,3,'A',{20 + q},1,0)");
-                string pict = q == 4 ? @"{\pict\pngblip\bin4 89504E47\par}" : "";
+                string pict = q == 4 ? "{\\pict{\\*\\picprop}\\pngblip\\picw1\\pich1\\picwgoal15\\pichgoal15\r\n8950\r\n4e47}" : "";   // a picture in RTF's usual hex form
                 TestDb.Exec(db, $"INSERT INTO QuestionBank (Qid, Question, Options, ExamId, InstId, OrganizationId, DeleteStatus) VALUES ({10 + q}, X'{Hex("Question " + q + pict)}', X'{Hex("Options " + q)}', 1, 1, 1, 0)");
             }
             Scan(1, "Maths", "R001", "ABC ", "A", "BC1");   // 3
@@ -186,6 +186,8 @@ namespace CymeVan.Tests
             Assert.Equal(new[] { "1:A/A +1 -0", "2:D/B +0 -0.5", "3:C/C +1 -0", "4:D/D +1 -0" }, perQuestion);
             // Section marks are the marks stored per question, whatever the exam's total.
             TestDb.Exec(db, "UPDATE Exam_Master SET TotalMarks = 8 WHERE Eid = 1");
+            // A section taken out of the exam adds no row.
+            TestDb.Exec(db, "INSERT INTO Section_Master (Sid, SectionNo, Name, FromQuestion, ToQuestion, TotalQue, ExamId, InstituteId, OrganizationId, NegativeMarks, TotalMarksPerSection, DeleteStatus) VALUES (4,3,'Old',1,4,4,1,1,1,'0.5','4',1)");
             Pick("cmbExam2", 1L);
             Run("btnShowReport2_Click");
             var final = Shown("FinalReportViewer").Rows.Cast<DataRow>().Where(r => (string)r["RollNo"] == "R002")
